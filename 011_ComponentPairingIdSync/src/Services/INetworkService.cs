@@ -1,0 +1,11 @@
+namespace Component.PairingIdSync.Services
+{
+    /// <summary>
+    /// Reports whether the device currently has a network connection.
+    /// </summary>
+    public interface INetworkService
+    {
+        bool IsConnected { get; }
+        
+    }
+}

@@ -1,0 +1,10 @@
+namespace Foundation.Droid.ApplicationLayer.Logger.Crypto
+{
+    /// <summary>
+    /// Turns text into a string-encoded ciphertext.
+    /// </summary>
+    public interface ICryptoEncoder
+    {
+        string Encrypt(string text);
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+
+namespace VideoCall.Core.Services
+{
+    /// <summary>
+    /// Holds remote fitting session state and relays fitting start and end and banner requests to
+    /// subscribers.
+    /// </summary>
+    public class VideoRemoteFittingComponent : IVideoRemoteFittingComponent
+    {
+        public VideoRemoteFittingComponent()
+        {
+            ClearSession();
+        }
+
+        public void ClearSession()
+        {
+            ConnexxId = Guid.Empty;
+            IsFittingSessionInProcess = false;
+        }
+
+        public Guid ConnexxId { get; set; }
+        public bool IsFittingSessionInProcess { get; set; }
+
+        public event EventHandler<bool> OnRemoteFittingEvent;
+        public event EventHandler<bool> OnCxxConfirmationRequest;
+
+        public void RemoteFittingStarted()
+        {
+            // The flag is false on start and true on end, so subscribers must treat it as "ended",
+            // not "started".
+            OnRemoteFittingEvent?.Invoke(this, false);
+        }
+
+        public void RemoteFittingEnded()
+        {
+            OnRemoteFittingEvent?.Invoke(this, true);
+        }
+
+        public void ShowHideFittingBanner(bool isBannerVisible)
+        {
+            OnCxxConfirmationRequest?.Invoke(this, isBannerVisible);
+        }
+    }
+}
