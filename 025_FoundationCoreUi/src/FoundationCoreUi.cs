@@ -8,7 +8,6 @@ using Foundation.Core.BusinessLayer.MetaInformation;
 using System.Collections.Generic;
 using Foundation.Core.Ui.NetworkState;
 using Foundation.Core.Ui.Services;
-using Foundation.Core.Ui.UiComponents;
 
 namespace Foundation.Core.Ui
 {

@@ -23,6 +23,11 @@ namespace Foundation.Core.Ui.MVVM
             return new Command(toExecute);
         }
 
+        public ICommand Create<T>(Action<T> toExecute)
+        {
+            return new Command<T>(toExecute);
+        }
+
         public ICommand Create(Action toExecute, bool canExecute)
         {
             // canExecute is captured once; the command never reports a change.

@@ -149,7 +149,7 @@ namespace Foundation.Core.Ui.Navigation
 
             switch (navigationArgs.NavigationFeature)
             {
-                case (NavigationFeature.Default):
+                case (NavigationFeature.None):
                     break;
                 case (NavigationFeature.Navigator):
                     // With the Navigator feature the page is wrapped in a navigation root, and the

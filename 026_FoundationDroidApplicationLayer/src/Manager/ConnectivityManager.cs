@@ -20,6 +20,7 @@ namespace Foundation.Droid.ApplicationLayer.Manager
         private ConnectivityState _currentConnectionState;
         private readonly Android.Net.ConnectivityManager _connectivityManager;
         private readonly Android.Net.ConnectivityManager.NetworkCallback _networkCallBack;
+        private bool _isNetworkCallbackRegistered;
 
         public ConnectivityState CurrentConnectionState
         {
@@ -77,9 +78,13 @@ namespace Foundation.Droid.ApplicationLayer.Manager
             NetworkRequest.Builder builder = new NetworkRequest.Builder();
             var request = builder.Build();
 
-            // Runs on every subscription. The same callback object is passed each time, and
-            // Android rejects registering an already registered callback.
-            _connectivityManager?.RegisterNetworkCallback(request, _networkCallBack);
+            // The one callback object is registered with Android for the first subscriber only,
+            // since Android rejects registering an already registered callback.
+            if (!_isNetworkCallbackRegistered && _connectivityManager != null)
+            {
+                _connectivityManager.RegisterNetworkCallback(request, _networkCallBack);
+                _isNetworkCallbackRegistered = true;
+            }
             if (callback != null)
                 _callBackList.Add(callback);
 
@@ -90,10 +95,14 @@ namespace Foundation.Droid.ApplicationLayer.Manager
 
         public void UnregisterFromStateChange(Action<ConnectivityState> callback)
         {
-            // Stops delivery for all subscribers, not just the one being removed.
-            _connectivityManager.UnregisterNetworkCallback(_networkCallBack);
             if (callback != null)
                 _callBackList.Remove(callback);
+            // Delivery stops only when the last subscriber is gone.
+            if (_isNetworkCallbackRegistered && _callBackList.Count == 0)
+            {
+                _connectivityManager.UnregisterNetworkCallback(_networkCallBack);
+                _isNetworkCallbackRegistered = false;
+            }
         }
 
         public bool IsInternetConnected()

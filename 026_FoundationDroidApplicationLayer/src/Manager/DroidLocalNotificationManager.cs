@@ -56,15 +56,14 @@ namespace Foundation.Droid.ApplicationLayer.Manager
         }
 
         /// <summary>
-        /// _notificationManager is set only inside CreateNotification, so calling this before any
-        /// notification has been scheduled hits a null reference, which is caught and returned as
-        /// the message.
+        /// Before any notification has been scheduled, the manager is fetched from the current
+        /// activity context here.
         /// </summary>
         public void ClearAllNotifications(out string responseMessage)
         {
             try
             {
-                _notificationManager.CancelAll();
+                (_notificationManager ?? (NotificationManager)AppData.ActivityContext.GetSystemService(Context.NotificationService)).CancelAll();
                 responseMessage = "Notification cleared!";
             }
             catch (Exception ex)
@@ -105,7 +104,7 @@ namespace Foundation.Droid.ApplicationLayer.Manager
             intent.SetAction(NotificationIntentAction);
             // Request code 0 and UpdateCurrent mean every notification shares one PendingIntent
             // whose extras are replaced by the latest call.
-            PendingIntent pendingIntent = PendingIntent.GetActivity(context, 0, intent, PendingIntentFlags.UpdateCurrent);
+            PendingIntent pendingIntent = PendingIntent.GetActivity(context, 0, intent, PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable);
             var builder = new NotificationCompat.Builder(AppData.ActivityContext);
             builder.SetContentTitle(args.Title)
                 .SetContentText(args.BodyText)

@@ -12,6 +12,8 @@ using System;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Permission = Foundation.Core.BusinessLayer.Manager.Permission;
+using Environment = System.Environment;
 
 namespace Foundation.Droid.ApplicationLayer.Manager
 {

@@ -1,3 +1,4 @@
+using Foundation.Core.Ui.MVVM;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 #pragma warning disable 618
@@ -53,7 +54,7 @@ namespace FoundationUI.Core.Notifications
             foreach (var contentViewModel in contentViewModels) {
                 // A view is created for each content model in list order, and that order becomes
                 // the on-screen order.
-                var contentView = resolveViewForViewModelService.CreateForViewModel<View, PropertyChangedHandlerBase>(contentViewModel);
+                var contentView = (View) resolveViewForViewModelService.CreateForViewModel<View, PropertyChangedHandlerBase>(contentViewModel);
                 // The binding context is set explicitly so each view binds to its own model rather
                 // than inheriting the popup's context.
                 contentView.BindingContext = contentViewModel;

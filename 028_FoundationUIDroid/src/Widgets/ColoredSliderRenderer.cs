@@ -1,3 +1,4 @@
+[assembly: Xamarin.Forms.ExportRenderer(typeof(FoundationUI.Core.Views.Controls.ColoredSlider), typeof(FoundationUI.Droid.Widgets.ColoredSliderRenderer))]
 namespace FoundationUI.Droid.Widgets
 {
     using System.ComponentModel;

@@ -1,3 +1,4 @@
+[assembly: Xamarin.Forms.ExportRenderer(typeof(FoundationUI.Core.Views.Controls.RoundedEntry), typeof(FoundationUI.Droid.Widgets.RoundedEntryRenderer))]
 namespace FoundationUI.Droid.Widgets
 {
     using System;

@@ -27,7 +27,7 @@ namespace Foundation.Droid
         {
             // Set before the core setup so the core already sees Android in the configuration it
             // is given.
-            configuration.OperatingSystem = OperatingSystem.ANDROID;
+            configuration.OperatingSystem = OperatingSystem.Android;
             FoundationBase.Init(serviceCollection, basicLocator, configuration);
 
             // Runs after FoundationBase.Init, so the Android types are registered after anything
@@ -77,7 +77,7 @@ namespace Foundation.Droid
 
             var environmentInfo = new EnvironmentInfo
             {
-                OperationSystem = OperatingSystem.ANDROID,
+                OperationSystem = OperatingSystem.Android,
                 Version = new System.Version(version)
             };
 

@@ -4,7 +4,6 @@ using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
 namespace FoundationUI.Core.Views.MainDrawer {
-    [XamlFilePath("Views/MainDrawer/MainDrawerPage.xaml")]
     public partial class MainDrawerPage : MasterDetailPage
     {
         /// <summary>
@@ -128,7 +127,7 @@ namespace FoundationUI.Core.Views.MainDrawer {
 
         /// <summary>
         /// Expects the page content to be a MainDrawerOverlayGrid whose second child is the overlay
-        /// host. A grid with exactly one child passes the Count check, then Children[1] throws.
+        /// host.
         /// </summary>
         private void RemoveControlCenterView(NavigationPage page)
         {
@@ -139,7 +138,7 @@ namespace FoundationUI.Core.Views.MainDrawer {
             }
 
             var masterDetailPageGridContainer = contentPage.Content as MainDrawerOverlayGrid;
-            if (masterDetailPageGridContainer?.Children.Count > 0 && masterDetailPageGridContainer.Children[1] is ContentView masterDetailPageGridContainerContent)
+            if (masterDetailPageGridContainer?.Children.Count > 1 && masterDetailPageGridContainer.Children[1] is ContentView masterDetailPageGridContainerContent)
             {
                 masterDetailPageGridContainerContent.Content = null;
             }
@@ -180,9 +179,8 @@ namespace FoundationUI.Core.Views.MainDrawer {
             }
 
             var masterDetailPageGridContainer = contentPage.Content as MainDrawerOverlayGrid;
-            // Same index assumption as in RemoveControlCenterView: a grid with only one child
-            // throws here.
-            if (masterDetailPageGridContainer?.Children.Count > 0)
+            // Same index assumption as in RemoveControlCenterView.
+            if (masterDetailPageGridContainer?.Children.Count > 1)
             {
                 if (masterDetailPageGridContainer.Children[1] is ContentView masterDetailPageGridContainerContent)
                 {

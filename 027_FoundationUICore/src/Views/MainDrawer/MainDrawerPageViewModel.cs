@@ -68,9 +68,9 @@ namespace FoundationUI.Core.Views.MainDrawer
         }
 
         /// <summary>
-        /// Throws on an empty sequence because of First. The listener is added twice: once by the
-        /// builder and once here. Build also assigns SelectedItem before the builder attaches its
-        /// listener, so that first assignment notifies no one.
+        /// Throws on an empty sequence because of First. The listener is added by the builder.
+        /// Build assigns SelectedItem before the builder attaches its listener, so that first
+        /// assignment notifies no one.
         /// </summary>
         public void InitMasterPageItems(IEnumerable<MasterPageItem> masterPageItems)
         {
@@ -80,8 +80,6 @@ namespace FoundationUI.Core.Views.MainDrawer
                 .WithListenerForSelectedItem(OnSelectedItemChanged)
                 .WithCommandFactoryService(_commandFactoryService)
                 .Build();
-
-            MasterPageViewModel.SelectedMasterPageItemChanged += OnSelectedItemChanged;
 
             var selectedItem = MasterPageViewModel.SelectedItem;
             // SelectMasterPageItem runs after the detail page is set, so Title and NavigatedTo

@@ -1,3 +1,4 @@
+[assembly: Xamarin.Forms.ExportRenderer(typeof(FoundationUI.Core.Views.Controls.CommandableEntry), typeof(FoundationUI.Droid.Views.Controls.CommandableEntryRenderer))]
 namespace FoundationUI.Droid.Views.Controls
 {
     using Android.Content;

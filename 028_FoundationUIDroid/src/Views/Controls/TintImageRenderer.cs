@@ -1,3 +1,4 @@
+[assembly: Xamarin.Forms.ExportRenderer(typeof(FoundationUI.Core.Views.Controls.TintImage), typeof(FoundationUI.Droid.Views.Controls.TintImageRenderer))]
 namespace FoundationUI.Droid.Views.Controls
 {
     using System.ComponentModel;

@@ -1,0 +1,10 @@
+using System;
+using Component.Contracts.Models;
+
+namespace Component.Contracts
+{
+    public interface IApplicationLifecycle
+    {
+        event EventHandler<LifecycleState> LifecycleStateChanged;
+    }
+}

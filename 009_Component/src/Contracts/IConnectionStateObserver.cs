@@ -1,0 +1,9 @@
+using Component.Contracts.Models;
+
+namespace Component.Contracts
+{
+    public interface IConnectionStateObserver
+    {
+        void ConnectionStateChanged(HearingSystemCommunicationState connectionState);
+    }
+}

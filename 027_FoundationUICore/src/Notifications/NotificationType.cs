@@ -1,0 +1,11 @@
+namespace FoundationUI.Core.Notifications
+{
+    /// <summary>
+    /// Where a notification is shown.
+    /// </summary>
+    public enum NotificationType
+    {
+        Top,
+        Centered
+    }
+}

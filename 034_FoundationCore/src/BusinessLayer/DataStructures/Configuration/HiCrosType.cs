@@ -1,0 +1,10 @@
+namespace Foundation.Core.BusinessLayer.DataStructures.Configuration
+{
+    public enum HiCrosType
+    {
+        None,
+        Unilateral,
+        BilateralWithRemoteControl,
+        BilateralWithoutRemoteControl
+    }
+}

@@ -1,0 +1,11 @@
+namespace Foundation.Core.BusinessLayer.DataStructures.Configuration
+{
+    public enum Platform
+    {
+        HearUnity,
+        SupremeMkVTc,
+        HearUnityXt,
+        HearUnityM,
+        QuestaIteraM
+    }
+}

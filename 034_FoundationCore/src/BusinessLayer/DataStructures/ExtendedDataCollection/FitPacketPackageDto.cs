@@ -1,0 +1,14 @@
+namespace Foundation.Core.BusinessLayer.DataStructures.ExtendedDataCollection
+{
+    /// <summary>
+    /// One activity record of a fit packet.
+    /// </summary>
+    public class FitPacketPackageDto
+    {
+        public uint MobilityClass { get; set; }
+
+        public uint StepCounter { get; set; }
+
+        public uint OwnVoiceSeconds { get; set; }
+    }
+}

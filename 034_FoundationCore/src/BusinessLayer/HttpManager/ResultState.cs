@@ -1,0 +1,9 @@
+namespace Foundation.Core.BusinessLayer.HttpManager
+{
+    public enum ResultState
+    {
+        Success,
+        Unauthorized,
+        Failed
+    }
+}

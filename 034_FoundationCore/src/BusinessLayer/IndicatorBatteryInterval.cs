@@ -1,0 +1,10 @@
+namespace Foundation.Core.BusinessLayer
+{
+    public enum IndicatorBatteryInterval
+    {
+        Off,
+        Fast,
+        Medium,
+        Slow
+    }
+}

@@ -1,0 +1,8 @@
+namespace Foundation.Core.BusinessLayer.Manager
+{
+    public enum ConnectivityState
+    {
+        NotConnected,
+        Connected
+    }
+}

@@ -1,0 +1,7 @@
+namespace Foundation.Core.BusinessLayer.Manager.HttpManager
+{
+    public interface ISerializationService
+    {
+        T DeserializeJsonString<T>(string json);
+    }
+}

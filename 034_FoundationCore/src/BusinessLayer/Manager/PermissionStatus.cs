@@ -1,0 +1,9 @@
+namespace Foundation.Core.BusinessLayer.Manager
+{
+    public enum PermissionStatus
+    {
+        Denied,
+        Granted,
+        Restricted
+    }
+}

@@ -1,0 +1,7 @@
+namespace Foundation.Core.BusinessLayer.Manager
+{
+    public enum PushNotificationType
+    {
+        VideoCall
+    }
+}

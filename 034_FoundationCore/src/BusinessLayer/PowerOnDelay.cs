@@ -1,0 +1,10 @@
+namespace Foundation.Core.BusinessLayer
+{
+    public enum PowerOnDelay
+    {
+        Off,
+        Short,
+        Medium,
+        Long
+    }
+}

@@ -1,0 +1,11 @@
+namespace Foundation.Core.BusinessLayer
+{
+    /// <summary>
+    /// Whether the hearing aid plays its indicator sound for a change.
+    /// </summary>
+    public enum SoundIndicator
+    {
+        On,
+        Off
+    }
+}

@@ -1,0 +1,13 @@
+namespace Foundation.Core.BusinessLayer.Utilities
+{
+    public interface IDiagnosticService
+    {
+        int FramesToBeSkipped { get; set; }
+
+        string StackTrace();
+
+        string MethodName();
+
+        string ClassName();
+    }
+}

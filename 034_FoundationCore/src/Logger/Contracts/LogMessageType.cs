@@ -1,0 +1,11 @@
+namespace Logger.Contracts
+{
+    public enum LogMessageType
+    {
+        Trace,
+        Debug,
+        Info,
+        Warning,
+        Error
+    }
+}

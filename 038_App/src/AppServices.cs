@@ -1,0 +1,56 @@
+using System;
+using Component.Contracts;
+using Component.Core.Repositories;
+using Foundation.Core.BusinessLayer.Locator;
+using Foundation.Core.Ui.Navigation;
+using FoundationUI.Core.Views.MainDrawer;
+using HearingApp.Debug;
+using HearingApp.Services;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace HearingApp
+{
+    /// <summary>
+    /// The program's own registrations: the services that the components resolve and nothing in
+    /// them implements, the drawer and the debug list.
+    /// </summary>
+    public static class AppServices
+    {
+        public const string DebugViewRoute = "/wellbeing.deviceinteraction/debug-view";
+
+        public static void ConfigureServices(IServiceCollection services, ILocator locator)
+        {
+            services.AddSingleton<IViewRepository, ViewRepository>();
+            services.AddSingleton<INavigationService, RouteNavigationService>();
+            services.AddSingleton<IPopupNavigationService, PopupNavigationService>();
+            services.AddSingleton<IConfigurationService, ConfigurationService>();
+            services.AddSingleton<ILocalizationService, LocalizationService>();
+            services.AddSingleton<IColorRepository, ColorRepository>();
+            services.AddSingleton<IAlertService, AlertService>();
+            services.AddSingleton<IUiThreadService, UiThreadService>();
+            services.AddSingleton<IDataTrackingService, DataTrackingService>();
+            services.AddSingleton<ApplicationLifecycle>();
+            services.AddSingleton<IApplicationLifecycle>(sp => sp.GetRequiredService<ApplicationLifecycle>());
+
+            services.AddSingleton<MainDrawerPageViewModel>();
+            services.AddSingleton<DebugListViewModel>();
+            services.AddTransient(sp => new DebugListPage { BindingContext = sp.GetRequiredService<DebugListViewModel>() });
+
+            void OnLocatorIsInitialized(IBasicLocator basicLocator)
+            {
+                locator.UnregisterFromLocatorIsInitialized(OnLocatorIsInitialized);
+                basicLocator.Resolve<INavigationMappingsService>().RegisterMappings(new[]
+                {
+                    NavigationMapping<Type, Type>.FromTypes(typeof(DebugListViewModel), typeof(DebugListPage))
+                });
+            }
+
+            locator.RegisterOnLocatorIsInitialized(OnLocatorIsInitialized);
+        }
+
+        public static void Configure(IServiceProvider serviceProvider)
+        {
+            serviceProvider.GetRequiredService<IViewRepository>().Register<DebugListPage>(DebugViewRoute);
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+using System.Linq;
+using Android.App;
+using Android.OS;
+using Foundation.Core.BusinessLayer.Bootstrapper;
+using Foundation.Core.BusinessLayer.Configuration;
+using Foundation.Core.BusinessLayer.Locator;
+using Foundation.Core.BusinessLayer.Manager;
+using Foundation.Core.Ui;
+using Microsoft.Extensions.DependencyInjection;
+using Xamarin.Forms.Platform.Android;
+
+namespace HearingApp.Droid
+{
+    /// <summary>
+    /// What Android starts: builds the one container of the app from every part, then loads the
+    /// Forms app.
+    /// </summary>
+    [Activity(Label = "Hearing", MainLauncher = true)]
+    public class MainActivity : FormsAppCompatActivity
+    {
+        /// <summary>The app's launcher icon (the drawable resource id).</summary>
+        public const int AppIconResource = 0x7f020000;
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+
+            AppData.ApplicationContext = ApplicationContext;
+            AppData.ActivityContext = this;
+            AppData.AppIcon = AppIconResource;
+
+            Xamarin.Forms.Forms.Init(this, savedInstanceState);
+
+            var services = new ServiceCollection();
+            var locator = new Locator(services);
+            var serviceCollection = new LocatorBasicServiceCollectionAdapter(locator);
+
+            ConfigureServices(services, serviceCollection, locator);
+
+            var serviceProvider = locator.Build();
+            BasicLocator.CurrentBasic = locator;
+            locator.RaiseLocatorIsInitialized();
+            Configure(serviceProvider);
+
+            LoadApplication(new App());
+        }
+
+        private static void ConfigureServices(IServiceCollection services, IBasicServiceCollection serviceCollection, ILocator locator)
+        {
+            global::Foundation.Droid.Foundation.Init(serviceCollection, locator, new FoundationBootstrapperConfiguration());
+            global::Foundation.Core.AppCenter.AppCenter.Init(serviceCollection, locator);
+            FoundationCoreUi.Init(serviceCollection, locator);
+
+            AppServices.ConfigureServices(services, locator);
+        }
+
+        private static void Configure(IServiceProvider serviceProvider)
+        {
+            AppServices.Configure(serviceProvider);
+        }
+
+        public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults)
+        {
+            BasicLocator.CurrentBasic.Resolve<IPermissionManager>()
+                .OnPermissionRequestResult(permissions, grantResults.Select(result => (int)result).ToArray());
+            base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+        }
+    }
+}

@@ -1,0 +1,241 @@
+// Stand-in for the phone around the app: starts MainActivity as Android would, shows the current page
+// as text and plays the user's taps and typing.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace Host
+{
+    public class HostSession
+    {
+        private static MainLoop _loop;
+
+        public HearingApp.Droid.MainActivity Activity { get; private set; }
+
+        /// <summary>Plays Android: platform services, the activity, OnCreate. Once per process.</summary>
+        public static HostSession Start(string dataFolder = null)
+        {
+            if (_loop == null)
+            {
+                _loop = new MainLoop();
+                Device.PlatformServices = new HostPlatform(_loop);
+                DependencyService.Register<ISystemResourcesProvider, HostSystemResources>();
+            }
+            _loop.Attach();
+            if (dataFolder != null)
+            {
+                Android.App.Application.DataFolder = dataFolder;
+            }
+            var session = new HostSession { Activity = new HearingApp.Droid.MainActivity() };
+            session.Activity.PerformCreate(null);
+            _loop.RunUntilIdle();
+            return session;
+        }
+
+        public static Page CurrentPage()
+        {
+            var popups = PopupNavigation.Instance.PopupStack;
+            if (popups.Count > 0)
+            {
+                return popups[popups.Count - 1];
+            }
+            var page = Application.Current?.MainPage;
+            if (page == null)
+            {
+                return null;
+            }
+            var modal = page.Navigation.ModalStack;
+            if (modal.Count > 0)
+            {
+                page = modal[modal.Count - 1];
+            }
+            return Inner(page);
+        }
+
+        private static Page Inner(Page page)
+        {
+            switch (page)
+            {
+                case MasterDetailPage drawer when drawer.Detail != null:
+                    return Inner(drawer.Detail);
+                case NavigationPage navigation when navigation.CurrentPage != null:
+                    return Inner(navigation.CurrentPage);
+                case TabbedPage tabs when tabs.CurrentPage != null:
+                    return Inner(tabs.CurrentPage);
+                default:
+                    return page;
+            }
+        }
+
+        /// <summary>Runs one command line; returns what the screen shows afterwards (or an error line).</summary>
+        public string Run(string line)
+        {
+            var parts = (line ?? string.Empty).Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0)
+            {
+                return string.Empty;
+            }
+            string error = null;
+            try
+            {
+                switch (parts[0])
+                {
+                    case "show":
+                        break;
+                    case "tap":
+                        error = Tap(string.Join(" ", parts.Skip(1)));
+                        break;
+                    case "enter":
+                        error = parts.Length < 2 ? "enter <AutomationId> <text>" : Enter(parts[1], parts.Length > 2 ? parts[2] : string.Empty);
+                        break;
+                    case "select":
+                        error = parts.Length < 3 ? "select <AutomationId> <item>" : Select(parts[1], parts[2]);
+                        break;
+                    case "back":
+                        Back();
+                        break;
+                    default:
+                        error = "unknown command: " + parts[0];
+                        break;
+                }
+            }
+            catch (Exception e)
+            {
+                error = e.GetType().Name + ": " + e.Message;
+            }
+            _loop.RunUntilIdle();
+            var screen = PageText.Render(CurrentPage());
+            return error == null ? screen : "! " + error + Environment.NewLine + screen;
+        }
+
+        public static void Pump() => _loop?.RunUntilIdle();
+
+        private static string Tap(string target)
+        {
+            var drawer = Application.Current.MainPage as MasterDetailPage;
+            var menu = drawer?.Master == null ? Enumerable.Empty<Element>() : PageText.Visible(drawer.Master);
+            foreach (var element in PageText.Visible(CurrentPage()).Concat(menu))
+            {
+                if (!PageText.Matches(element, target))
+                {
+                    continue;
+                }
+                switch (element)
+                {
+                    case Button button:
+                        ((IButtonController)button).SendClicked();
+                        return null;
+                    case ImageButton imageButton:
+                        ((IButtonController)imageButton).SendClicked();
+                        return null;
+                    case Switch toggle:
+                        toggle.IsToggled = !toggle.IsToggled;
+                        return null;
+                    case CheckBox check:
+                        check.IsChecked = !check.IsChecked;
+                        return null;
+                }
+                if (element is View view && TapGestures(view))
+                {
+                    return null;
+                }
+            }
+            foreach (var list in PageText.Visible(CurrentPage()).OfType<ListView>())
+            {
+                var item = PageText.Items(list).FirstOrDefault(i => PageText.ItemText(list, i).Contains(target));
+                if (item != null)
+                {
+                    list.SelectedItem = item;
+                    list.NotifyRowTapped(0, PageText.Items(list).IndexOf(item), null);
+                    return null;
+                }
+            }
+            foreach (var items in PageText.Visible(CurrentPage()).OfType<SelectableItemsView>())
+            {
+                var item = PageText.Items(items).FirstOrDefault(i => PageText.ItemText(items, i).Contains(target));
+                if (item != null)
+                {
+                    items.SelectedItem = item;
+                    return null;
+                }
+            }
+            foreach (var layout in PageText.Visible(CurrentPage()).OfType<Layout<View>>().Where(l => BindableLayout.GetItemsSource(l) != null))
+            {
+                var child = layout.Children.FirstOrDefault(c => PageText.Render(c).Contains(target));
+                if (child != null && TapGestures(child))
+                {
+                    return null;
+                }
+            }
+            return "nothing to tap: " + target;
+        }
+
+        private static bool TapGestures(View view)
+        {
+            var taps = view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList();
+            foreach (var tap in taps)
+            {
+                tap.SendTapped(view);
+            }
+            return taps.Count > 0;
+        }
+
+        private static string Enter(string id, string text)
+        {
+            var input = PageText.Visible(CurrentPage()).OfType<InputView>().FirstOrDefault(e => e.AutomationId == id);
+            if (input == null)
+            {
+                return "no entry: " + id;
+            }
+            input.Text = text;
+            (input as Entry)?.SendCompleted();
+            return null;
+        }
+
+        private static string Select(string id, string value)
+        {
+            var element = PageText.Visible(CurrentPage()).FirstOrDefault(e => e.AutomationId == id);
+            switch (element)
+            {
+                case Picker picker:
+                    var names = PageText.PickerItems(picker);
+                    var index = names.FindIndex(n => n == value);
+                    if (index < 0)
+                    {
+                        return "no item " + value + " in " + id;
+                    }
+                    picker.SelectedIndex = index;
+                    return null;
+                case ListView list:
+                    list.SelectedItem = PageText.Items(list).FirstOrDefault(i => PageText.ItemText(list, i).Contains(value));
+                    return null;
+                case SelectableItemsView items:
+                    items.SelectedItem = PageText.Items(items).FirstOrDefault(i => PageText.ItemText(items, i).Contains(value));
+                    return null;
+                default:
+                    return "nothing to select: " + id;
+            }
+        }
+
+        private static void Back()
+        {
+            if (PopupNavigation.Instance.PopupStack.Count > 0)
+            {
+                PopupNavigation.Instance.PopAsync();
+                return;
+            }
+            var main = Application.Current.MainPage;
+            if (main.Navigation.ModalStack.Count > 0)
+            {
+                main.Navigation.PopModalAsync();
+                return;
+            }
+            main.SendBackButtonPressed();
+        }
+    }
+}

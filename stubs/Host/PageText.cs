@@ -1,0 +1,199 @@
+// Part of the host stand-in: writes a page as plain text, one visible control a line.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Xamarin.Forms;
+
+namespace Host
+{
+    public static class PageText
+    {
+        public static string Render(Element root)
+        {
+            if (root == null)
+            {
+                return "(no page)";
+            }
+            var text = new StringBuilder();
+            if (root is Page page)
+            {
+                text.AppendLine("== " + (string.IsNullOrEmpty(page.Title) ? page.GetType().Name : page.Title) + " ==");
+                if (Application.Current?.MainPage is MasterDetailPage drawer && drawer.Master != null && drawer.Detail != null && root != drawer.Master)
+                {
+                    foreach (var button in Visible(drawer.Master).OfType<Button>())
+                    {
+                        text.AppendLine("[menu] " + Describe(button));
+                    }
+                }
+            }
+            Write(root, text, 0);
+            return text.ToString().TrimEnd();
+        }
+
+        private static void Write(Element element, StringBuilder text, int depth)
+        {
+            var line = Describe(element);
+            if (line != null)
+            {
+                text.Append(' ', depth * 2).AppendLine(line);
+            }
+            if (element is ItemsView || element is ListView)
+            {
+                foreach (var item in Items(element))
+                {
+                    text.Append(' ', depth * 2 + 2).AppendLine("- " + ItemText(element, item));
+                }
+                return;
+            }
+            foreach (var child in Children(element))
+            {
+                Write(child, text, depth + (line == null ? 0 : 1));
+            }
+        }
+
+        private static string Id(Element element) =>
+            string.IsNullOrEmpty(element.AutomationId) ? string.Empty : " #" + element.AutomationId;
+
+        private static string Describe(Element element)
+        {
+            switch (element)
+            {
+                case Label label:
+                    var value = label.FormattedText != null ? label.FormattedText.ToString() : label.Text;
+                    return string.IsNullOrWhiteSpace(value) ? null : value + Id(label);
+                case Button button:
+                    return "[" + button.Text + "]" + Id(button) + (button.IsEnabled ? string.Empty : " (disabled)");
+                case ImageButton imageButton:
+                    return "[image button]" + Id(imageButton);
+                case Entry entry:
+                    return "[entry" + Id(entry) + "] " + (string.IsNullOrEmpty(entry.Text) ? "(" + entry.Placeholder + ")" : entry.Text);
+                case Editor editor:
+                    return "[editor" + Id(editor) + "] " + editor.Text;
+                case SearchBar search:
+                    return "[search" + Id(search) + "] " + search.Text;
+                case Switch toggle:
+                    return "[switch" + Id(toggle) + "] " + (toggle.IsToggled ? "on" : "off");
+                case CheckBox check:
+                    return "[check" + Id(check) + "] " + (check.IsChecked ? "on" : "off");
+                case Picker picker:
+                    return "[picker" + Id(picker) + "] " + picker.Title + ": " + (picker.SelectedIndex >= 0 && picker.SelectedIndex < PickerItems(picker).Count ? PickerItems(picker)[picker.SelectedIndex] : "-") + " {" + string.Join(", ", PickerItems(picker)) + "}";
+                case Slider slider:
+                    return "[slider" + Id(slider) + "] " + slider.Value;
+                case ProgressBar progress:
+                    return "[progress" + Id(progress) + "] " + progress.Progress;
+                case ActivityIndicator busy:
+                    return busy.IsRunning ? "[busy]" : null;
+                case ListView list:
+                    return "[list" + Id(list) + "]";
+                case ItemsView items:
+                    return "[list" + Id(items) + "]";
+                case View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().Any() && !string.IsNullOrEmpty(view.AutomationId):
+                    return "[tap" + Id(view) + "]";
+                default:
+                    return null;
+            }
+        }
+
+        private static IEnumerable<Element> Children(Element element)
+        {
+            switch (element)
+            {
+                case ContentPage page:
+                    return page.Content == null ? Enumerable.Empty<Element>() : new Element[] { page.Content };
+                case ScrollView scroll:
+                    return scroll.Content == null ? Enumerable.Empty<Element>() : new Element[] { scroll.Content };
+                case ContentView content when content.Content != null:
+                    return new Element[] { content.Content };
+                default:
+                    return ((IElementController)element).LogicalChildren.Where(c => !(c is Page));
+            }
+        }
+
+        public static IEnumerable<Element> Visible(Element root)
+        {
+            if (root == null || root is VisualElement visual && !visual.IsVisible)
+            {
+                yield break;
+            }
+            yield return root;
+            foreach (var child in Children(root))
+            {
+                foreach (var inner in Visible(child))
+                {
+                    yield return inner;
+                }
+            }
+        }
+
+        public static bool Matches(Element element, string target)
+        {
+            if (element.AutomationId == target)
+            {
+                return true;
+            }
+            switch (element)
+            {
+                case Button button: return button.Text == target;
+                case Label label: return label.Text == target;
+                default: return false;
+            }
+        }
+
+        public static List<object> Items(Element element)
+        {
+            var source = element is ListView list ? list.ItemsSource : element is ItemsView items ? items.ItemsSource : null;
+            return source?.Cast<object>().ToList() ?? new List<object>();
+        }
+
+        public static string ItemText(Element owner, object item)
+        {
+            var template = owner is ListView list ? list.ItemTemplate : owner is ItemsView items ? items.ItemTemplate : null;
+            if (template is DataTemplateSelector selector)
+            {
+                template = selector.SelectTemplate(item, owner);
+            }
+            var content = template?.CreateContent();
+            switch (content)
+            {
+                case TextCell textCell:
+                    textCell.BindingContext = item;
+                    return textCell.Text + (string.IsNullOrEmpty(textCell.Detail) ? string.Empty : " / " + textCell.Detail);
+                case ViewCell viewCell:
+                    viewCell.View.BindingContext = item;
+                    return Flat(viewCell.View);
+                case View view:
+                    view.BindingContext = item;
+                    return Flat(view);
+                default:
+                    return item?.ToString();
+            }
+        }
+
+        private static string Flat(View view)
+        {
+            var text = new StringBuilder();
+            Write(view, text, 0);
+            return string.Join(" | ", text.ToString().Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim()));
+        }
+
+        public static List<string> PickerItems(Picker picker)
+        {
+            if (picker.ItemsSource == null)
+            {
+                return picker.Items.ToList();
+            }
+            return picker.ItemsSource.Cast<object>()
+                .Select(i => picker.ItemDisplayBinding == null ? i?.ToString() : Display(picker, i))
+                .ToList();
+        }
+
+        private static string Display(Picker picker, object item)
+        {
+            var probe = new Label { BindingContext = item };
+            probe.SetBinding(Label.TextProperty, picker.ItemDisplayBinding);
+            return probe.Text;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+// Stand-in for Rg.Plugins.Popup's IPopupNavigation (package not served).
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Rg.Plugins.Popup.Pages;
+
+namespace Rg.Plugins.Popup.Contracts
+{
+    public interface IPopupNavigation
+    {
+        /// <summary>
+        /// The open popups, the last one on top.
+        /// </summary>
+        IReadOnlyList<PopupPage> PopupStack { get; }
+
+        Task PushAsync(PopupPage page, bool animate = true);
+
+        Task PopAsync(bool animate = true);
+
+        Task PopAllAsync(bool animate = true);
+
+        Task RemovePageAsync(PopupPage page, bool animate = true);
+    }
+}
