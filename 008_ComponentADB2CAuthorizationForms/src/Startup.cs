@@ -7,6 +7,8 @@ using Microsoft.Extensions.DependencyInjection;
 using Component.ADB2CAuthorization.Service;
 using Component.ADB2CAuthorization.Forms.Services;
 using Component.Core;
+using Component.ADB2CAuthorization.Model;
+using IAlertService = Component.ADB2CAuthorization.Service.IAlertService;
 
 namespace Component.ADB2CAuthorization.Forms
 {

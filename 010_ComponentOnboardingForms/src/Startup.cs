@@ -1,6 +1,8 @@
 using System;
 using Component.Contracts;
 using Component.Onboarding.Forms.Views;
+using Component.Onboarding.Forms.Views.Content;
+using Component.Contracts.Models;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace Component.Onboarding.Forms
@@ -30,6 +32,10 @@ namespace Component.Onboarding.Forms
             // between shows.
             services.AddSingleton<FeaturePageShell>();
             services.AddSingleton<WelcomePageShell>();
+            // The onboarding content shown in the shells, at the routes of ComponentsViews.OnBoarding.
+            services.AddTransient<IntroductionContentView>();
+            services.AddTransient<WellbeingOnboardingView>();
+            services.AddTransient<RemoteControlOnboardingView>();
 
             Component.Onboarding.Startup.ConfigureServices(services);
         }
@@ -47,6 +53,9 @@ namespace Component.Onboarding.Forms
             var viewRepository = serviceProvider.GetService<IViewRepository>();
             viewRepository.Register<WelcomePageShell>(OnboardingWelcomePath);
             viewRepository.Register<FeaturePageShell>(OnboardingWelcomeFeaturePath);
+            viewRepository.Register<IntroductionContentView>(ComponentsViews.OnBoarding.IntroductionPage);
+            viewRepository.Register<WellbeingOnboardingView>(ComponentsViews.OnBoarding.WellbeingOnboarding);
+            viewRepository.Register<RemoteControlOnboardingView>(ComponentsViews.OnBoarding.RemoteControlOnboarding);
         }
     }
 }

@@ -3,8 +3,9 @@ using Microsoft.Extensions.DependencyInjection;
 
 namespace Component.PairingIdSync {
     /// <summary>
-    /// Holds the fixed paths and server addresses; request URLs are a base address plus
-    /// PairingIdUrl.
+    /// Holds the fixed paths and the server addresses; request URLs are a base address plus
+    /// PairingIdUrl. The addresses below are the defaults; the program sets them from its backend
+    /// setting.
     /// </summary>
     public static class Config
     {
@@ -12,10 +13,10 @@ namespace Component.PairingIdSync {
         //base urls
         public static string PairingIdUrl => "/vibeapi/v1/user/device/arcpairing";
         
-        public static string StagingBaseUrl { get; } =
+        public static string StagingBaseUrl { get; set; } =
             "https://staging-api.example";
         
-        public static string ProductionBaseUrl { get; } =
+        public static string ProductionBaseUrl { get; set; } =
             "https://api.example";
         
         /// <summary>

@@ -34,6 +34,6 @@ namespace Component.PairingIdSync
         /// back to production.
         /// </summary>
         public static readonly ConfigurationKey<string> BackendEnvironment =
-            new ConfigurationKey<string>(ServiceNameBackendConfiguration, nameof(BackendEnvironment), null);
+            Component.ADB2CAuthorization.ConfigurationKeys.BackendEnvironment;
     }
 }

@@ -31,9 +31,10 @@ namespace HearingApp
             MainPage = mainDrawerPage;
         }
 
-        protected override void OnStart()
+        protected override async void OnStart()
         {
             _locator.Resolve<ApplicationLifecycle>().Change(LifecycleState.Active);
+            await new FirstRun(_locator).Run();
         }
 
         protected override void OnSleep()

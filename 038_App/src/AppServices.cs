@@ -1,5 +1,8 @@
 using System;
+using Component.ADB2CAuthorization;
+using Component.ADB2CAuthorization.Forms;
 using Component.Contracts;
+using Stubs.SignIn;
 using Component.Core.Repositories;
 using Foundation.Core.BusinessLayer.Locator;
 using Foundation.Core.Ui.Navigation;
@@ -32,6 +35,14 @@ namespace HearingApp
             services.AddSingleton<ApplicationLifecycle>();
             services.AddSingleton<IApplicationLifecycle>(sp => sp.GetRequiredService<ApplicationLifecycle>());
 
+            // What the sign-in and pairing components are handed by the program.
+            services.AddSingleton<NetworkService>();
+            services.AddSingleton<Component.ADB2CAuthorization.Service.INetworkService>(sp => sp.GetRequiredService<NetworkService>());
+            services.AddSingleton<Component.PairingIdSync.Services.INetworkService>(sp => sp.GetRequiredService<NetworkService>());
+            services.AddSingleton<IActiveBrandIdentifierProvider, ActiveBrandIdentifierProvider>();
+            services.AddSingleton<IUIContextProvider, UIContextProvider>();
+            services.AddSingleton<IAuthenticationService, StandInAuthenticationService>();
+
             services.AddSingleton<MainDrawerPageViewModel>();
             services.AddSingleton<DebugListViewModel>();
             services.AddTransient(sp => new DebugListPage { BindingContext = sp.GetRequiredService<DebugListViewModel>() });
@@ -50,7 +61,14 @@ namespace HearingApp
 
         public static void Configure(IServiceProvider serviceProvider)
         {
+            if (!string.IsNullOrEmpty(AppSettings.BackendUrl))
+            {
+                Component.PairingIdSync.Config.ProductionBaseUrl = AppSettings.BackendUrl;
+                Component.PairingIdSync.Config.StagingBaseUrl = AppSettings.BackendUrl;
+            }
+
             serviceProvider.GetRequiredService<IViewRepository>().Register<DebugListPage>(DebugViewRoute);
+            FirstRun.RegisterOnboarding(serviceProvider.GetRequiredService<IOnboardingService>()).Wait();
         }
     }
 }

@@ -14,6 +14,7 @@ namespace Host
     public class HostSession
     {
         private static MainLoop _loop;
+        private static HostDialogs _dialogs;
 
         public HearingApp.Droid.MainActivity Activity { get; private set; }
 
@@ -25,14 +26,22 @@ namespace Host
                 _loop = new MainLoop();
                 Device.PlatformServices = new HostPlatform(_loop);
                 DependencyService.Register<ISystemResourcesProvider, HostSystemResources>();
+                _dialogs = new HostDialogs();
             }
             _loop.Attach();
+            _dialogs.Clear();
+            if (PopupNavigation.Instance.PopupStack.Count > 0)
+            {
+                PopupNavigation.Instance.PopAllAsync(false);
+            }
             if (dataFolder != null)
             {
                 Android.App.Application.DataFolder = dataFolder;
             }
             var session = new HostSession { Activity = new HearingApp.Droid.MainActivity() };
             session.Activity.PerformCreate(null);
+            // Android starts the activity after creating it; Forms hears of it as the app's start.
+            Application.Current.SendStart();
             _loop.RunUntilIdle();
             return session;
         }
@@ -109,7 +118,7 @@ namespace Host
                 error = e.GetType().Name + ": " + e.Message;
             }
             _loop.RunUntilIdle();
-            var screen = PageText.Render(CurrentPage());
+            var screen = _dialogs.IsOpen ? _dialogs.Render() : PageText.Render(CurrentPage());
             return error == null ? screen : "! " + error + Environment.NewLine + screen;
         }
 
@@ -117,6 +126,10 @@ namespace Host
 
         private static string Tap(string target)
         {
+            if (_dialogs.IsOpen)
+            {
+                return _dialogs.Tap(target) ? null : "no button " + target + " in the dialog";
+            }
             var drawer = Application.Current.MainPage as MasterDetailPage;
             var menu = drawer?.Master == null ? Enumerable.Empty<Element>() : PageText.Visible(drawer.Master);
             foreach (var element in PageText.Visible(CurrentPage()).Concat(menu))
@@ -224,6 +237,11 @@ namespace Host
 
         private static void Back()
         {
+            if (_dialogs.IsOpen)
+            {
+                _dialogs.Dismiss();
+                return;
+            }
             if (PopupNavigation.Instance.PopupStack.Count > 0)
             {
                 PopupNavigation.Instance.PopAsync();

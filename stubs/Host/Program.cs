@@ -8,8 +8,12 @@ namespace Host
     {
         public static int Main(string[] args)
         {
+            // What the app writes to the console is Android's log: it goes to standard error, the
+            // screen to standard output.
+            var screen = Console.Out;
+            Console.SetOut(Console.Error);
             var session = HostSession.Start();
-            Console.WriteLine(session.Run("show"));
+            screen.WriteLine(session.Run("show"));
             string line;
             while ((line = Console.ReadLine()) != null)
             {
@@ -17,7 +21,7 @@ namespace Host
                 {
                     break;
                 }
-                Console.WriteLine(session.Run(line));
+                screen.WriteLine(session.Run(line));
             }
             return 0;
         }

@@ -8,9 +8,9 @@ namespace Component.ADB2CAuthorization.Model
     /// </summary>
     public class BackendConfiguration
     {
-        public BackendConfiguration(BackendEnvironment backendEnvironment)
+        public BackendConfiguration(BackendEnvironment environment)
         {
-            Environment = backendEnvironment;
+            Environment = environment;
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace Component.ADB2CAuthorization.Service
             _logger.LogInformation("Showing network error dialog, internet may not be connected");
             var dialogMessage = _localizationService.GetLocalizedString("VibeIntroductionPage_NoInternet_Message1");
             var title = _localizationService.GetLocalizedString("VibeIntroductionPage_NoInternet_Message2");
-            return CreateDialog(dialogMessage, title, true);
+            return CreateDialog(title, dialogMessage, true);
         }
 
         /// <inheritdoc />

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Component.ADB2CAuthorization.Model;
 using Component.ADB2CAuthorization.Service;
+using IAlertService = Component.ADB2CAuthorization.Service.IAlertService;
 using Component.Command;
 using Component.Contracts;
 using Component.Contracts.Commands;

@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Component.ADB2CAuthorization.Model;
 using Component.ADB2CAuthorization.Service;
 using Component.Command;
 using Component.Contracts;

@@ -16,7 +16,7 @@ namespace Component.PairingIdSync.Helper
             return (byte) randomId;
         }
 
-        public static PairingId GetIdFromPairingAddress(byte pairingAddress)
+        public static PairingId GetIdFromPairingAddress(this byte pairingAddress)
         {
             // Reverses the 0xF0 offset, so 241 gives 1; bytes below 0xF0 give negative ids.
             var id = pairingAddress - 0xF0;

@@ -48,7 +48,7 @@ namespace Component.PairingIdSync.Services
 
             string title = _localizationService.GetLocalizedString("VibeIntroductionPage_NoInternet_Message2");
 
-            return CreateDialog(message, title);
+            return CreateDialog(title, message);
         }
 
         public Task<bool> ShowErrorDialog()

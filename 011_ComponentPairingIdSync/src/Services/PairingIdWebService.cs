@@ -4,6 +4,7 @@ using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using Component.Contracts;
 using Component.PairingIdSync.Model;
+using BackendEnvironment = Component.ADB2CAuthorization.Model.BackendEnvironment;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 

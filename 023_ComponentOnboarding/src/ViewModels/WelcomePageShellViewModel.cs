@@ -6,6 +6,8 @@ using Color = System.Drawing.Color;
 
 namespace Component.Onboarding.ViewModels
 {
+    using Command = Xamarin.Forms.Command;
+
     public class WelcomePageShellViewModel : BaseViewModel
     {
         private readonly IViewRepository _viewRepository;

@@ -52,12 +52,20 @@ namespace HearingApp.Droid
             global::Foundation.Core.AppCenter.AppCenter.Init(serviceCollection, locator);
             FoundationCoreUi.Init(serviceCollection, locator);
 
+            services.AddLogging();
+            Component.Onboarding.Forms.Startup.ConfigureServices(services);
+            Component.ADB2CAuthorization.Forms.Startup.ConfigureServices(services);
+            Component.PairingIdSync.Forms.Startup.ConfigureServices(services);
+
             AppServices.ConfigureServices(services, locator);
         }
 
         private static void Configure(IServiceProvider serviceProvider)
         {
             AppServices.Configure(serviceProvider);
+            Component.Onboarding.Forms.Startup.Configure(serviceProvider);
+            Component.ADB2CAuthorization.Forms.Startup.Configure(serviceProvider);
+            Component.PairingIdSync.Forms.Startup.Configure(serviceProvider);
         }
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults)

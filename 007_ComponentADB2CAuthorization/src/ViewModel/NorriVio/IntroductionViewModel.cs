@@ -1,5 +1,6 @@
 using Component.ADB2CAuthorization.Model;
 using Component.ADB2CAuthorization.Service;
+using IAlertService = Component.ADB2CAuthorization.Service.IAlertService;
 using Microsoft.Extensions.Logging;
 using Component.Contracts;
 using Component.Contracts.Commands;

@@ -1,0 +1,18 @@
+using System;
+using Component.ADB2CAuthorization.Model;
+
+namespace HearingApp
+{
+    /// <summary>
+    /// The program's settings, read from the environment at start: HEARINGAPP_BRAND (Vibe or
+    /// NorriVio) and HEARINGAPP_BACKEND_URL (the backend's base address; unset keeps the
+    /// addresses the components name).
+    /// </summary>
+    public static class AppSettings
+    {
+        public static BrandIdentifier Brand =>
+            Enum.TryParse(Environment.GetEnvironmentVariable("HEARINGAPP_BRAND"), true, out BrandIdentifier brand) ? brand : BrandIdentifier.Vibe;
+
+        public static string BackendUrl => Environment.GetEnvironmentVariable("HEARINGAPP_BACKEND_URL");
+    }
+}
