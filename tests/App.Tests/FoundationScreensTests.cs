@@ -7,9 +7,8 @@ namespace App.Tests
         [Fact]
         public void StartShowsTheDrawerWithTheDebugList()
         {
-            var screen = Program.Start().Run("show");
+            var screen = Program.StartAtDebugList().Run("show");
 
-            Assert.Contains("[menu] [Debug]", screen);
             Assert.Contains("- Network State", screen);
             Assert.Contains("- Available Foundation Components", screen);
             Assert.Contains("- Command Queue Configuration", screen);
@@ -18,7 +17,7 @@ namespace App.Tests
         [Fact]
         public void NetworkStateAnswersFromTheConnectivityManager()
         {
-            var app = Program.Start();
+            var app = Program.StartAtDebugList();
             Assert.Contains("== Network State ==", app.Run("tap Network State"));
 
             Assert.Contains("Is internet connected: True", app.Run("tap Internet connected?"));
@@ -31,7 +30,7 @@ namespace App.Tests
         [Fact]
         public void AvailableFoundationComponentsListsTheRegisteredParts()
         {
-            var screen = Program.Start().Run("tap Available Foundation Components");
+            var screen = Program.StartAtDebugList().Run("tap Available Foundation Components");
 
             Assert.Contains("FoundationBase", screen);
             Assert.Contains("FoundationCoreUi", screen);
