@@ -34,7 +34,6 @@ namespace Acoustic.Droid
             serviceCollection.RegisterManySingleton<Internal.CommandPlayer>(
                 typeof(Core.Internal.Contracts.IAcousticAdapter),
                 typeof(Internal.CommandPlayer));
-            serviceCollection.RegisterSingleton<Core.Contracts.ISoundPlayManager, Internal.SoundPlayManager>();
             // One SoundPlayManager instance serves both contracts, so a stream set through
             // ISoundPlayManager also governs the volume read through IDeviceVolumeManager.
             serviceCollection.RegisterManySingleton<Internal.SoundPlayManager>(

@@ -123,14 +123,14 @@ namespace ActivityDetection.Ui
             // go straight to discovery.
             if (location == OperatingSystem.Android)
             {
-                var permission = _permissionManager.GetPermissionStatus(PermissionType.Location);
+                var permission = _permissionManager.GetPermissionStatus(PermissionType.PERMISSIONS_CATEGORY_LOCATION);
                 Log.Message($"Location permission granted? {permission}");
                 if( permission != PermissionStatus.Granted)
                 {
                     // The permission request is limited to a 10000 ms token, i.e. 10 seconds. The
                     // result is only logged, and the scan below starts whether or not the
                     // permission was granted.
-                    var permissionRequestResult = await _permissionManager.RequestPermissionAsync(PermissionType.Location, new CancellationTokenSource(10000).Token);
+                    var permissionRequestResult = await _permissionManager.RequestPermissionAsync(PermissionType.PERMISSIONS_CATEGORY_LOCATION, new CancellationTokenSource(10000).Token);
                     Log.Message($"Location permission granted by user? {permissionRequestResult.Status}");
                 }
             }

@@ -14,6 +14,9 @@ using static Foundation.Core.BusinessLayer.DataStructures.Configuration.Side;
 using Side = Foundation.Core.BusinessLayer.DataStructures.Configuration.Side;
 using BondState = BleHearingAidAccess.Contracts.BondState;
 using IBleHearingAid = BleHearingAidAccess.Contracts.IBleHearingAid;
+using LogMessage = Logger.Contracts.LogMessage;
+using LogMessageType = Logger.Contracts.LogMessageType;
+using BleWrapper.Core.Extensions;
 
 namespace BleHearingAidAccess
 {
@@ -30,7 +33,7 @@ namespace BleHearingAidAccess
 		private readonly List<byte> _dataTxInputBuffer = new List<byte>();
 		private SemaphoreSlim _initSemaphoreSlim = new SemaphoreSlim(1, 1);
 		private TaskCompletionSource<byte[]> _tsReadData;
-		private int _iicSendFrameTimeoutMs;
+		private int _iicSendFrameTimeoutMs = 5000;
 		private string _id;
 		private TaskCompletionSource<bool> _connectionTaskCompletionSource;
 
@@ -115,7 +118,8 @@ namespace BleHearingAidAccess
 
 		/// <summary>
 		/// answer sets the expected reply length and receives the reply in place. A timeout of 0 or
-		/// less keeps the timeout from the previous call.
+		/// less keeps the timeout from the previous call
+		/// (5000 ms before the first timeout is given).
 		/// </summary>
 		public async Task I2CSendFrame(byte[] request, byte[] answer, int transceiveTimeout = 0)
 		{
@@ -345,12 +349,12 @@ namespace BleHearingAidAccess
 			switch (state)
 			{
 				case BleWrapper.Core.Models.BondState.None:
-					return BondState.None;
+					return BondState.NotBonded;
 				case BleWrapper.Core.Models.BondState.Bonded:
 					return BondState.Bonded;
 				default:
-					// Any wrapper state other than None or Bonded is reported as Bonding.
-					return BondState.Bonding;
+					// Any wrapper state other than None or Bonded is reported as Unknown.
+					return BondState.Unknown;
 			}
 		}
 

@@ -6,6 +6,7 @@ using Foundation.Core.BusinessLayer.Configuration;
 using Foundation.Core.BusinessLayer.DataStructures.Configuration;
 using Foundation.Core.BusinessLayer.MetaInformation;
 using Logger.Contracts;
+using IBleHearingAid = BleHearingAidAccess.Contracts.IBleHearingAid;
 
 namespace BleHearingAidAccess
 {
@@ -140,7 +141,7 @@ namespace BleHearingAidAccess
 				case Foundation.Core.BusinessLayer.Configuration.OperatingSystem.Android:
 					return AppOperatingSystem.Android;
 				case Foundation.Core.BusinessLayer.Configuration.OperatingSystem.Ios:
-					return AppOperatingSystem.Ios;
+					return AppOperatingSystem.iOS;
 				default:
 					// Only Android and iOS are mapped. Any other platform throws when the
 					// OperatingSystem property is read.

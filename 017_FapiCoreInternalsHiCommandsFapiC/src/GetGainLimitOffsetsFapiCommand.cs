@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using FapiAccessLayer;
+using ProductFapiService = FapiAccessLayer.ProductFapiService;
 using FapiAccessLayer.ProductFapiService.ChannelGain;
 using Foundation.Core.BusinessLayer.DataStructures.ChannelGain;
 using Foundation.Core.BusinessLayer.DataStructures.FapiServiceStructure;

@@ -1,5 +1,6 @@
 using System;
 using FapiAccessLayer;
+using ProductFapiService = FapiAccessLayer.ProductFapiService;
 using FapiAccessLayer.ProductFapiService.Datalogging;
 using Foundation.Core.BusinessLayer.DataStructures.FapiServiceStructure;
 using Fapi.Core.Contracts;

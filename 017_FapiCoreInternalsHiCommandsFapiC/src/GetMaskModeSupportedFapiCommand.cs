@@ -1,5 +1,6 @@
 using System;
 using FapiAccessLayer;
+using ProductFapiService = FapiAccessLayer.ProductFapiService;
 using FapiAccessLayer.ProductFapiService.BabyBoomer;
 using Foundation.Core.BusinessLayer.DataStructures.FapiServiceStructure;
 using Foundation.Core.BusinessLayer.Logger;

@@ -1,6 +1,6 @@
 namespace Fapi.Core.Internals.HiCommands.FapiCommandImplementations
 {
-    using Fapi.Core.Contracts;
+    using global::Fapi.Core.Contracts;
     using FapiAccessLayer;
     using FapiAccessLayer.ProductFapiService.Wireless;
     using FapiAccessLayer.ProductFapiConfiguration.Wireless;

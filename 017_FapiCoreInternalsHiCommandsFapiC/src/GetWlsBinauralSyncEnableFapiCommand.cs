@@ -1,7 +1,7 @@
 namespace Fapi.Core.Internals.HiCommands.FapiCommandImplementations
 {
     using System;
-    using Fapi.Core.Contracts;
+    using global::Fapi.Core.Contracts;
     using Foundation.Core.BusinessLayer.DataStructures.FapiServiceStructure;
     using FapiAccessLayer;
     using FapiAccessLayer.ProductFapiService.Wireless;

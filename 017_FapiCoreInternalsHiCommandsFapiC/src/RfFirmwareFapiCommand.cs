@@ -1,7 +1,7 @@
 namespace Fapi.Core.Internals.HiCommands.FapiCommandImplementations
 {
     using System;
-    using Fapi.Core.Contracts;
+    using global::Fapi.Core.Contracts;
     using FapiAccessLayer;
     using FapiAccessLayer.ProductFapiService.VersionInfo;
     using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;

@@ -1,10 +1,9 @@
 namespace Fapi.Core.Internals.HiCommands.FapiCommandImplementations
 {
-    using Fapi.Core.Contracts;
+    using global::Fapi.Core.Contracts;
     using FapiProtocol.Core.Models;
     using FapiAccessLayer;
     using FapiAccessLayer.ProductFapiService.RcuConfiguration;
-    using FapiAccessLayer.ProductFapiConfiguration.RcuConfiguration;
     using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
     using Foundation.Core.BusinessLayer.DataStructures.FapiServiceStructure;
 
@@ -61,7 +60,7 @@ namespace Fapi.Core.Internals.HiCommands.FapiCommandImplementations
                 // The error code is narrowed to byte before conversion, so only its low 8 bits
                 // reach FapiErrorCode.
                 ErrorCode = (FapiErrorCode) (byte) GetFapiSettingsViewer().SelectService<SettingViewer_2_1>()
-                    .SetArcPairingAddress.ErrorCode;
+                    .SetArcPairingAddress.ErrorCode.GetValueOrDefault();
 
                 // The address sent is returned, not a value read back from the device; success
                 // must be judged from ErrorCode.
@@ -70,13 +69,13 @@ namespace Fapi.Core.Internals.HiCommands.FapiCommandImplementations
             if (version.Major == 2 && version.Minor == 2)
             {
                 ErrorCode = (FapiErrorCode) (byte) GetFapiSettingsViewer().SelectService<SettingViewer_2_2>()
-                    .SetArcPairingAddress.ErrorCode;
+                    .SetArcPairingAddress.ErrorCode.GetValueOrDefault();
 
                 return _address;
             }
 
             ErrorCode = (FapiErrorCode) (byte) GetFapiSettingsViewer().SelectService<SettingViewer_2_3>()
-                .SetArcPairingAddress.ErrorCode;
+                .SetArcPairingAddress.ErrorCode.GetValueOrDefault();
 
             return _address;
         }

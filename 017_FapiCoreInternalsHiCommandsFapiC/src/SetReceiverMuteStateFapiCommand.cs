@@ -1,9 +1,7 @@
 using System;
 using Fapi.Core.Contracts;
 using FapiAccessLayer;
-using FapiAccessLayer.ProductFapiConfiguration.SignalRouting;
 using FapiAccessLayer.ProductFapiService.SignalRouting;
-using Foundation.Core.BusinessLayer.DataStructures.Signaling;
 using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
 using Foundation.Core.BusinessLayer.DataStructures.FapiServiceStructure;
 

@@ -2,7 +2,7 @@ namespace Fapi.Core.Internals.HiCommands.FapiCommandImplementations
 {
     using System;
 
-    using Fapi.Core.Contracts;
+    using global::Fapi.Core.Contracts;
 
     using Foundation.Core.BusinessLayer.DataStructures.Configuration;
     using Foundation.Core.Models;

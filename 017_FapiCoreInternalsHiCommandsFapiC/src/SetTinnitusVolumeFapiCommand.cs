@@ -2,8 +2,8 @@ namespace Fapi.Core.Internals.HiCommands.FapiCommandImplementations
 {
     using System;
 
-    using Fapi.Core.Contracts;
-    using Fapi.Core.Internals.Extension;
+    using global::Fapi.Core.Contracts;
+    using global::Fapi.Core.Internals.Extension;
 
     using FapiAccessLayer;
     using FapiAccessLayer.ProductFapiService.UserConfigurableFeatures;

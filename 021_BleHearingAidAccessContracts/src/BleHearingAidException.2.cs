@@ -1,4 +1,3 @@
-using BleHearingAidAccess.Contracts.Model;
 using System;
 
 namespace BleHearingAidAccess.Contracts

@@ -58,7 +58,7 @@ namespace SignalRClient
                 _hubWrapper = _hubConnectionWrapperFactory.CreateHubConnectionWrapper(settings.Url);
                 _hubWrapper.AddHeader("Authorization", $"Bearer {settings.ConnectionToken}");
                 _hubWrapper.AddHeader("request-id", settings.RequestId);
-                _hubWrapper.HubConnectionDeadlockErrorTimeout = TimeSpan.FromMilliseconds(settings.HubConnectionDeadlockErrorTimeout);
+                _hubWrapper.HubConnectionDeadlockErrorTimeout = TimeSpan.FromSeconds(settings.HubConnectionDeadlockErrorTimeout);
                 _hubWrapper.SubscribeToStateChanged(OnHubStateChanged);
                 _hubWrapper.SubscribeToError(OnHubError);
                 _hubProxy = _hubWrapper.CreateHubProxy(_settings.HubName);
@@ -190,7 +190,7 @@ namespace SignalRClient
                 // already in place after Reconnecting to Connected.
                 RegisterOnHubInvokation<string>("AckRegister", OnAckRegister);
                 _subscribeToHubInvokations.Invoke();
-                InternalCallHub("RegisterClientWithNotification", _settings.HcpTorronixId, _settings.PatientAppId);
+                InternalCallHub("RegisterClientWithNotification", _settings.HcpConnexxId, _settings.PatientAppId);
             }
 
             if (obj.NewState == ConnectionState.Disconnected)

@@ -1,7 +1,6 @@
 using Component.Contracts.Models;
 using Foundation.Core.BusinessLayer.Locator;
 using FoundationUI.Core.Views.MainDrawer;
-using HearingApp.Debug;
 using HearingApp.Services;
 using Xamarin.Forms;
 
@@ -15,14 +14,15 @@ namespace HearingApp
         public App()
         {
             _locator = BasicLocator.CurrentBasic;
+            Component.Wellbeing.NormeVan.Forms.Startup.AddResources(Resources);
 
             var mainDrawerPageViewModel = _locator.Resolve<MainDrawerPageViewModel>();
             mainDrawerPageViewModel.InitMasterPageItems(new[]
             {
                 new MasterPageItemBuilder()
-                    .WithTitle("Debug")
-                    .WithAutomationId("DebugMenuItem")
-                    .WithViewModel(_locator.Resolve<DebugListViewModel>())
+                    .WithTitle("Wellbeing")
+                    .WithAutomationId("WellbeingMenuItem")
+                    .WithViewModel(_locator.Resolve<MainMenuItemViewModel>())
                     .Build()
             });
 

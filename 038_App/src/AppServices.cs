@@ -7,6 +7,7 @@ using Component.Core.Repositories;
 using Foundation.Core.BusinessLayer.Locator;
 using Foundation.Core.Ui.Navigation;
 using FoundationUI.Core.Views.MainDrawer;
+using Component.Wellbeing.NormeVan.Forms.Views;
 using HearingApp.Debug;
 using HearingApp.Services;
 using Microsoft.Extensions.DependencyInjection;
@@ -43,7 +44,15 @@ namespace HearingApp
             services.AddSingleton<IUIContextProvider, UIContextProvider>();
             services.AddSingleton<IAuthenticationService, StandInAuthenticationService>();
 
+            // What the wellbeing screens ask of the phone and the hearing system.
+            services.AddSingleton<IBleConnectionService, BleConnectionService>();
+            services.AddSingleton<IDeviceConnectionService, DeviceConnectionService>();
+            services.AddSingleton<IHearingSystemFeatureService, HearingSystemFeatureService>();
+            services.AddSingleton<IDeviceInformationService, DeviceInformationService>();
+            services.AddSingleton<VideoCall.Core.Services.IVideoCallAdapter, VideoCallAdapter>();
+
             services.AddSingleton<MainDrawerPageViewModel>();
+            services.AddSingleton<MainMenuItemViewModel>();
             services.AddSingleton<DebugListViewModel>();
             services.AddTransient(sp => new DebugListPage { BindingContext = sp.GetRequiredService<DebugListViewModel>() });
 
@@ -52,7 +61,8 @@ namespace HearingApp
                 locator.UnregisterFromLocatorIsInitialized(OnLocatorIsInitialized);
                 basicLocator.Resolve<INavigationMappingsService>().RegisterMappings(new[]
                 {
-                    NavigationMapping<Type, Type>.FromTypes(typeof(DebugListViewModel), typeof(DebugListPage))
+                    NavigationMapping<Type, Type>.FromTypes(typeof(DebugListViewModel), typeof(DebugListPage)),
+                    NavigationMapping<Type, Type>.FromTypes(typeof(MainMenuItemViewModel), typeof(MainMenuPage))
                 });
             }
 

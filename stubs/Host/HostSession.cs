@@ -15,6 +15,7 @@ namespace Host
     {
         private static MainLoop _loop;
         private static HostDialogs _dialogs;
+        private static Page _shown;
 
         public HearingApp.Droid.MainActivity Activity { get; private set; }
 
@@ -38,21 +39,27 @@ namespace Host
             {
                 Android.App.Application.DataFolder = dataFolder;
             }
+            // The app's data folder exists on a phone from the install on.
+            System.IO.Directory.CreateDirectory(Android.App.Application.DataFolder);
             var session = new HostSession { Activity = new HearingApp.Droid.MainActivity() };
             session.Activity.PerformCreate(null);
             // Android starts the activity after creating it; Forms hears of it as the app's start.
             Application.Current.SendStart();
+            _shown = null;
             _loop.RunUntilIdle();
+            SyncAppearing();
             return session;
         }
 
         public static Page CurrentPage()
         {
             var popups = PopupNavigation.Instance.PopupStack;
-            if (popups.Count > 0)
-            {
-                return popups[popups.Count - 1];
-            }
+            return popups.Count > 0 ? popups[popups.Count - 1] : ScreenPage();
+        }
+
+        /// <summary>The page on screen below any popups.</summary>
+        private static Page ScreenPage()
+        {
             var page = Application.Current?.MainPage;
             if (page == null)
             {
@@ -118,11 +125,31 @@ namespace Host
                 error = e.GetType().Name + ": " + e.Message;
             }
             _loop.RunUntilIdle();
+            SyncAppearing();
             var screen = _dialogs.IsOpen ? _dialogs.Render() : PageText.Render(CurrentPage());
             return error == null ? screen : "! " + error + Environment.NewLine + screen;
         }
 
         public static void Pump() => _loop?.RunUntilIdle();
+
+        /// <summary>As Android's platform does: the page that comes on screen appears, the one it covers disappears.</summary>
+        private static void SyncAppearing()
+        {
+            var page = ScreenPage();
+            // The platform has drawn what is on screen: alerts and action sheets go out from then on.
+            for (Element element = page; element is VisualElement visual; element = element.Parent)
+            {
+                visual.IsPlatformEnabled = true;
+            }
+            if (page == _shown)
+            {
+                return;
+            }
+            ((IPageController)_shown)?.SendDisappearing();
+            _shown = page;
+            ((IPageController)page)?.SendAppearing();
+            _loop.RunUntilIdle();
+        }
 
         private static string Tap(string target)
         {
@@ -165,6 +192,7 @@ namespace Host
                 {
                     list.SelectedItem = item;
                     list.NotifyRowTapped(0, PageText.Items(list).IndexOf(item), null);
+                    TapItemGestures(list, item);
                     return null;
                 }
             }
@@ -173,7 +201,10 @@ namespace Host
                 var item = PageText.Items(items).FirstOrDefault(i => PageText.ItemText(items, i).Contains(target));
                 if (item != null)
                 {
-                    items.SelectedItem = item;
+                    if (!TapItemGestures(items, item))
+                    {
+                        items.SelectedItem = item;
+                    }
                     return null;
                 }
             }
@@ -186,6 +217,14 @@ namespace Host
                 }
             }
             return "nothing to tap: " + target;
+        }
+
+        /// <summary>An item's row as the list would draw it: its taps reach the item's view model.</summary>
+        private static bool TapItemGestures(Element owner, object item)
+        {
+            var row = PageText.ItemView(owner, item);
+            var tappable = row == null ? null : PageText.Visible(row).OfType<View>().FirstOrDefault(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
+            return tappable != null && TapGestures(tappable);
         }
 
         private static bool TapGestures(View view)

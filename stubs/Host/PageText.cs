@@ -147,6 +147,22 @@ namespace Host
             return source?.Cast<object>().ToList() ?? new List<object>();
         }
 
+        public static View ItemView(Element owner, object item)
+        {
+            var template = owner is ListView list ? list.ItemTemplate : owner is ItemsView items ? items.ItemTemplate : null;
+            if (template is DataTemplateSelector selector)
+            {
+                template = selector.SelectTemplate(item, owner);
+            }
+            var content = template?.CreateContent();
+            var view = content is ViewCell cell ? cell.View : content as View;
+            if (view != null)
+            {
+                view.BindingContext = item;
+            }
+            return view;
+        }
+
         public static string ItemText(Element owner, object item)
         {
             var template = owner is ListView list ? list.ItemTemplate : owner is ItemsView items ? items.ItemTemplate : null;

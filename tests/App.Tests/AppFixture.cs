@@ -15,12 +15,25 @@ namespace App.Tests
             return HostSession.Start(dataFolder ?? NewDataFolder());
         }
 
-        /// <summary>Past the onboarding, to the debug list.</summary>
-        public static HostSession StartAtDebugList()
+        /// <summary>Past the onboarding to the wellbeing main menu, the drawer's section.</summary>
+        public static HostSession StartAtMainMenu()
         {
             var app = Start();
             app.Run("tap TA-OnboardingSkip");
-            app.Run("tap DebugMenuItem");
+            app.Run("tap WellbeingMenuItem");
+            return app;
+        }
+
+        /// <summary>To the debug list, through the physical dashboard's hidden debug menu (five taps on "Today").</summary>
+        public static HostSession StartAtDebugList()
+        {
+            var app = StartAtMainMenu();
+            app.Run("tap Moderate");
+            for (var tap = 0; tap < 5; tap++)
+            {
+                app.Run("tap TA-TodayLabel");
+            }
+            app.Run("tap DeviceInteractionDebugPage");
             return app;
         }
 

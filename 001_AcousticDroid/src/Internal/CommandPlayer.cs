@@ -46,10 +46,11 @@ internal class CommandPlayer : IAcousticAdapter
         // The single-slot semaphore keeps playback serial, since all calls share one completion
         // source field.
         await _acousticSemaphore.WaitAsync(cancellationToken);
-        var audioTrack = _audioTrackGenerator.GenerateAudioTrack(tone);
+        AudioTrack? audioTrack = null;
 
         try
         {
+            audioTrack = _audioTrackGenerator.GenerateAudioTrack(tone);
             SetSpeakerAsPreferredDevice(audioTrack);
             // The marker is set in frames, but tone.Length counts bytes; with 16-bit mono, half
             // the byte count is the last frame, so the marker fires at the end of the tone.
@@ -68,9 +69,7 @@ internal class CommandPlayer : IAcousticAdapter
             registration = GetCancellationRegistration(tone);
 
             await audioTrack.WriteAsync(tone, 0, tone.Length);
-            await _tonePlayedTaskCompletionSource.Task;
-
-            return true;
+            return await _tonePlayedTaskCompletionSource.Task;
         }
         catch (Exception ex)
         {
@@ -79,9 +78,12 @@ internal class CommandPlayer : IAcousticAdapter
         }
         finally
         {
-            audioTrack.MarkerReached -= OnMarkerReached;
-            audioTrack.Release();
-            audioTrack.Dispose();
+            if (audioTrack != null)
+            {
+                audioTrack.MarkerReached -= OnMarkerReached;
+                audioTrack.Release();
+                audioTrack.Dispose();
+            }
             // The semaphore is released only after the track is released, so the next call never
             // overlaps an active track.
             _acousticSemaphore.Release();
@@ -103,8 +105,7 @@ internal class CommandPlayer : IAcousticAdapter
                 }
 
                 Log.Error($"ARC Command execution exceeded timeout of {playingTime} ms!");
-                // A timeout completes the wait with false, yet PlayToneAsync still returns true
-                // afterwards.
+                // A timeout completes the wait with false, which PlayToneAsync returns.
                 _tonePlayedTaskCompletionSource.TrySetResult(false);
             });
     }

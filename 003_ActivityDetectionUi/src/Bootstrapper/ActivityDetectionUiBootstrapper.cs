@@ -1,7 +1,6 @@
 using System;
 using BleWrapper.Core.Contracts;
 using Foundation.Core.BusinessLayer.Configuration;
-using Foundation.Core.BusinessLayer.Contracts;
 using Foundation.Core.BusinessLayer.Locator;
 
 namespace ActivityDetection.Ui.Bootstrapper

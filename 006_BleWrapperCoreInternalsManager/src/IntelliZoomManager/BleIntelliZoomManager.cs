@@ -5,15 +5,14 @@ using System.Threading.Tasks;
 using Foundation.Core.BusinessLayer.DataStructures;
 using Foundation.Core.BusinessLayer.Locator;
 using Foundation.Core.BusinessLayer.Logger;
-using Foundation.Core.Constants;
 using Foundation.Core.Models;
-using Foundation.Core.Models.Advanced;
 using BleWrapper.Core.Contracts;
 using BleWrapper.Core.Extensions;
 using BleWrapper.Core.Internals.Contracts;
 using BleWrapper.Core.Models;
 
 using static Foundation.Core.BusinessLayer.DataStructures.Configuration.Side;
+using Configuration = Foundation.Core.BusinessLayer.DataStructures.Configuration;
 
 namespace BleWrapper.Core.Internals.Manager.IntelliZoomManager
 {

@@ -351,7 +351,7 @@ namespace BleWrapper.Core.Internals.Manager.MaskModeManager
         }
 
         /// <summary>
-        /// A transaction counter change, a program change or any SLNF info other than None forces
+        /// A transaction counter change, a program change or any SLNF info other than Off forces
         /// Off. Off raises an event only when the cached state was something else, including
         /// Unknown.
         /// </summary>
@@ -363,7 +363,7 @@ namespace BleWrapper.Core.Internals.Manager.MaskModeManager
 
         private void OnSlnfInfoChanged(object sender, SlnfChangedArgs e)
         {
-            if (e.Value == SlnfInfo.None) return;
+            if (e.Value == SlnfInfo.Off) return;
             if (GetMaskModeState(e.Side) == MaskMode.Off) return;
             SetMaskModeState(e.Side, MaskMode.Off, true);
         }

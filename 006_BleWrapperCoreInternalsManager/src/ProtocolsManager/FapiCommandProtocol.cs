@@ -808,10 +808,7 @@ namespace BleWrapper.Core.Internals.Manager.ProtocolsManager
                         .SerializeFapiCommunicationRequest();
                     break;
                 default:
-                    // The default branch builds the request with the 3.1 command set while the
-                    // error code below is decoded with the 3.2 viewer for the same versions, so
-                    // the two switches do not pair one to one here.
-                    request = fapiCommunication.SelectService<Communication_3_1>()
+                    request = fapiCommunication.SelectService<Communication_3_2>()
                         .SendSetTinnitusNoiserVolumePositionCommand(tinnitusVolume.Position, YesNoStep.No)
                         .SerializeFapiCommunicationRequest();
                     break;
@@ -910,9 +907,7 @@ namespace BleWrapper.Core.Internals.Manager.ProtocolsManager
                         .SerializeFapiCommunicationRequest();
                     break;
                 default:
-                    // The default branch builds the request with the 3.1 command set while the
-                    // decoding below uses the 3.2 viewer for those versions.
-                    request = fapiCommunication.SelectService<Communication_3_1>()
+                    request = fapiCommunication.SelectService<Communication_3_2>()
                         .SendSetVolumePositionCommand(volume.Position, YesNoStep.No)
                         .SerializeFapiCommunicationRequest();
                     break;

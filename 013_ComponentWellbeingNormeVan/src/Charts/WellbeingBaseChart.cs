@@ -101,7 +101,7 @@ namespace Component.Wellbeing.NormeVan.Charts
         protected void SetCurrentSelectedIntervalForDailyGraph()
         {
             // With one entry or fewer nothing is highlighted or inserted.
-            if (CurrentHistorySelection == HistoricPeriod.Daily && Entries.Count() > 1)
+            if (CurrentHistorySelection == HistoricPeriod.Day && Entries.Count() > 1)
             {
                 var now = DateTime.Now;
 
@@ -142,9 +142,9 @@ namespace Component.Wellbeing.NormeVan.Charts
         private void InsertDummyGraphEntryIfMissing(int entryCount, int index)
         {
             var referenceTextColor = Entries.ToList()[0];
-            // The start index simplifies to index, so each call inserts exactly one zero-valued
-            // entry labelled with the current period, ahead of the entry already at that position.
-            for (var i = entryCount - (entryCount - index); i <= index; i++)
+            // Starting at the trailing entry's position, one zero-valued entry is inserted for each
+            // period up to the current one, ahead of the trailing entry, so the index exists after.
+            for (var i = entryCount - 1; i <= index; i++)
             {
                 var entry = new Entry(0f)
                 {
@@ -270,11 +270,11 @@ namespace Component.Wellbeing.NormeVan.Charts
             var points = new System.Collections.Generic.List<SKPoint>();
 
             var chartWidth = HorizontalMargin + itemSize.Width / 2 + (Entries.Count() - 1) * (itemSize.Width + Margin);
-            // Leftover width centres the bars. The weekly view sets it to zero so bars stay
-            // left-aligned.
+            // Leftover width centres the bars. The daily view sets it to zero so bars stay
+            // left-aligned, as the fast-movement bars of the physical chart do.
             var ms = width - chartWidth;
 
-            if (CurrentHistorySelection == HistoricPeriod.Weekly)
+            if (CurrentHistorySelection == HistoricPeriod.Day)
             {
                 ms = 0;
             }

@@ -62,6 +62,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel
 
             // Only after this await can feature status changes refresh the error banner.
             _ovdFeature = await _hearingSystemFeatureService.GetHearingSystemFeature("OvdTrainingHearingSystemFeature");
+            _ovdFeature.StatusChanged -= OnOvdFeatureStatusChanged;
             _ovdFeature.StatusChanged += OnOvdFeatureStatusChanged;
         }
 
@@ -86,7 +87,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel
                 bleWarningEvent.Add("NormeVanBluetoothWarningShown", "Main Activity");
                 _dataTrackingService.TrackEvent(bleWarningEvent);
             }
-            else if (_ovdFeature?.Status != FeatureStatus.Ok)
+            else if (_ovdFeature?.Status != FeatureStatus.Available)
             {
                 var ovdWarningEvent = new DataTrackingEvent("WellbeingNormeVan");
                 ovdWarningEvent.Add("NormeVanOvdWarningShown", string.Empty);

@@ -50,7 +50,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel
 
         public HistoryViewModel(IUiThreadService uiThreadService, 
             IDataTrackingService dataTrackingService, 
-            HistoricPeriod initialHistoricSelection = HistoricPeriod.Days)
+            HistoricPeriod initialHistoricSelection = HistoricPeriod.Day)
             : base(uiThreadService)
         {
             _dataTrackingService = dataTrackingService;

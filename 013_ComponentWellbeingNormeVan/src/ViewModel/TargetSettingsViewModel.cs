@@ -101,7 +101,8 @@ namespace Component.Wellbeing.NormeVan.ViewModel
         public virtual async Task Initialize(NormeVanCategory category)
         {
             NormeVanCategory = category;
-            // Subscribes on every call, so calling Initialize again adds one more handler.
+            // Removed first, so calling Initialize again keeps a single handler.
+            _configurationService.ConfigurationChanged -= OnConfigurationChanged;
             _configurationService.ConfigurationChanged += OnConfigurationChanged;
             
             _controlBackgroundColor = await ColorRepository.Retrieve(ColorKeys.ControlBackgroundColor);
@@ -179,17 +180,17 @@ namespace Component.Wellbeing.NormeVan.ViewModel
         {
             double overallActivity;
 
-            // Physical activity is walking plus running time in milliseconds, hearing activity is
-            // standing time, and the step counter uses the step count; any other category throws.
+            // Physical activity is moderate (Resting) plus fast (Activity) movement time in milliseconds,
+            // hearing activity is the worn time (Intensity), and the step counter uses the step count; any other category throws.
             if (_normeVanCategory == NormeVanCategory.PhysicalActivity)
             {
-                var walkingData = _wellbeingData.ForActualPeriod(ActualPeriod.Today, Activity.Walking);
-                var runningData = _wellbeingData.ForActualPeriod(ActualPeriod.Today, Activity.Running);
+                var walkingData = _wellbeingData.ForActualPeriod(ActualPeriod.Today, Activity.Resting);
+                var runningData = _wellbeingData.ForActualPeriod(ActualPeriod.Today, Activity.Activity);
                 overallActivity = walkingData.Duration.TotalMilliseconds + runningData.Duration.TotalMilliseconds;
             }
             else if (_normeVanCategory == NormeVanCategory.HearingActivity)
             {
-                var standingData = _wellbeingData.ForActualPeriod(ActualPeriod.Today, Activity.Standing);
+                var standingData = _wellbeingData.ForActualPeriod(ActualPeriod.Today, Activity.Intensity);
                 overallActivity = standingData.Duration.TotalMilliseconds;
             }
             else if(_normeVanCategory == NormeVanCategory.StepCounter)

@@ -11,6 +11,7 @@ using Component.Wellbeing.NormeVan.ViewModel.PhysicalActivity;
 using Component.Wellbeing.NormeVan.ViewModel.SocialActivity;
 using Component.Wellbeing.NormeVan.ViewModel.StepCounter;
 using Component.Wellbeing.Annotations;
+using JetBrains.Annotations;
 using Component.Wellbeing.Contracts.Models;
 
 namespace Component.Wellbeing.NormeVan.ViewModel

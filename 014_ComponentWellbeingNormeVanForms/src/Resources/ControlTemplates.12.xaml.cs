@@ -21,7 +21,7 @@ namespace Component.Wellbeing.NormeVan.Forms.Resources {
                 var tileHeader = new Label();
                 // The name is registered in the frame's own name scope, so each tile built from
                 // this template resolves "ActivityTileHeader" locally and copies do not collide.
-                namescope.RegisterName("ActivityTileHeader", tileHeader);
+                ((INameScope)namescope).RegisterName("ActivityTileHeader", tileHeader);
                 // StyleId is filled with the x:Name value only when nothing else has set it, so an
                 // earlier assignment is kept.
                 if (tileHeader.StyleId == null)
@@ -187,10 +187,8 @@ namespace Component.Wellbeing.NormeVan.Forms.Resources {
                 foreach (var parent in parentValues) {
                     if (parent is ResourceDictionary dictionary && dictionary.TryGetValue(key, out var dictionaryValue))
                         return dictionaryValue;
-                    // A provider's dictionary is read only when IsResourcesCreated is true, so the
-                    // lookup never forces an empty dictionary into existence on an element that
-                    // has none.
-                    if (parent is IResourcesProvider provider && provider.IsResourcesCreated && provider.Resources.TryGetValue(key, out var providerValue))
+                    // An element's own resources are searched next.
+                    if (parent is VisualElement provider && provider.Resources.TryGetValue(key, out var providerValue))
                         return providerValue;
                 }
                 if (Application.Current != null && Application.Current.Resources.TryGetValue(key, out var applicationValue))

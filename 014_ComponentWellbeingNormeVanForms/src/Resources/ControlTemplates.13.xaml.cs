@@ -6,12 +6,9 @@ using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
-using WellbeingConstants = Component.Wellbeing.NormeVan.Utilities.WellbeingConstants;
 
 namespace Component.Wellbeing.NormeVan.Forms.Resources
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     public partial class ControlTemplates : ResourceDictionary
     {
         /// <summary>
@@ -63,7 +60,7 @@ namespace Component.Wellbeing.NormeVan.Forms.Resources
             layout.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
 
             var header = new Label { AutomationId = "TA-ActivityTileHeader", StyleId = "ActivityTileHeader" };
-            nameScope.RegisterName("ActivityTileHeader", header);
+            ((INameScope)nameScope).RegisterName("ActivityTileHeader", header);
             Grid.SetRow(header, 0);
             Grid.SetColumn(header, 0);
             // Header and separator span the first two columns (50%); the details span three (65%)

@@ -44,7 +44,7 @@ namespace Component.Wellbeing.NormeVan.Forms.Resources
                 __mainContainer.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(35, GridUnitType.Star) });
 
                 Label __header = new Label();
-                __nameScope.RegisterName("ActivityTileHeader", __header);
+                ((INameScope)__nameScope).RegisterName("ActivityTileHeader", __header);
                 __header.StyleId = "ActivityTileHeader";
                 __header.SetValue(Grid.RowProperty, 0);
                 __header.SetValue(Grid.ColumnProperty, 0);

@@ -8,7 +8,7 @@ namespace Component.Wellbeing.NormeVan.Forms.Resources
 {
     public partial class ControlTemplates : ResourceDictionary
     {
-        private sealed partial class ActivityTileTemplate
+        private sealed partial class StepCounterTileTemplate
         {
             internal object LoadDataTemplate()
             {

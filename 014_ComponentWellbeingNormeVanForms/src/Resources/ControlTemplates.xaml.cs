@@ -11,6 +11,7 @@ namespace Component.Wellbeing.NormeVan.Forms.Resources
         {
             // Loads the XAML entries; skipping it leaves lookups such as Invert unresolved.
             InitializeComponent();
+            AddTemplates();
         }
     }
 }

@@ -46,9 +46,9 @@ namespace Component.Wellbeing.NormeVan.Forms.Views
             Grid.SetRow(legendView, 2);
             legendView.SetBinding(BindableObject.BindingContextProperty, "HistoryContentViewModel");
             legendView.ControlTemplate = (ControlTemplate)Resources["PhysicalHistoryChartLegend"];
-            legendView.Triggers.Add(CreateLegendTrigger(NormeVanCategory.Physical, "PhysicalHistoryChartLegend"));
-            legendView.Triggers.Add(CreateLegendTrigger(NormeVanCategory.Social, "SocialHistoryChartLegend"));
-            legendView.Triggers.Add(CreateLegendTrigger(NormeVanCategory.Hearing, "HearingHistoryChartLegend"));
+            legendView.Triggers.Add(CreateLegendTrigger(NormeVanCategory.PhysicalActivity, "PhysicalHistoryChartLegend"));
+            legendView.Triggers.Add(CreateLegendTrigger(NormeVanCategory.SocialActivity, "SocialHistoryChartLegend"));
+            legendView.Triggers.Add(CreateLegendTrigger(NormeVanCategory.HearingActivity, "HearingHistoryChartLegend"));
             legendView.Triggers.Add(CreateLegendTrigger(NormeVanCategory.StepCounter, "StepCounterHistoryChartLegend"));
 
             var headerGrid = new Grid

@@ -18,6 +18,8 @@ using Orientation = Android.Widget.Orientation;
 using Paint = Android.Graphics.Paint;
 using View = Android.Views.View;
 
+[assembly: ExportRenderer(typeof(TargetSettingPicker), typeof(Component.Wellbeing.NormeVan.Forms.Droid.Renderer.CustomPickerRenderer))]
+
 namespace Component.Wellbeing.NormeVan.Forms.Droid.Renderer
 {
     /// <summary>

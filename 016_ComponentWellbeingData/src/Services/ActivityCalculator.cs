@@ -70,17 +70,17 @@ namespace Component.Wellbeing.Data.Services
         {
             var result = new List<HistoricActivity>();
 
-            // Step 1: Calculate historic activities for Intensity, Activity, Resting, Steps of HistoricPeriod.Last12H
-            result.AddRange(ActivityTrackingCalculator.CreateHistoricActivity(HistoricPeriod.Last12H, fitbitPackages));
+            // Step 1: Calculate historic activities for Intensity, Activity, Resting, Steps of HistoricPeriod.Day
+            result.AddRange(ActivityTrackingCalculator.CreateHistoricActivity(HistoricPeriod.Day, fitbitPackages));
 
-            // Step 2: Calculate historic activities for Intensity, Activity, Resting, Steps of HistoricPeriod.Last7Days
-            result.AddRange(ActivityTrackingCalculator.CreateHistoricActivity(HistoricPeriod.Last7Days, fitbitPackages));
+            // Step 2: Calculate historic activities for Intensity, Activity, Resting, Steps of HistoricPeriod.Month
+            result.AddRange(ActivityTrackingCalculator.CreateHistoricActivity(HistoricPeriod.Month, fitbitPackages));
 
-            // Step 3: Calculate historic activities for Intensity, Activity, Resting, Steps of HistoricPeriod.Yesterday
-            result.AddRange(ActivityTrackingCalculator.CreateHistoricActivity(HistoricPeriod.Yesterday, fitbitPackages));
+            // Step 3: Calculate historic activities for Intensity, Activity, Resting, Steps of HistoricPeriod.Week
+            result.AddRange(ActivityTrackingCalculator.CreateHistoricActivity(HistoricPeriod.Week, fitbitPackages));
 
-            // Step 4: Calculate historic activities for Intensity, Activity, Resting, Steps of HistoricPeriod.Last30Days
-            result.AddRange(ActivityTrackingCalculator.CreateHistoricActivity(HistoricPeriod.Last30Days, fitbitPackages));
+            // Step 4: Calculate historic activities for Intensity, Activity, Resting, Steps of HistoricPeriod.Year
+            result.AddRange(ActivityTrackingCalculator.CreateHistoricActivity(HistoricPeriod.Year, fitbitPackages));
 
             // Step 5: Calculate historic activities for Interaction of all HistoricPeriod
             result.AddRange(SocialActivityHistoryCalculator.CalculateHistoricActivities(fitbitPackages, new SocialScoresCalculator()));

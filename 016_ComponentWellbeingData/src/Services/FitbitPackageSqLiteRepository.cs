@@ -40,7 +40,7 @@ namespace Component.Wellbeing.Data.Services
             _sqLiteDbConnection = sqLiteDbConnection;
             _logger = logger;
 
-            // An existing table with fewer columns than the model has properties gets the missing
+            // An existing table with fewer columns than the model maps gets the missing
             // columns added. Otherwise CreateTable makes the table, or keeps it as it is.
             if (IsMigrationRequired())
             {
@@ -106,7 +106,7 @@ namespace Component.Wellbeing.Data.Services
             var tableInfo = _sqLiteDbConnection.GetTableInfo("FitbitPackage");
             // A count of zero means the table does not exist yet, which is handled by creating it
             // rather than migrating.
-            return tableInfo.Count != 0 && tableInfo.Count < typeof(FitbitPackage).GetProperties().Length;
+            return tableInfo.Count != 0 && tableInfo.Count < _sqLiteDbConnection.GetMapping(typeof(FitbitPackage), CreateFlags.ImplicitPK | CreateFlags.AutoIncPK).Columns.Length;
         }
 
         private void MigrateDatabase()
@@ -124,7 +124,7 @@ namespace Component.Wellbeing.Data.Services
             foreach (var column in newColumns)
             {
                 // Only missing columns are added; existing columns are never altered or dropped.
-                var query = "alter table \"" + mapping.TableName + "\" add column " + Orm.SqlDecl(column, true);
+                var query = "alter table \"" + mapping.TableName + "\" add column " + Orm.SqlDecl(column, true, true);
                 _sqLiteDbConnection.Execute(query);
             }
         }
@@ -133,7 +133,7 @@ namespace Component.Wellbeing.Data.Services
         {
             foreach (var package in fitbitPackages)
             {
-                _sqLiteDbConnection.Query<FitbitPackage>("DELETE FROM [FitbitPackage] WHERE [guid] = ?", package.Guid.ToString());
+                _sqLiteDbConnection.Execute("DELETE FROM [FitbitPackage] WHERE [guid] = ?", package.Guid.ToString());
             }
         }
     }

@@ -23,11 +23,11 @@ namespace Component.Wellbeing.Data.Utils
 
             var historicActivities = new List<HistoricActivity>();
             // The counts give how many consecutive periods each historic span gets per activity,
-            // e.g. three entries for Last12H and twelve for Last30Days.
-            historicActivities.AddRange(CreateRandomHistoricActivities(HistoricPeriod.Last12H, 3));
-            historicActivities.AddRange(CreateRandomHistoricActivities(HistoricPeriod.Yesterday, 7));
-            historicActivities.AddRange(CreateRandomHistoricActivities(HistoricPeriod.Last7Days, 4));
-            historicActivities.AddRange(CreateRandomHistoricActivities(HistoricPeriod.Last30Days, 12));
+            // e.g. three entries for Day and twelve for Year.
+            historicActivities.AddRange(CreateRandomHistoricActivities(HistoricPeriod.Day, 3));
+            historicActivities.AddRange(CreateRandomHistoricActivities(HistoricPeriod.Week, 7));
+            historicActivities.AddRange(CreateRandomHistoricActivities(HistoricPeriod.Month, 4));
+            historicActivities.AddRange(CreateRandomHistoricActivities(HistoricPeriod.Year, 12));
 
             return new WellbeingData(actualActivities, historicActivities);
         }
@@ -126,15 +126,15 @@ namespace Component.Wellbeing.Data.Utils
             var random = new Random();
             switch (period)
             {
-                case HistoricPeriod.Last12H:
+                case HistoricPeriod.Day:
                     // Next(8) is 0 to 7, scaled by a fraction in [0,1), so the result is always
                     // below 7 hours, and zero whenever Next returns 0.
                     return TimeSpan.FromHours(random.Next(8) * random.NextDouble());
-                case HistoricPeriod.Yesterday:
+                case HistoricPeriod.Week:
                     return TimeSpan.FromHours(random.Next(24) * random.NextDouble());
-                case HistoricPeriod.Last7Days:
+                case HistoricPeriod.Month:
                     return TimeSpan.FromDays(random.Next(7) * random.NextDouble());
-                case HistoricPeriod.Last30Days:
+                case HistoricPeriod.Year:
                     return TimeSpan.FromDays(random.Next(30) * random.NextDouble());
                 default:
                     return TimeSpan.FromHours(random.Next(8) * random.NextDouble());

@@ -13,6 +13,9 @@ using Foundation.Core.Ui.MVVM;
 
 namespace Fapi.Ui.BabyBoomer
 {
+    using BabyBoomer = Foundation.Core.Models.BabyBoomer;
+    using MaskModeManager = BleWrapper.Core.Internals.Manager.MaskModeManager;
+
     /// <summary>
     /// View model for the BabyBoomer/MaskMode diagnostic screen. Every command acts on the hearing
     /// system currently selected in the BLE wrapper, read fresh on each call, so switching devices
@@ -157,7 +160,7 @@ namespace Fapi.Ui.BabyBoomer
             }
             else
             {
-                await HearingSystem.MaskModeManager.WriteMaskModeStateAsync(MaskModeManager.MaskMode.Disabled);
+                await HearingSystem.MaskModeManager.WriteMaskModeStateAsync(MaskModeManager.MaskMode.Off);
             }
         }
 

@@ -9,7 +9,6 @@ using BleWrapper.Core.Models;
 using Foundation.Core.BusinessLayer.DataStructures.Configuration;
 using Foundation.Core.BusinessLayer.DataStructures.ExtendedDataCollection;
 using Foundation.Core.BusinessLayer.DataStructures.HearingSystem;
-using Foundation.Core.BusinessLayer.Factories;
 using Foundation.Core.BusinessLayer.HiCommands;
 using Foundation.Core.BusinessLayer.HiCommands.Builder;
 using Foundation.Core.BusinessLayer.HiCommands.HiCommandImplementations;
@@ -148,12 +147,12 @@ namespace Fapi.Ui.DataLogging
                     var displayProperty = Properties.FirstOrDefault(x =>
                         x.PropertyName.Equals(dataLoggingProperty.Name ?? ""));
                     var objValue = dataLoggingProperty.GetValue(dataLoggingDto);
-                    if (side == Side.LEFT)
+                    if (side == Side.Left)
                     {
                         displayProperty.ValueLeft = objValue.ToString();
                     }
 
-                    if (side == Side.RIGHT)
+                    if (side == Side.Right)
                     {
                         displayProperty.ValueRight = objValue.ToString();
                     }
@@ -167,12 +166,12 @@ namespace Fapi.Ui.DataLogging
                         var displayProperty = Properties.FirstOrDefault(x =>
                             x.PropertyName.Equals($"{dataLoggingProperty.Name}{_propertyNameSeperator}{i}"));
                         var value = uintList.ElementAt(i);
-                        if (side == Side.LEFT)
+                        if (side == Side.Left)
                         {
                             displayProperty.ValueLeft = value.ToString();
                         }
 
-                        if (side == Side.RIGHT)
+                        if (side == Side.Right)
                         {
                             displayProperty.ValueRight = value.ToString();
                         }
@@ -188,12 +187,12 @@ namespace Fapi.Ui.DataLogging
                         var displayProperty = Properties.FirstOrDefault(x =>
                             x.PropertyName.Equals($"{dataLoggingProperty.Name}{_propertyNameSeperator}{value.Key}"));
 
-                        if (side == Side.LEFT)
+                        if (side == Side.Left)
                         {
                             displayProperty.ValueLeft = value.Value.ToString();
                         }
 
-                        if (side == Side.RIGHT)
+                        if (side == Side.Right)
                         {
                             displayProperty.ValueRight = value.Value.ToString();
                         }

@@ -348,9 +348,9 @@ namespace Fapi.Ui.DigitalAssistant
 
         private void ToggleCbfsEnabledState(object param)
         {
-            // Only a bool parameter sends a command; anything else, including a boxed non-bool
-            // from the view, is ignored, while a null parameter throws on GetType.
-            if (param.GetType() != typeof(bool))
+            // Only a bool parameter sends a command; anything else, including null or a boxed
+            // non-bool from the view, is ignored.
+            if (!(param is bool))
             {
                 return;
             }

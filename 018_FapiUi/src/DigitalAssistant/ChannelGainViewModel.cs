@@ -29,6 +29,8 @@ namespace Fapi.Ui.DigitalAssistant
         public ICommand GetPhysicalGainsCommand { get; set; }
         #endregion
         #region Properties
+        public string Title { get; set; } = "Channel Gain";
+
         string _broadbandGainLimit;
         /// <summary>
         /// Gets or sets the broadband gain limit.

@@ -173,12 +173,11 @@ namespace Fapi.Ui.DigitalAssistant
         }
 
         /// <summary>
-        /// The parameter must be a boxed bool; any other type is ignored. A null parameter would
-        /// throw on GetType.
+        /// The parameter must be a boxed bool; any other value, including null, is ignored.
         /// </summary>
         private void ToggleDigitalAssistantSettingsChanged(object param)
         {
-            if(param.GetType() != typeof(bool))
+            if(!(param is bool))
             {
                 return;
             }

@@ -1,4 +1,3 @@
-using Fapi.Core.Logging;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -7,9 +6,7 @@ using Foundation.Core.BusinessLayer.HiCommands;
 using Foundation.Core.BusinessLayer.HiCommands.Builder;
 using Foundation.Core.BusinessLayer.DataStructures.NaturalFocus;
 using Foundation.Core.Ui.MVVM;
-using Foundation.Core.Ui.MVVM.RelayCommands;
 using BleWrapper.Core.Contracts;
-using BleWrapper.Core.EventHandlers;
 using Foundation.Core.BusinessLayer.HiCommands.HiCommandImplementations;
 using Foundation.Core.BusinessLayer.DataStructures;
 

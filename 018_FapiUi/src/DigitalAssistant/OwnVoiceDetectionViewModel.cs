@@ -4,14 +4,10 @@ using System.Linq;
 using System.Windows.Input;
 using BleWrapper.Core.Contracts;
 using Foundation.Core.BusinessLayer.DataStructures.OwnVoiceDetection;
-using Foundation.Core.BusinessLayer.DataStructures.Volume;
 using Foundation.Core.BusinessLayer.HiCommands;
 using Foundation.Core.BusinessLayer.HiCommands.Builder;
 using Foundation.Core.BusinessLayer.HiCommands.HiCommandImplementations;
-using Foundation.Core.Contracts;
-using Foundation.Core.Logging;
 using Foundation.Core.Ui.MVVM;
-using Foundation.Core.Ui.TimerWrapperService;
 using Xamarin.Forms;
 
 namespace Fapi.Ui.DigitalAssistant

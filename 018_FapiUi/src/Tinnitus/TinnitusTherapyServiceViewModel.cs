@@ -308,7 +308,7 @@ namespace Fapi.Ui.Tinnitus
         {
             // Navigation passes no state, so the selected program slot is not handed on to the
             // channel gain screen.
-            _navigationService.Navigate<ChannelGainConfigurationViewModel>();
+            _navigationService.Navigate<DigitalAssistant.ChannelGainViewModel>();
         }
 
         private void SetTinnitusNoiserState(object param)

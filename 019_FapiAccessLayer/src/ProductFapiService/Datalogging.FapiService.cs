@@ -1,10 +1,6 @@
-using FapiAccessLayer.Services;
-using SHS.SAT.Fitting.Da.FapiFramework.Contracts;
-using SHS.SAT.Fitting.Da.FapiFramework.Contracts.Serializer;
-namespace FapiAccessLayer.ProductFapiService
+using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
+namespace FapiAccessLayer.ProductFapiService.Datalogging
 {
-    public partial class Datalogging
-    {
         public partial class SettingViewer_9_3 : FapiSettingViewer
         {
             #region Service settings viewers
@@ -273,4 +269,3 @@ namespace FapiAccessLayer.ProductFapiService
 
         }
     }
-}

@@ -1,11 +1,11 @@
-namespace FapiAccessLayer.ProductFapiService
+namespace FapiAccessLayer.ProductFapiService.Wireless
 {
     /// <summary>
-    /// Nests the version 5.3 viewer inside the configuration class it derives from, so other
-    /// service versions can sit beside it under the same outer name.
+    /// The version 5.3 viewer sits in the service namespace, so other service versions can sit
+    /// beside it under the same name.
     /// </summary>
-    public class Wireless : ProductFapiConfiguration.Wireless
-    {
+    using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
+    using FapiAccessLayer.ProductFapiConfiguration.Wireless;
         #region Classes
         /// <summary>
         /// The ID here must match the first number of every NumericFapiParameterID below (38). A
@@ -20,7 +20,7 @@ namespace FapiAccessLayer.ProductFapiService
             /// this constructor. Keep that in mind when adding overloads, because both arguments
             /// are passed straight through.
             /// </summary>
-            public SettingViewer_5_3(IUnknownStepCallback unknownStepCallback, SHS.SAT.Fitting.DeviceAccess.FapiFramework.Contracts.FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
+            public SettingViewer_5_3(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
             {
                 // A parameter is identified by the whole triple of service, index and
                 // FapiParameterType, not by the index alone. Index 15, for example, is
@@ -202,4 +202,3 @@ namespace FapiAccessLayer.ProductFapiService
         }
         #endregion
     }
-}

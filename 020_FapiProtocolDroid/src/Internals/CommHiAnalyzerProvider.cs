@@ -2,7 +2,9 @@ using System.IO;
 using System.Text;
 using FapiProtocol.Core.Internals.Accessory;
 using FapiProtocol.Core.Internals.Analyzer;
+using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.OpenSsl;
+using Org.BouncyCastle.Pkcs;
 using DORVINIX.SAT.CommunicationFramework.FapiFramework.CommHiAnalyzerProvider.Contracts;
 
 namespace FapiProtocol.Droid.Internals
@@ -23,16 +25,16 @@ namespace FapiProtocol.Droid.Internals
             using var reader = new StringReader(GetAnalyzeString(_stream));
             var pemKeyPair = GetKeyPair(reader);
             // Returns an empty array, not null, when the decoded text is not a PEM key pair.
-            return pemKeyPair?.PrivateKeyInfo?.GetEncoded() ?? new byte[] { };
+            return pemKeyPair != null ? PrivateKeyInfoFactory.CreatePrivateKeyInfo(pemKeyPair.Private).GetEncoded() : new byte[] { };
         }
 
-        private static PemKeyPair GetKeyPair(TextReader textReader)
+        private static AsymmetricCipherKeyPair GetKeyPair(TextReader textReader)
         {
             // The PEM text is parsed with the Bouncy Castle OpenSSL reader. Any object other than
             // a key pair yields null in GetKeyPair.
-            var pemReader = new OpenSslPemReader(textReader);
+            var pemReader = new PemReader(textReader);
             var parsedObject = pemReader.ReadObject();
-            return parsedObject as PemKeyPair;
+            return parsedObject as AsymmetricCipherKeyPair;
         }
 
         private string GetAnalyzeString(Stream stream)

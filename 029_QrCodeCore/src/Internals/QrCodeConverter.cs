@@ -1,6 +1,5 @@
 using Foundation.Core.BusinessLayer.DataStructures.Configuration;
 using Foundation.Core.BusinessLayer.DataStructures.HearingSystem;
-using Foundation.Core.Contracts;
 using Foundation.Core.Internals.Parser;
 using Foundation.Core.Models;
 using QrCode.Core.Contracts;
@@ -8,6 +7,7 @@ using DORVINIX.SAT.FittingApps.FitAppBaseContracts;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Side = Foundation.Core.BusinessLayer.DataStructures.Configuration.Side;
 
 namespace QrCode.Core.Internals
 {
@@ -68,7 +68,7 @@ namespace QrCode.Core.Internals
 					VcLimitIndicatorEnabled = config.IndicatorVolumeChangeLimitAvailable,
 					VcPowerOnPosIndicatorEnabled = config.IndicatorVolumeControlPowerOnPositionAvailable,
 					LowBatteryIndicatorEnabled = config.IndicatorLowBatteryAvailable,
-					VolumeControlDecoupled = config.TinnitusVolumeControlDecoupled,
+					VolumeControlDecoupled = config.VolumeControlDecoupled,
 					TinnitusVolumeControlDecoupled = config.TinnitusVolumeControlDecoupled,
 					AutomaticActivityDetectionEnabled = config.AutomaticActivityDetection,
 					BatteryType = (BatteryType)config.BatteryType,					

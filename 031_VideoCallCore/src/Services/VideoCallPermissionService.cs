@@ -57,13 +57,13 @@ namespace VideoCall.Core.Services
         {
             switch (permission.Type)
             {
-                case PermissionType.Microphone:
+                case PermissionType.PERMISSIONS_CATEGORY_MICROPHONE:
                     ShowGoToSettingsDialog("SetupSelection_Microphone_Title", "SetupSelection_Microphone_Message", onDialogOkAction);
                     break;
-                case PermissionType.PhoneState:
+                case PermissionType.PERMISSIONS_CATEGORY_PHONE:
                     ShowGoToSettingsDialog("SetupSelection_PhoneState_Title", "SetupSelection_PhoneState_Message", onDialogOkAction);
                     break;
-                case PermissionType.Camera:
+                case PermissionType.CAMERA:
                     ShowGoToSettingsDialog("SetupSelection_Camera_Title", "SetupSelection_Camera_Message", onDialogOkAction);
                     break;
             }
@@ -73,17 +73,17 @@ namespace VideoCall.Core.Services
 
         private Task<Permission> GetMicroPhonePermissionAsync()
         {
-            return _permissionManager.RequestPermissionAsync(PermissionType.Microphone);
+            return _permissionManager.RequestPermissionAsync(PermissionType.PERMISSIONS_CATEGORY_MICROPHONE);
         }
 
         private Task<Permission> GetCameraPermissionAsync()
         {
-            return _permissionManager.RequestPermissionAsync(PermissionType.Camera);
+            return _permissionManager.RequestPermissionAsync(PermissionType.CAMERA);
         }
 
         private Task<Permission> GetPhoneStatePermissionAsync()
         {
-            return _permissionManager.RequestPermissionAsync(PermissionType.PhoneState);
+            return _permissionManager.RequestPermissionAsync(PermissionType.PERMISSIONS_CATEGORY_PHONE);
         }
 
         private void ShowGoToSettingsDialog(string title, string message, Action onDialogOkAction)

@@ -27,14 +27,12 @@ namespace VideoCall.Core.Services
 
         public void RemoteFittingStarted()
         {
-            // The flag is false on start and true on end, so subscribers must treat it as "ended",
-            // not "started".
-            OnRemoteFittingEvent?.Invoke(this, false);
+            OnRemoteFittingEvent?.Invoke(this, true);
         }
 
         public void RemoteFittingEnded()
         {
-            OnRemoteFittingEvent?.Invoke(this, true);
+            OnRemoteFittingEvent?.Invoke(this, false);
         }
 
         public void ShowHideFittingBanner(bool isBannerVisible)

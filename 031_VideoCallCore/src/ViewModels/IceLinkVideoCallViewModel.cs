@@ -1,10 +1,7 @@
 using Foundation.Core.Ui.MVVM;
 using Foundation.Core.Ui.Navigation;
-using Foundation.Core.Ui.Navigation.Animations;
-using Foundation.Core.Ui.Resources;
 using System.Diagnostics;
 using VideoCall.Core.Models;
-using VideoCall.Core.Resources;
 using VideoCall.Core.Views;
 using Xamarin.Forms;
 

@@ -235,7 +235,7 @@ namespace VideoCall.Services
             // Unregistering first keeps the provider from being registered twice when the level is
             // changed again.
             DeactivateIceLinkLogs();
-            _iceLinkLogProvider.Level = logLevel;
+            _iceLinkLogProvider.Level = (LogLevel)logLevel;
             Log.RegisterProvider(_iceLinkLogProvider);
         }
 

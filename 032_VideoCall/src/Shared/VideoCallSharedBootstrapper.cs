@@ -18,7 +18,7 @@ namespace VideoCall.Shared
     {
         public void RegisterVideoCallSharedClasses(IBasicServiceCollection serviceCollection, IBasicLocator locator)
         {
-            serviceCollection.Register<IIceLinkAdapter, IceLinkAdapter>();
+            serviceCollection.RegisterSingleton<IIceLinkAdapter, IceLinkAdapter>();
             serviceCollection.Register<IIceLinkLicenseManager, IceLinkLicenseManager>();
             serviceCollection.Register<IceLinkVideoCallViewModel>();
             serviceCollection.Register<FM.IceLink.LogProvider, IceLinkLogProvider>();

@@ -31,7 +31,12 @@ namespace VideoCall.Ui.ViewModels
         public string Title { get; set; }
         public string BodyText { get; set; }
         public double TimeInterval { get; set; }
-        public string Message { get; set; }
+        private string _message;
+        public string Message
+        {
+            get => _message;
+            set => SetValue(ref _message, value);
+        }
 
         public ICommand TriggerPushCommand { get; set; }
         public ICommand ClearNotificationsCommand { get; set; }

@@ -182,7 +182,7 @@ namespace VideoCall.Ui.ViewModels
 
         private async Task GetVoipConfigurationFromBackend()
         {
-            var liveKitConfiguration = await _videoCallBackendService.GetVoipConfigurationAsync(null);
+            var liveKitConfiguration = await _videoCallBackendService.GetVoipConfigurationAsync(new VoipPayload());
 
             // A null result leaves the previous text shown.
             if(liveKitConfiguration != null)

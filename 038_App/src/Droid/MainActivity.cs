@@ -51,11 +51,35 @@ namespace HearingApp.Droid
             global::Foundation.Droid.Foundation.Init(serviceCollection, locator, new FoundationBootstrapperConfiguration());
             global::Foundation.Core.AppCenter.AppCenter.Init(serviceCollection, locator);
             FoundationCoreUi.Init(serviceCollection, locator);
+            global::Foundation.Core.BusinessLayer.HiCommands.HiCommandsRegistration.Init(serviceCollection);
+            Fapi.Core.Fapi.Init(serviceCollection, locator);
+            Fapi.Ui.FapiUi.Init(serviceCollection, locator);
+            BleWrapper.Core.BleWrapperCore.Init(serviceCollection);
+            BleHearingAidAccess.BleHearingAidAccessBootstrapper.Init(serviceCollection);
+            ActivityDetection.Droid.ActivityDetectionDroid.Init(serviceCollection);
+            ActivityDetection.Ui.ActivityDetectionUi.Init(serviceCollection, locator);
+            AudioRouting.UI.Bootstrapper.AudioRoutingUiBootstrapper.Create().RegisterAudioRoutingUiClasses(serviceCollection, locator);
+            FapiProtocol.Droid.FapiProtocol.Init(serviceCollection);
+            Acoustic.Droid.Acoustic.Init(serviceCollection, locator,
+                new Acoustic.Core.BusinessLayer.Bootstrapper.AcousticBootstrapperConfigurationArgs(Acoustic.Core.Models.OutputStream.Media));
+            QrCode.Core.QrCode.Init(serviceCollection);
+
+            VideoCall.Core.VideoCallCore.Init(serviceCollection);
+            new VideoCall.Shared.VideoCallSharedBootstrapper().RegisterVideoCallSharedClasses(serviceCollection, locator);
+            new VideoCall.Droid.VideoCallDroidBootstrapper().RegisterVideoCallDroidClasses(serviceCollection);
+            VideoCall.Ui.Bootstrapper.VideoCallUiBootstrapper.Create().RegisterVideoCallUiClasses(serviceCollection, locator);
+
+            serviceCollection.Register<SignalRClient.IHubConnectionWrapperFactory, SignalRClient.HubConnectionWrapperFactory>();
+            serviceCollection.RegisterInstance<SignalRClient.Contracts.IDelayedCallback>(new SignalRClient.DelayedCallback(TimeSpan.FromSeconds(30)));
+            serviceCollection.RegisterSingleton<SignalRClient.Contracts.ISignalRClient, global::SignalRClient.SignalRClient>();
 
             services.AddLogging();
             Component.Onboarding.Forms.Startup.ConfigureServices(services);
             Component.ADB2CAuthorization.Forms.Startup.ConfigureServices(services);
             Component.PairingIdSync.Forms.Startup.ConfigureServices(services);
+            Component.Wellbeing.Data.Startup.ConfigureServices(services, Application.DataFolder);
+            Component.Wellbeing.NormeVan.Forms.Startup.ConfigureServices(services);
+            Component.Wellbeing.NormeVan.Forms.Droid.Startup.Init();
 
             AppServices.ConfigureServices(services, locator);
         }
@@ -66,6 +90,8 @@ namespace HearingApp.Droid
             Component.Onboarding.Forms.Startup.Configure(serviceProvider);
             Component.ADB2CAuthorization.Forms.Startup.Configure(serviceProvider);
             Component.PairingIdSync.Forms.Startup.Configure(serviceProvider);
+            Component.Wellbeing.Data.Startup.Configure(serviceProvider);
+            Component.Wellbeing.NormeVan.Forms.Startup.Configure(serviceProvider);
         }
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults)

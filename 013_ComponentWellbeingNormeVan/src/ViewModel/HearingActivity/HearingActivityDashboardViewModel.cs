@@ -70,8 +70,8 @@ namespace Component.Wellbeing.NormeVan.ViewModel.HearingActivity
 
         public override void UpdateErrorVisibility(HearingSystemCommunicationState connectionState)
         {
-            // Any state other than Available shows the Bluetooth error popup; Available hides it.
-            ErrorViewModel.Update(connectionState != HearingSystemCommunicationState.Available,
+            // Any state other than Connected shows the Bluetooth error popup; Connected hides it.
+            ErrorViewModel.Update(connectionState != HearingSystemCommunicationState.Connected,
                 ErrorPopupType.BluetoothError);
         }
     }

@@ -19,10 +19,10 @@ namespace Component.Wellbeing.NormeVan.ViewModel.HearingActivity
     {
         private static readonly Dictionary<HistoricPeriod, int> DefaultMaxValuesPerHistoricPeriod = new Dictionary<HistoricPeriod, int>
         {
-            { HistoricPeriod.LastDay, 3 },
-            { HistoricPeriod.SevenDays, 9 },
-            { HistoricPeriod.ThirtyDays, 63 },
-            { HistoricPeriod.SixMonths, 252 }
+            { HistoricPeriod.Day, 3 },
+            { HistoricPeriod.Week, 9 },
+            { HistoricPeriod.Month, 63 },
+            { HistoricPeriod.Year, 252 }
         };
 
         private readonly IDeviceInformationService _deviceInformationService;
@@ -63,13 +63,13 @@ namespace Component.Wellbeing.NormeVan.ViewModel.HearingActivity
         {
             // The wearing total follows CurrentHistorySelection, while the axis limit follows the
             // historicPeriod argument.
-            CalculateWearingTimeForGivenHistoricPeriod(WellbeingHistoricData.ForHistoricPeriod(CurrentHistorySelection, Activity.Hearing));
+            CalculateWearingTimeForGivenHistoricPeriod(WellbeingHistoricData.ForHistoricPeriod(CurrentHistorySelection, Activity.Intensity));
             SetSelectedHistoryChartMaxHour(historicPeriod);
         }
 
         protected override async Task<Chart> DrawActivityChart()
         {
-            var hearingActivityEntries = GenerateEntries(Activity.Hearing);
+            var hearingActivityEntries = GenerateEntries(Activity.Intensity);
 
             var hearingActivityChart = new WellbeingHearingActivityHistoryChart(MobileDeviceDensity, _deviceInformationService.IsSmallDevice(), _localizationService, ColorRepository)
             {
@@ -102,9 +102,9 @@ namespace Component.Wellbeing.NormeVan.ViewModel.HearingActivity
         {
             // The last-day view shows the current day's record instead of summing the history
             // entries.
-            if (CurrentHistorySelection == HistoricPeriod.LastDay)
+            if (CurrentHistorySelection == HistoricPeriod.Day)
             {
-                var todayRecord = WellbeingHistoricData.ForActualPeriod(ActualPeriod.Day, Activity.Hearing);
+                var todayRecord = WellbeingHistoricData.ForActualPeriod(ActualPeriod.Today, Activity.Intensity);
                 HearingActivityValue = CalculateDisplayedDuration(todayRecord.Duration.TotalMilliseconds, CurrentHistorySelection);
                 return;
             }
@@ -119,14 +119,14 @@ namespace Component.Wellbeing.NormeVan.ViewModel.HearingActivity
         {
             // With no records the maximum is undefined, so the period default is used instead;
             // Max() on an empty sequence would throw.
-            if (!WellbeingHistoricData.ForHistoricPeriod(historicPeriod, Activity.Hearing).Any())
+            if (!WellbeingHistoricData.ForHistoricPeriod(historicPeriod, Activity.Intensity).Any())
             {
                 // The dictionary lookup throws for any period that has no default entry.
                 MaxHour = DefaultMaxValuesPerHistoricPeriod[historicPeriod];
                 return;
             }
 
-            var maxValue = WellbeingHistoricData.ForHistoricPeriod(historicPeriod, Activity.Hearing).Select(e => e.Duration.TotalHours).Max();
+            var maxValue = WellbeingHistoricData.ForHistoricPeriod(historicPeriod, Activity.Intensity).Select(e => e.Duration.TotalHours).Max();
 
             // The axis top is the period default or the longest recorded duration rounded up to a
             // whole hour, whichever is larger. For example, with 7 days and a longest day of 10.2

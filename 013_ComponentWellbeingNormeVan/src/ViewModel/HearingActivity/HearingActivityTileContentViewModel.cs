@@ -32,17 +32,17 @@ namespace Component.Wellbeing.NormeVan.ViewModel.HearingActivity
                    infoPopupViewModel)
         {
             TileType = TileType.HearingActivity;
-            ActivityType = Activity.Hearing;
+            ActivityType = Activity.Intensity;
         }
 
         public override void Update(WellbeingData wellbeingData)
         {
-            var currentActivityRecord = wellbeingData.ForActualPeriod(ActualPeriod.Taken, ActivityType);
+            var currentActivityRecord = wellbeingData.ForActualPeriod(ActualPeriod.Today, ActivityType);
             // "hh" holds only the hours part of the TimeSpan, so any whole days in a duration do
             // not appear in the text.
             DailyActivity = currentActivityRecord.Duration.ToString("hh\\:mm");
 
-            var previousActivityRecord = wellbeingData.ForActualPeriod(ActualPeriod.Previous, ActivityType);
+            var previousActivityRecord = wellbeingData.ForActualPeriod(ActualPeriod.Yesterday, ActivityType);
             // TimeSpan formatting drops the sign of a negative span, so "-" is added separately
             // below. Today 1:10 and yesterday 1:40 give "-00:30".
             var previousDurationDiffToTakenDuration = currentActivityRecord.Duration.Subtract(previousActivityRecord.Duration).ToString("hh\\:mm");

@@ -9,7 +9,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel.Menu
 {
     /// <summary>
     /// Menu tile showing today's listening time and its difference from yesterday. The activity it
-    /// reads comes from ActivityType, which the constructor sets to Hearing.
+    /// reads comes from ActivityType, which the constructor sets to Intensity (worn time).
     /// </summary>
     public class HearingActivityMenuTileViewModel :
         MenuTileViewModel
@@ -49,15 +49,15 @@ namespace Component.Wellbeing.NormeVan.ViewModel.Menu
             : base(uiThreadService, localizationService, navigationService)
         {
             MenuType = MenuTileType.HearingActivity;
-            ActivityType = Activity.Hearing;
+            ActivityType = Activity.Intensity;
         }
 
         public override void Update(WellbeingData wellbeingData)
         {
-            var dailyActivity = wellbeingData.ForActualPeriod(ActualPeriod.DAY, ActivityType);
+            var dailyActivity = wellbeingData.ForActualPeriod(ActualPeriod.Today, ActivityType);
             DailyActivity = dailyActivity.Duration.ToString("hh\\:mm");
 
-            var dailyActivityYesterday = wellbeingData.ForActualPeriod(ActualPeriod.DAY_YESTERDAY, ActivityType);
+            var dailyActivityYesterday = wellbeingData.ForActualPeriod(ActualPeriod.Yesterday, ActivityType);
             var duration = dailyActivity.Duration.Subtract(dailyActivityYesterday.Duration).ToString("hh\\:mm");
             // The sign comes from the comparison because the hh\:mm text of a negative TimeSpan
             // carries none. Equal durations show "+00:00".

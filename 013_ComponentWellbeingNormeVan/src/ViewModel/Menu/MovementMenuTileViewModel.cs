@@ -54,12 +54,12 @@ namespace Component.Wellbeing.NormeVan.ViewModel.Menu
         /// </summary>
         public override void Update(WellbeingData wellbeingData)
         {
-            var dailyFastActivity = wellbeingData.ForActualPeriod(ActualPeriod.DAY,
-                Activity.FastMovement);
+            var dailyFastActivity = wellbeingData.ForActualPeriod(ActualPeriod.Today,
+                Activity.Activity);
             DailyFastActivity = dailyFastActivity.Duration.ToString("hh\\:mm");
 
-            var dailyModerateActivity = wellbeingData.ForActualPeriod(ActualPeriod.DAY,
-                Activity.ModerateMovement);
+            var dailyModerateActivity = wellbeingData.ForActualPeriod(ActualPeriod.Today,
+                Activity.Resting);
             DailyModerateActivity = dailyModerateActivity.Duration.ToString("hh\\:mm");
         }
     }

@@ -79,6 +79,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel.Menu
         {
             await base.Initialize();
             _ovdFeature = await _hearingSystemFeatureService.GetHearingSystemFeature("OvdTrainingHearingSystemFeature");
+            _ovdFeature.StatusChanged -= OnOvdFeatureStatusChanged;
             _ovdFeature.StatusChanged += OnOvdFeatureStatusChanged;
             InitializeCommands();
         }
@@ -101,7 +102,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel.Menu
         }
         public override void Update(WellbeingData wellbeingData)
         {
-            var dailyActivity = wellbeingData.ForActualPeriod(ActualPeriod.DAY, Activity.Social);
+            var dailyActivity = wellbeingData.ForActualPeriod(ActualPeriod.Today, Activity.Interaction);
             // A missing day entry counts as level 0, which shares the low-level text with level 1.
             // Levels outside 0–4 throw.
             int level = dailyActivity?.Level ?? 0;

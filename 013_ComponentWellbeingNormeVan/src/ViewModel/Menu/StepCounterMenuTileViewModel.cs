@@ -42,8 +42,8 @@ namespace Component.Wellbeing.NormeVan.ViewModel.Menu
 
         public override void Update(WellbeingData wellbeingData)
         {
-            var currentActivityRecord = wellbeingData.ForActualPeriod(ActualPeriod.Taken, Activity.Steps);
-            var previousActivityRecord = wellbeingData.ForActualPeriod(ActualPeriod.Previous, Activity.Steps);
+            var currentActivityRecord = wellbeingData.ForActualPeriod(ActualPeriod.Today, Activity.Steps);
+            var previousActivityRecord = wellbeingData.ForActualPeriod(ActualPeriod.Yesterday, Activity.Steps);
             DailyActivity = currentActivityRecord.StepCount.ToString("N0", CultureInfo.CurrentCulture);
 
             // Both counts are widened to long before subtracting, so the difference cannot

@@ -35,10 +35,10 @@ namespace Component.Wellbeing.NormeVan.ViewModel.PhysicalActivity
         /// </summary>
         public override void Update(WellbeingData wellbeingData)
         {
-            var dailyActivity = wellbeingData.ForActualPeriod(ActualPeriod.DAY, Activity.FastMovement);
+            var dailyActivity = wellbeingData.ForActualPeriod(ActualPeriod.Today, Activity.Activity);
             DailyActivity = dailyActivity.Duration.ToString("hh\\:mm");
 
-            var dailyActivityYesterday = wellbeingData.ForActualPeriod(ActualPeriod.DAY_YESTERDAY, Activity.FastMovement);
+            var dailyActivityYesterday = wellbeingData.ForActualPeriod(ActualPeriod.Yesterday, Activity.Activity);
             // Custom TimeSpan formats drop the sign, so it is added from the comparison. Example:
             // 00:30 today and 01:15 yesterday give "-00:45".
             var duration = dailyActivity.Duration.Subtract(dailyActivityYesterday.Duration).ToString("hh\\:mm");

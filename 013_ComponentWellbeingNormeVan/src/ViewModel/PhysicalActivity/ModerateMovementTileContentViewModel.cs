@@ -27,7 +27,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel.PhysicalActivity
             : base(uiThreadService, localizationService, popupNavigationService, infoPopupViewModel)
         {
             TileType = TileType.ModerateMovement;
-            ActivityType = Activity.ModerateMovement;
+            ActivityType = Activity.Resting;
         }
 
         /// <summary>
@@ -37,10 +37,10 @@ namespace Component.Wellbeing.NormeVan.ViewModel.PhysicalActivity
         /// </summary>
         public override void Update(WellbeingData wellbeingData)
         {
-            var dailyActivity = wellbeingData.ForActualPeriod(ActualPeriod.DAY, Activity.ModerateMovement);
+            var dailyActivity = wellbeingData.ForActualPeriod(ActualPeriod.Today, Activity.Resting);
             DailyActivity = dailyActivity.Duration.ToString("hh\\:mm");
 
-            var dailyActivityYesterday = wellbeingData.ForActualPeriod(ActualPeriod.DAY_YESTERDAY, Activity.ModerateMovement);
+            var dailyActivityYesterday = wellbeingData.ForActualPeriod(ActualPeriod.Yesterday, Activity.Resting);
             var duration = dailyActivity.Duration.Subtract(dailyActivityYesterday.Duration).ToString("hh\\:mm");
             ComparedToYesterday = (dailyActivity.Duration < dailyActivityYesterday.Duration ? "-" : "+") + duration;
         }

@@ -56,7 +56,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel.PhysicalActivity
 
         protected override void PrepareActivityChart(WellbeingData wellbeingData, HistoricPeriod historicPeriod)
         {
-            CalculateMovementDurationForGivenHistoricPeriod(wellbeingData.ForHistoricPeriod(CurrentHistorySelection, Activity.ModerateIntensity), wellbeingData.ForHistoricPeriod(CurrentHistorySelection, Activity.VigorousIntensity));
+            CalculateMovementDurationForGivenHistoricPeriod(wellbeingData.ForHistoricPeriod(CurrentHistorySelection, Activity.Resting), wellbeingData.ForHistoricPeriod(CurrentHistorySelection, Activity.Activity));
             // Totals are computed for CurrentHistorySelection, while the axis maximum uses the
             // historicPeriod passed in.
             SetSelectedHistoryChartMaxHour(historicPeriod);
@@ -70,8 +70,8 @@ namespace Component.Wellbeing.NormeVan.ViewModel.PhysicalActivity
             // entries or the scale settings.
             if (WellbeingHistoricData != null)
             {
-                var moderateMovementEntries = GenerateEntries(Activity.ModerateIntensity);
-                var fastMovementEntries = GenerateEntries(Activity.VigorousIntensity);
+                var moderateMovementEntries = GenerateEntries(Activity.Resting);
+                var fastMovementEntries = GenerateEntries(Activity.Activity);
                 chart.CurrentHistorySelection = CurrentHistorySelection;
                 chart.Entries = moderateMovementEntries;
                 chart.FastMovementEntries = fastMovementEntries;
@@ -100,7 +100,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel.PhysicalActivity
                 ValueLabel = string.Join(" ",
                     new List<string> {activityRecord.Duration.ToString(@"h\:mm"), "h"}),
                 Label = GenerateXAxisLabelForHistoryEntry(activityRecord, CurrentHistorySelection),
-                Color = activity == Activity.ModerateIntensity ? _physicalActivityColor.ToSKColor() : _alternatePhysicalActivityColor.ToSKColor()
+                Color = activity == Activity.Resting ? _physicalActivityColor.ToSKColor() : _alternatePhysicalActivityColor.ToSKColor()
             };
             return entry;
         }
@@ -114,9 +114,9 @@ namespace Component.Wellbeing.NormeVan.ViewModel.PhysicalActivity
             if (CurrentHistorySelection == HistoricPeriod.Day)
             {
                 var currentDayModerateMovement =
-                    WellbeingHistoricData.ForActualPeriod(ActualPeriod.CurrentPeriod, Activity.ModerateIntensity);
+                    WellbeingHistoricData.ForActualPeriod(ActualPeriod.Today, Activity.Resting);
                 ModerateMovementDuration = CalculateDisplayedDuration(currentDayModerateMovement.Duration.TotalMilliseconds, CurrentHistorySelection);
-                var currentDayFastMovement = WellbeingHistoricData.ForActualPeriod(ActualPeriod.CurrentPeriod, Activity.VigorousIntensity);
+                var currentDayFastMovement = WellbeingHistoricData.ForActualPeriod(ActualPeriod.Today, Activity.Activity);
                 FastMovementDuration = CalculateDisplayedDuration(currentDayFastMovement.Duration.TotalMilliseconds, CurrentHistorySelection);
 
                 // Totals are added in milliseconds before formatting, so the overall label is
@@ -127,7 +127,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel.PhysicalActivity
             }
             else
             { 
-                // For week, month and quarter every record in the selected period is summed; an
+                // For week, month and year every record in the selected period is summed; an
                 // empty collection sums to zero.
                 var moderateMovementDuration = moderateMovementHistoricRecords.Sum(x => x.Duration.TotalMilliseconds);
                 var fastMovementDuration = fastMovementHistoricRecords.Sum(x => x.Duration.TotalMilliseconds);
@@ -160,10 +160,10 @@ namespace Component.Wellbeing.NormeVan.ViewModel.PhysicalActivity
             }
 
             var moderateMovementHistoricRecords =
-                WellbeingHistoricData.ForHistoricPeriod(historicPeriod, Activity.ModerateIntensity);
+                WellbeingHistoricData.ForHistoricPeriod(historicPeriod, Activity.Resting);
 
             var fastMovementHistoricRecords =
-                WellbeingHistoricData.ForHistoricPeriod(historicPeriod, Activity.VigorousIntensity);
+                WellbeingHistoricData.ForHistoricPeriod(historicPeriod, Activity.Activity);
 
             // DefaultIfEmpty supplies a default record so Max does not throw on an empty period;
             // an empty series then counts as whatever duration that default record holds.
@@ -182,7 +182,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel.PhysicalActivity
                 {HistoricPeriod.Day, 2},
                 {HistoricPeriod.Week, 9},
                 {HistoricPeriod.Month, 63},
-                {HistoricPeriod.Quarter, 252}
+                {HistoricPeriod.Year, 252}
             };
         }
     }

@@ -2,7 +2,6 @@ using Component.Contracts;
 using Component.Wellbeing.NormeVan.Charts;
 using Component.Wellbeing.NormeVan.Extensions;
 using Component.Wellbeing.NormeVan.Helper;
-using Component.Wellbeing.Contracts.Extensions;
 using Component.Wellbeing.Contracts.Models;
 using Microcharts;
 using System.Linq;
@@ -48,17 +47,17 @@ namespace Component.Wellbeing.NormeVan.ViewModel.SocialActivity
             HistoricPeriod historicPeriod)
         {
             var records =
-                wellbeingData?.ForHistoricPeriod(historicPeriod, Activity.SocialActivity);
+                wellbeingData?.ForHistoricPeriod(historicPeriod, Activity.Interaction);
 
             // With no records for the period, SocialActivityLevel keeps whatever value it held
             // before.
             if (records != null && records.Count > 0)
             {
-                if (historicPeriod == HistoricPeriod.CurrentDay)
+                if (historicPeriod == HistoricPeriod.Day)
                 {
                     // The day view shows today's own value rather than an average; a missing today
                     // record shows 0.
-                    SocialActivityLevel = wellbeingData.ForActualPeriod(ActualPeriod.Today, Activity.SocialActivity)?.Level ?? 0;
+                    SocialActivityLevel = wellbeingData.ForActualPeriod(ActualPeriod.Today, Activity.Interaction)?.Level ?? 0;
                 }
                 else
                 {
@@ -88,7 +87,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel.SocialActivity
             // settings and no entries.
             if (WellbeingHistoricData != null)
             {
-                var socialActivityEntries = GenerateEntries(Activity.SocialActivity);
+                var socialActivityEntries = GenerateEntries(Activity.Interaction);
 
                 result.CurrentHistorySelection = CurrentHistorySelection;
                 result.Entries = socialActivityEntries;

@@ -1,6 +1,5 @@
 using Component.Contracts;
 using Component.Wellbeing.NormeVan.Helper;
-using Component.Wellbeing.Contracts.Extensions;
 using Component.Wellbeing.Contracts.Models;
 
 namespace Component.Wellbeing.NormeVan.ViewModel.SocialActivity
@@ -27,7 +26,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel.SocialActivity
             popupNavigationService, infoPopupViewModel)
         {
             TileType = TileType.SocialActivity;
-            ActivityType = Contracts.Models.Activity.SocialActivity;
+            ActivityType = Contracts.Models.Activity.Interaction;
             ProgressBarViewModel = progressBarViewModel;
         }
 
@@ -37,7 +36,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel.SocialActivity
         public override void Update(WellbeingData wellbeingData)
         {
             // Only today's record is shown; when it is missing the tile shows level 0.
-            Level = wellbeingData.ForActualPeriod(ActualPeriod.Today, Contracts.Models.Activity.SocialActivity)?.Level ?? 0;
+            Level = wellbeingData.ForActualPeriod(ActualPeriod.Today, Contracts.Models.Activity.Interaction)?.Level ?? 0;
 
             // Progress is measured out of 4, the same scale as MaxLevel in the history view; the
             // two need to change together.

@@ -10,7 +10,6 @@ using Component.Contracts;
 using Component.Wellbeing.NormeVan.Charts;
 using System.Collections.Generic;
 using Component.Wellbeing.Contracts.Models;
-using Component.Wellbeing.NormeVan.Views;
 using System.Linq;
 
 namespace Component.Wellbeing.NormeVan.ViewModel.StepCounter

@@ -35,8 +35,8 @@ namespace Component.Wellbeing.NormeVan.ViewModel.StepCounter
 
         public override void Update(WellbeingData wellbeingData)
         {
-            var dailyActivity = wellbeingData.ForActualPeriod(ActualPeriod.DAY, Activity.Steps);
-            var dailyActivityYesterday = wellbeingData.ForActualPeriod(ActualPeriod.DAY_YESTERDAY, Activity.Steps);
+            var dailyActivity = wellbeingData.ForActualPeriod(ActualPeriod.Today, Activity.Steps);
+            var dailyActivityYesterday = wellbeingData.ForActualPeriod(ActualPeriod.Yesterday, Activity.Steps);
 
             DailyActivity = dailyActivity.StepCount.ToString("N0", System.Globalization.CultureInfo.CurrentCulture);
             // The counts are widened to long before subtracting and only the magnitude is kept, so

@@ -41,6 +41,7 @@ namespace Fapi.Core
 
             serviceCollection.RegisterSingleton<IFapiMigrationService, FapiMigrationService>();
             serviceCollection.RegisterSingleton<IParStoreAccess, ParStoreAccess>();
+            serviceCollection.RegisterSingleton<FapiAccessLayer.IUnknownStepCallback, UnknownStepCallback>();
             // Registered as an instance, so the access object is created now, during Init, rather
             // than on first resolve like the singletons above.
             serviceCollection.RegisterInstance<ParStoreClientServiceAccess>(StoreAccessFactory.CreateAccessForFapiClient());

@@ -3,7 +3,7 @@ namespace Fapi.Core.Internals.HiCommands.CommandFactory
     using System.Collections.Generic;
     using System.Linq;
 
-    using Fapi.Core.Contracts;
+    using global::Fapi.Core.Contracts;
 
     using Foundation.Core.BusinessLayer.HiCommands;
     using Foundation.Core.BusinessLayer.HiCommands.CommandFactory;

@@ -1,0 +1,12 @@
+namespace Component.Wellbeing.NormeVan.Helper
+{
+    /// <summary>
+    /// The texts of the error popup.
+    /// </summary>
+    public enum NormeVanPopupTranslationKeys
+    {
+        PopupHeaderTitle,
+        PopupDescription,
+        PopupAdditionalDescription
+    }
+}

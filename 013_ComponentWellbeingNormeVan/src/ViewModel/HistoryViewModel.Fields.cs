@@ -1,0 +1,7 @@
+namespace Component.Wellbeing.NormeVan.ViewModel
+{
+    public partial class HistoryViewModel
+    {
+        private HistoryContentViewModel _historyContentViewModel;
+    }
+}

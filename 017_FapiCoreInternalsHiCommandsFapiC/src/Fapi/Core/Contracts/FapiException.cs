@@ -1,0 +1,11 @@
+using System;
+
+namespace Fapi.Core.Contracts
+{
+    public class FapiException : Exception
+    {
+        public FapiException(string message) : base(message)
+        {
+        }
+    }
+}

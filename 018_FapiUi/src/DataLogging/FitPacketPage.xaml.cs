@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Fapi.Ui.DataLogging
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class FitPacketPage : ContentPage
+    {
+        public FitPacketPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace VideoCall.Core.Services
+{
+    public interface IAudioService
+    {
+        void InitializeAudioSession();
+        void TerminateAudioSession();
+    }
+}

@@ -1,0 +1,8 @@
+namespace VideoCall.Core.Services
+{
+    public interface IIceLinkLicenseManager
+    {
+        bool IsLicenseValid { get; }
+        void ValidateLicense();
+    }
+}

@@ -1,0 +1,8 @@
+namespace VideoCall.Core.Services
+{
+    public interface IPlatformPermissionService
+    {
+        int GoToSettingsRequestCode { get; }
+        void GoToPlatformPermmsionSettings();
+    }
+}

@@ -1,0 +1,8 @@
+namespace VideoCall.Core.Services
+{
+    public interface IVibrationService
+    {
+        void StartVibration();
+        void StopVibration();
+    }
+}

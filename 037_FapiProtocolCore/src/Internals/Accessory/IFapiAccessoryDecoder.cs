@@ -1,0 +1,9 @@
+using System.IO;
+
+namespace FapiProtocol.Core.Internals.Accessory
+{
+    public interface IFapiAccessoryDecoder
+    {
+        byte[] RetrieveMessage(Stream stream);
+    }
+}

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Backend;
+using Logger.Contracts;
+using SignalRClient;
+using SignalRClient.Contracts;
+using Xunit;
+
+namespace Video.Tests
+{
+    public class SignalRClientTests
+    {
+        private class RecordingLogger : ILogger
+        {
+            public readonly ConcurrentQueue<string> Entries = new ConcurrentQueue<string>();
+
+            public void Log(LogMessage logMessage) => Entries.Enqueue(logMessage.ToString());
+
+            public void LogAndPopulate(string source, string message, IDictionary<string, string> properties = null, string caller = null)
+                => Entries.Enqueue($"{source} {message} {string.Join(",", properties?.Select(p => p.Key + "=" + p.Value) ?? new string[0])}");
+
+            public void LogAndPopulate(LogMessage logMessage, IDictionary<string, string> properties = null, string caller = null)
+                => Entries.Enqueue(logMessage.ToString());
+
+            public int Registrations => Entries.Count(e => e.EndsWith("END Result=True"));
+        }
+
+        private static (SignalRClient.SignalRClient Client, RecordingLogger Logger) NewClient()
+        {
+            var logger = new RecordingLogger();
+            return (new SignalRClient.SignalRClient(new HubConnectionWrapperFactory(), logger, new DelayedCallback(TimeSpan.FromSeconds(30))), logger);
+        }
+
+        private static SignalRClientSettings Settings(BackendServer server, string token, string appId) => new SignalRClientSettings
+        {
+            Url = server.BaseUrl + "/",
+            HubName = "NotificationHub",
+            ConnectionToken = token,
+            RequestId = Guid.NewGuid().ToString(),
+            HcpConnexxId = "hcp-1",
+            PatientAppId = appId,
+            AutoReconnectEnbaled = true,
+            HubConnectionDeadlockErrorTimeout = 10,
+            SignalRHubConnectionTimeout = 10000,
+            SignalRReconnectTimeout = 300
+        };
+
+        [Fact]
+        public async Task RegistersInvokesAndReceivesThroughTheHub()
+        {
+            var server = new BackendServer();
+            await server.StartAsync(0);
+            var (sender, _) = NewClient();
+            var (receiver, _) = NewClient();
+            try
+            {
+                var received = new TaskCompletionSource<string>();
+                Assert.True(await sender.Start(Settings(server, "token-a", "app-a"), () => { }));
+                Assert.True(await receiver.Start(Settings(server, "token-b", "app-b"),
+                    () => receiver.RegisterOnHubInvokation<string, string>("CallRequested", (a, b) => received.TrySetResult(a + "/" + b))));
+
+                await sender.Invoke("CallRequested", "session-1", "video");
+
+                Assert.Equal("session-1/video", await received.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+            }
+            finally
+            {
+                await sender.Stop();
+                await receiver.Stop();
+                await server.StopAsync();
+            }
+        }
+
+        [Fact]
+        public async Task StartWithoutTokenIsRefused()
+        {
+            var server = new BackendServer();
+            await server.StartAsync(0);
+            try
+            {
+                var (client, logger) = NewClient();
+                Assert.False(await client.Start(Settings(server, "", "app-a"), () => { }));
+                Assert.Contains(logger.Entries, e => e.Contains("Could not authorize against hub"));
+            }
+            finally
+            {
+                await server.StopAsync();
+            }
+        }
+
+        [Fact]
+        public async Task ReconnectsAndRegistersAgainAfterTheHubDrops()
+        {
+            var server = new BackendServer(hubDisconnectTimeoutSeconds: 1.5);
+            await server.StartAsync(0);
+            var port = server.Port;
+            var (client, logger) = NewClient();
+            Assert.True(await client.Start(Settings(server, "token-a", "app-a"), () => { }));
+
+            await server.StopAsync();
+            await WaitFor(() => logger.Entries.Any(e => e.Contains("to Disconnected")));
+            server = new BackendServer(hubDisconnectTimeoutSeconds: 1.5);
+            await server.StartAsync(port);
+            try
+            {
+                await WaitFor(() => logger.Registrations == 2);
+            }
+            finally
+            {
+                await client.Stop();
+                await server.StopAsync();
+            }
+        }
+
+        private static async Task WaitFor(Func<bool> condition)
+        {
+            for (var i = 0; i < 300 && !condition(); i++)
+                await Task.Delay(100);
+            Assert.True(condition());
+        }
+    }
+}
