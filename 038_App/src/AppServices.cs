@@ -50,6 +50,7 @@ namespace HearingApp
             services.AddSingleton<IHearingSystemFeatureService, HearingSystemFeatureService>();
             services.AddSingleton<IDeviceInformationService, DeviceInformationService>();
             services.AddSingleton<VideoCall.Core.Services.IVideoCallAdapter, VideoCallAdapter>();
+            services.AddSingleton<WellbeingPacketReader>();
 
             services.AddSingleton<MainDrawerPageViewModel>();
             services.AddSingleton<MainMenuItemViewModel>();
@@ -79,6 +80,7 @@ namespace HearingApp
 
             serviceProvider.GetRequiredService<IViewRepository>().Register<DebugListPage>(DebugViewRoute);
             FirstRun.RegisterOnboarding(serviceProvider.GetRequiredService<IOnboardingService>()).Wait();
+            serviceProvider.GetRequiredService<WellbeingPacketReader>();
         }
     }
 }
