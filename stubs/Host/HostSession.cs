@@ -190,7 +190,6 @@ namespace Host
                 var item = PageText.Items(list).FirstOrDefault(i => PageText.ItemText(list, i).Contains(target));
                 if (item != null)
                 {
-                    list.SelectedItem = item;
                     list.NotifyRowTapped(0, PageText.Items(list).IndexOf(item), null);
                     TapItemGestures(list, item);
                     return null;

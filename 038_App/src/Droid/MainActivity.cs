@@ -8,6 +8,7 @@ using Foundation.Core.BusinessLayer.Locator;
 using Foundation.Core.BusinessLayer.Manager;
 using Foundation.Core.Ui;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
 using Xamarin.Forms.Platform.Android;
 
 namespace HearingApp.Droid
@@ -73,7 +74,8 @@ namespace HearingApp.Droid
             serviceCollection.RegisterInstance<SignalRClient.Contracts.IDelayedCallback>(new SignalRClient.DelayedCallback(TimeSpan.FromSeconds(30)));
             serviceCollection.RegisterSingleton<SignalRClient.Contracts.ISignalRClient, global::SignalRClient.SignalRClient>();
 
-            services.AddLogging();
+            // The components' logs go to the console, Android's log.
+            services.AddLogging(builder => builder.AddConsole());
             Component.Onboarding.Forms.Startup.ConfigureServices(services);
             Component.ADB2CAuthorization.Forms.Startup.ConfigureServices(services);
             Component.PairingIdSync.Forms.Startup.ConfigureServices(services);
