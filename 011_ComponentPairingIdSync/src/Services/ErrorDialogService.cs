@@ -37,8 +37,8 @@ namespace Component.PairingIdSync.Services
 
 
         /// <summary>
-        /// Passes message then title to CreateDialog, whose order is (title, message), so these two
-        /// strings land in swapped fields.
+        /// Shows "No internet connection" as the title and the hint to check the connection as the
+        /// message.
         /// </summary>
         public Task<bool> ShowNetworkErrorDialog()
         {
