@@ -54,9 +54,11 @@ namespace Component.Wellbeing.NormeVan
             services.AddSingleton<HearingActivityHistoryContentViewModel>();
             services.AddSingleton<StepCounterHistoryContentViewModel>();
 
-            // Popup, error, banner, tile and history view models are transient, so every dashboard
-            // gets its own ErrorViewModel and HistoryViewModel instead of sharing one.
-            services.AddTransient<InfoPopupViewModel>();
+            // Error popup, error, banner, tile and history view models are transient, so every
+            // dashboard gets its own ErrorViewModel and HistoryViewModel instead of sharing one.
+            // One info popup view model, shared by all tiles and the popup: the tapped tile sets
+            // its TileType just before the popup shows it.
+            services.AddSingleton<InfoPopupViewModel>();
             services.AddTransient<ErrorPopupViewModel>();
 
             services.AddTransient<ErrorViewModel>();

@@ -180,9 +180,13 @@ namespace Host
                         check.IsChecked = !check.IsChecked;
                         return null;
                 }
-                if (element is View view && TapGestures(view))
+                // As on Android, a tap goes to the nearest element that takes taps.
+                for (var parent = element; parent != null && !(parent is Page); parent = parent.Parent)
                 {
-                    return null;
+                    if (parent is View view && TapGestures(view))
+                    {
+                        return null;
+                    }
                 }
             }
             foreach (var list in PageText.Visible(CurrentPage()).OfType<ListView>())

@@ -34,6 +34,10 @@ namespace Host
 
         private static void Write(Element element, StringBuilder text, int depth)
         {
+            if (element is VisualElement visual && !visual.IsVisible)
+            {
+                return;
+            }
             var line = Describe(element);
             if (line != null)
             {

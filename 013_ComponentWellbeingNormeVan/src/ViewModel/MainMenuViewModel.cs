@@ -117,6 +117,9 @@ namespace Component.Wellbeing.NormeVan.ViewModel
 
             _wellbeingDataService.NewDataReceived += WellbeingDataReceived;
             _bleConnectionService.RegisterConnectionObserver(this);
+            // The observer hears the state only when it first registers; the step counter flag
+            // (firmware or debug switch) may have changed since the menu was last shown.
+            await UpdateStepCounterVisibility();
         }
 
         public void DeregisterEventHandlers()
