@@ -12,6 +12,13 @@ namespace App.Tests
     {
         public static HostSession Start(string dataFolder = null)
         {
+            // No test reaches the addresses the code names: unless a test points the app at a backend
+            // replacement, calls go to a closed loopback port.
+            if (Environment.GetEnvironmentVariable("HEARINGAPP_BACKEND_URL") == null)
+            {
+                Environment.SetEnvironmentVariable("HEARINGAPP_BACKEND_URL", "http://127.0.0.1:1");
+            }
+
             return HostSession.Start(dataFolder ?? NewDataFolder());
         }
 

@@ -20,6 +20,21 @@ namespace App.Tests
         }
 
         [Fact]
+        public void ASecondStartSignsInSilently()
+        {
+            var dataFolder = Program.NewDataFolder();
+            var app = Program.Start(dataFolder);
+            app.Run("tap TA-OnboardingSkip");
+            app.Run("tap TA-GoToSignUpPage");
+            app.Run("enter TA-SignInAccount bob@example.org");
+            app.Run("tap TA-SignInSubmit");
+
+            var again = Program.Start(dataFolder).Run("show");
+            Assert.DoesNotContain("TA-GoToSignUpPage", again);
+            Assert.DoesNotContain("TA-SignInAccount", again);
+        }
+
+        [Fact]
         public void NorriVioContinuesAsGuest()
         {
             Environment.SetEnvironmentVariable("HEARINGAPP_BRAND", "NorriVio");
