@@ -14,32 +14,36 @@ namespace FapiAccessLayer.ProductFapiService.ChannelGain
         public const string Name = "ChannelGain";
     }
 
-    [ImplementsService(Name = "ChannelGain", ID = Service.Id, Version = "3.1", IsReleased = true)]
-    public class Communication_3_1 : FapiCommunication
+    public abstract class ChannelGainCommunication<TSelf> : FapiCommunication where TSelf : ChannelGainCommunication<TSelf>
     {
-        public Communication_3_1 GetGainLimitOffsets(int programId)
+        public TSelf GetGainLimitOffsets(int programId)
         {
             Read(new FapiParameterID(Service.Id, "GainLimitOffsets", FapiParameterType.ClientOutput), programId);
-            return this;
+            return (TSelf)this;
         }
 
-        public Communication_3_1 GetPhysicalGains()
+        public TSelf GetPhysicalGains()
         {
             Read(new FapiParameterID(Service.Id, "PhysicalGains", FapiParameterType.ClientOutput));
-            return this;
+            return (TSelf)this;
         }
 
-        public Communication_3_1 GetBroadbandGainLimit()
+        public TSelf GetBroadbandGainLimit()
         {
             Read(new FapiParameterID(Service.Id, "BroadbandGainLimit", FapiParameterType.ClientOutput));
-            return this;
+            return (TSelf)this;
         }
 
-        public Communication_3_1 GetMaskModeGainOffsets()
+        public TSelf GetMaskModeGainOffsets()
         {
             Read(new FapiParameterID(Service.Id, "MaskModeGainOffsets", FapiParameterType.ClientOutput));
-            return this;
+            return (TSelf)this;
         }
+    }
+
+    [ImplementsService(Name = "ChannelGain", ID = Service.Id, Version = "3.1", IsReleased = true)]
+    public class Communication_3_1 : ChannelGainCommunication<Communication_3_1>
+    {
     }
 
     [ImplementsService(Name = "ChannelGain", ID = Service.Id, Version = "3.1", IsReleased = true)]
@@ -63,31 +67,8 @@ namespace FapiAccessLayer.ProductFapiService.ChannelGain
     }
 
     [ImplementsService(Name = "ChannelGain", ID = Service.Id, Version = "3.3", IsReleased = true)]
-    public class Communication_3_3 : FapiCommunication
+    public class Communication_3_3 : ChannelGainCommunication<Communication_3_3>
     {
-        public Communication_3_3 GetGainLimitOffsets(int programId)
-        {
-            Read(new FapiParameterID(Service.Id, "GainLimitOffsets", FapiParameterType.ClientOutput), programId);
-            return this;
-        }
-
-        public Communication_3_3 GetPhysicalGains()
-        {
-            Read(new FapiParameterID(Service.Id, "PhysicalGains", FapiParameterType.ClientOutput));
-            return this;
-        }
-
-        public Communication_3_3 GetBroadbandGainLimit()
-        {
-            Read(new FapiParameterID(Service.Id, "BroadbandGainLimit", FapiParameterType.ClientOutput));
-            return this;
-        }
-
-        public Communication_3_3 GetMaskModeGainOffsets()
-        {
-            Read(new FapiParameterID(Service.Id, "MaskModeGainOffsets", FapiParameterType.ClientOutput));
-            return this;
-        }
     }
 
     [ImplementsService(Name = "ChannelGain", ID = Service.Id, Version = "3.3", IsReleased = true)]

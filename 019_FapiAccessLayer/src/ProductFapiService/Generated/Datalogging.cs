@@ -13,38 +13,41 @@ namespace FapiAccessLayer.ProductFapiService.Datalogging
         public const string Name = "Datalogging";
     }
 
-    [ImplementsService(Name = "Datalogging", ID = Service.Id, Version = "2.1", IsReleased = true)]
-    public class Communication_2_1 : FapiCommunication
+    public abstract class DataloggingCommunication<TSelf> : FapiCommunication where TSelf : DataloggingCommunication<TSelf>
     {
-        public Communication_2_1 GetLatestFitPacket()
+        public TSelf GetLatestFitPacket()
         {
             Read(new FapiParameterID(Service.Id, "LatestFitPacket", FapiParameterType.ClientOutput));
-            return this;
+            return (TSelf)this;
         }
 
-        public Communication_2_1 SendDataLoggingResetCommand()
+        public TSelf SendDataLoggingResetCommand()
         {
             Command(new FapiParameterID(Service.Id, "DataLoggingReset", FapiParameterType.Command));
-            return this;
+            return (TSelf)this;
         }
 
-        public Communication_2_1 SendFitDataResetCommand()
+        public TSelf SendFitDataResetCommand()
         {
             Command(new FapiParameterID(Service.Id, "FitDataReset", FapiParameterType.Command));
-            return this;
+            return (TSelf)this;
         }
 
-        public Communication_2_1 SendUpdateFitPacketCommand(double offset)
+        public TSelf SendUpdateFitPacketCommand(double offset)
         {
             Command(new FapiParameterID(Service.Id, "UpdateFitPacket", FapiParameterType.Command), offset);
-            return this;
+            return (TSelf)this;
         }
     }
 
     [ImplementsService(Name = "Datalogging", ID = Service.Id, Version = "2.1", IsReleased = true)]
-    public class SettingViewer_2_1 : FapiSettingViewer
+    public class Communication_2_1 : DataloggingCommunication<Communication_2_1>
     {
-        public SettingViewer_2_1(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
+    }
+
+    public abstract class DataloggingSettingViewer : FapiSettingViewer
+    {
+        protected DataloggingSettingViewer(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
         {
             LatestFitPacket = new ReadOnlyNumberParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "LatestFitPacket", FapiParameterType.ClientOutput)));
             DataLoggingReset = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "DataLoggingReset", FapiParameterType.Command)));
@@ -61,148 +64,51 @@ namespace FapiAccessLayer.ProductFapiService.Datalogging
         public virtual ReadOnlyNumberCommandParameterAccessor UpdateFitPacket { get; }
     }
 
-    [ImplementsService(Name = "Datalogging", ID = Service.Id, Version = "5.0", IsReleased = true)]
-    public class Communication_5_0 : FapiCommunication
+    [ImplementsService(Name = "Datalogging", ID = Service.Id, Version = "2.1", IsReleased = true)]
+    public class SettingViewer_2_1 : DataloggingSettingViewer
     {
-        public Communication_5_0 GetLatestFitPacket()
+        public SettingViewer_2_1(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(unknownStepCallback, fapiRequest)
         {
-            Read(new FapiParameterID(Service.Id, "LatestFitPacket", FapiParameterType.ClientOutput));
-            return this;
-        }
-
-        public Communication_5_0 SendDataLoggingResetCommand()
-        {
-            Command(new FapiParameterID(Service.Id, "DataLoggingReset", FapiParameterType.Command));
-            return this;
-        }
-
-        public Communication_5_0 SendFitDataResetCommand()
-        {
-            Command(new FapiParameterID(Service.Id, "FitDataReset", FapiParameterType.Command));
-            return this;
-        }
-
-        public Communication_5_0 SendUpdateFitPacketCommand(double offset)
-        {
-            Command(new FapiParameterID(Service.Id, "UpdateFitPacket", FapiParameterType.Command), offset);
-            return this;
         }
     }
 
     [ImplementsService(Name = "Datalogging", ID = Service.Id, Version = "5.0", IsReleased = true)]
-    public class SettingViewer_5_0 : FapiSettingViewer
+    public class Communication_5_0 : DataloggingCommunication<Communication_5_0>
     {
-        public SettingViewer_5_0(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
-        {
-            LatestFitPacket = new ReadOnlyNumberParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "LatestFitPacket", FapiParameterType.ClientOutput)));
-            DataLoggingReset = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "DataLoggingReset", FapiParameterType.Command)));
-            FitDataReset = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "FitDataReset", FapiParameterType.Command)));
-            UpdateFitPacket = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "UpdateFitPacket", FapiParameterType.Command)));
-        }
-
-        public virtual ReadOnlyNumberParameterAccessor LatestFitPacket { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor DataLoggingReset { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor FitDataReset { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor UpdateFitPacket { get; }
     }
 
-    [ImplementsService(Name = "Datalogging", ID = Service.Id, Version = "5.2", IsReleased = true)]
-    public class Communication_5_2 : FapiCommunication
+    [ImplementsService(Name = "Datalogging", ID = Service.Id, Version = "5.0", IsReleased = true)]
+    public class SettingViewer_5_0 : DataloggingSettingViewer
     {
-        public Communication_5_2 GetLatestFitPacket()
+        public SettingViewer_5_0(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(unknownStepCallback, fapiRequest)
         {
-            Read(new FapiParameterID(Service.Id, "LatestFitPacket", FapiParameterType.ClientOutput));
-            return this;
-        }
-
-        public Communication_5_2 SendDataLoggingResetCommand()
-        {
-            Command(new FapiParameterID(Service.Id, "DataLoggingReset", FapiParameterType.Command));
-            return this;
-        }
-
-        public Communication_5_2 SendFitDataResetCommand()
-        {
-            Command(new FapiParameterID(Service.Id, "FitDataReset", FapiParameterType.Command));
-            return this;
-        }
-
-        public Communication_5_2 SendUpdateFitPacketCommand(double offset)
-        {
-            Command(new FapiParameterID(Service.Id, "UpdateFitPacket", FapiParameterType.Command), offset);
-            return this;
         }
     }
 
     [ImplementsService(Name = "Datalogging", ID = Service.Id, Version = "5.2", IsReleased = true)]
-    public class SettingViewer_5_2 : FapiSettingViewer
+    public class Communication_5_2 : DataloggingCommunication<Communication_5_2>
     {
-        public SettingViewer_5_2(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
-        {
-            LatestFitPacket = new ReadOnlyNumberParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "LatestFitPacket", FapiParameterType.ClientOutput)));
-            DataLoggingReset = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "DataLoggingReset", FapiParameterType.Command)));
-            FitDataReset = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "FitDataReset", FapiParameterType.Command)));
-            UpdateFitPacket = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "UpdateFitPacket", FapiParameterType.Command)));
-        }
-
-        public virtual ReadOnlyNumberParameterAccessor LatestFitPacket { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor DataLoggingReset { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor FitDataReset { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor UpdateFitPacket { get; }
     }
 
-    [ImplementsService(Name = "Datalogging", ID = Service.Id, Version = "9.0", IsReleased = true)]
-    public class Communication_9_0 : FapiCommunication
+    [ImplementsService(Name = "Datalogging", ID = Service.Id, Version = "5.2", IsReleased = true)]
+    public class SettingViewer_5_2 : DataloggingSettingViewer
     {
-        public Communication_9_0 GetLatestFitPacket()
+        public SettingViewer_5_2(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(unknownStepCallback, fapiRequest)
         {
-            Read(new FapiParameterID(Service.Id, "LatestFitPacket", FapiParameterType.ClientOutput));
-            return this;
-        }
-
-        public Communication_9_0 SendDataLoggingResetCommand()
-        {
-            Command(new FapiParameterID(Service.Id, "DataLoggingReset", FapiParameterType.Command));
-            return this;
-        }
-
-        public Communication_9_0 SendFitDataResetCommand()
-        {
-            Command(new FapiParameterID(Service.Id, "FitDataReset", FapiParameterType.Command));
-            return this;
-        }
-
-        public Communication_9_0 SendUpdateFitPacketCommand(double offset)
-        {
-            Command(new FapiParameterID(Service.Id, "UpdateFitPacket", FapiParameterType.Command), offset);
-            return this;
         }
     }
 
     [ImplementsService(Name = "Datalogging", ID = Service.Id, Version = "9.0", IsReleased = true)]
-    public class SettingViewer_9_0 : FapiSettingViewer
+    public class Communication_9_0 : DataloggingCommunication<Communication_9_0>
     {
-        public SettingViewer_9_0(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
+    }
+
+    [ImplementsService(Name = "Datalogging", ID = Service.Id, Version = "9.0", IsReleased = true)]
+    public class SettingViewer_9_0 : DataloggingSettingViewer
+    {
+        public SettingViewer_9_0(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(unknownStepCallback, fapiRequest)
         {
-            LatestFitPacket = new ReadOnlyNumberParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "LatestFitPacket", FapiParameterType.ClientOutput)));
-            DataLoggingReset = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "DataLoggingReset", FapiParameterType.Command)));
-            FitDataReset = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "FitDataReset", FapiParameterType.Command)));
-            UpdateFitPacket = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "UpdateFitPacket", FapiParameterType.Command)));
         }
-
-        public virtual ReadOnlyNumberParameterAccessor LatestFitPacket { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor DataLoggingReset { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor FitDataReset { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor UpdateFitPacket { get; }
     }
 
     [ImplementsService(Name = "Datalogging", ID = Service.Id, Version = "9.3", IsReleased = true)]

@@ -14,26 +14,30 @@ namespace FapiAccessLayer.ProductFapiService.MicMode
         public const string Name = "MicMode";
     }
 
-    [ImplementsService(Name = "MicMode", ID = Service.Id, Version = "3.0", IsReleased = true)]
-    public class Communication_3_0 : FapiCommunication
+    public abstract class MicModeCommunication<TSelf> : FapiCommunication where TSelf : MicModeCommunication<TSelf>
     {
-        public Communication_3_0 GetMicEnable(int programId)
+        public TSelf GetMicEnable(int programId)
         {
             Read(new FapiParameterID(Service.Id, "MicEnable", FapiParameterType.ClientInput), programId);
-            return this;
+            return (TSelf)this;
         }
 
-        public Communication_3_0 GetMicMode(int programId)
+        public TSelf GetMicMode(int programId)
         {
             Read(new FapiParameterID(Service.Id, "MicMode", FapiParameterType.ClientInput), programId);
-            return this;
+            return (TSelf)this;
         }
 
-        public Communication_3_0 GetNfcNotAvailable()
+        public TSelf GetNfcNotAvailable()
         {
             Read(new FapiParameterID(Service.Id, "NfcNotAvailable", FapiParameterType.ClientOutput));
-            return this;
+            return (TSelf)this;
         }
+    }
+
+    [ImplementsService(Name = "MicMode", ID = Service.Id, Version = "3.0", IsReleased = true)]
+    public class Communication_3_0 : MicModeCommunication<Communication_3_0>
+    {
     }
 
     [ImplementsService(Name = "MicMode", ID = Service.Id, Version = "3.0", IsReleased = true)]
@@ -54,25 +58,8 @@ namespace FapiAccessLayer.ProductFapiService.MicMode
     }
 
     [ImplementsService(Name = "MicMode", ID = Service.Id, Version = "6.0", IsReleased = true)]
-    public class Communication_6_0 : FapiCommunication
+    public class Communication_6_0 : MicModeCommunication<Communication_6_0>
     {
-        public Communication_6_0 GetMicEnable(int programId)
-        {
-            Read(new FapiParameterID(Service.Id, "MicEnable", FapiParameterType.ClientInput), programId);
-            return this;
-        }
-
-        public Communication_6_0 GetMicMode(int programId)
-        {
-            Read(new FapiParameterID(Service.Id, "MicMode", FapiParameterType.ClientInput), programId);
-            return this;
-        }
-
-        public Communication_6_0 GetNfcNotAvailable()
-        {
-            Read(new FapiParameterID(Service.Id, "NfcNotAvailable", FapiParameterType.ClientOutput));
-            return this;
-        }
     }
 
     [ImplementsService(Name = "MicMode", ID = Service.Id, Version = "6.0", IsReleased = true)]

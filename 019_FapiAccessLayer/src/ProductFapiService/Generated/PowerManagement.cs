@@ -14,14 +14,18 @@ namespace FapiAccessLayer.ProductFapiService.PowerManagement
         public const string Name = "PowerManagement";
     }
 
-    [ImplementsService(Name = "PowerManagement", ID = Service.Id, Version = "4.1", IsReleased = true)]
-    public class Communication_4_1 : FapiCommunication
+    public abstract class PowerManagementCommunication<TSelf> : FapiCommunication where TSelf : PowerManagementCommunication<TSelf>
     {
-        public Communication_4_1 GetBatteryType()
+        public TSelf GetBatteryType()
         {
             Read(new FapiParameterID(Service.Id, "BatteryType", FapiParameterType.ClientOutput));
-            return this;
+            return (TSelf)this;
         }
+    }
+
+    [ImplementsService(Name = "PowerManagement", ID = Service.Id, Version = "4.1", IsReleased = true)]
+    public class Communication_4_1 : PowerManagementCommunication<Communication_4_1>
+    {
     }
 
     [ImplementsService(Name = "PowerManagement", ID = Service.Id, Version = "4.1", IsReleased = true)]
@@ -36,13 +40,8 @@ namespace FapiAccessLayer.ProductFapiService.PowerManagement
     }
 
     [ImplementsService(Name = "PowerManagement", ID = Service.Id, Version = "5.0", IsReleased = true)]
-    public class Communication_5_0 : FapiCommunication
+    public class Communication_5_0 : PowerManagementCommunication<Communication_5_0>
     {
-        public Communication_5_0 GetBatteryType()
-        {
-            Read(new FapiParameterID(Service.Id, "BatteryType", FapiParameterType.ClientOutput));
-            return this;
-        }
     }
 
     [ImplementsService(Name = "PowerManagement", ID = Service.Id, Version = "5.0", IsReleased = true)]
@@ -57,13 +56,8 @@ namespace FapiAccessLayer.ProductFapiService.PowerManagement
     }
 
     [ImplementsService(Name = "PowerManagement", ID = Service.Id, Version = "5.1", IsReleased = true)]
-    public class Communication_5_1 : FapiCommunication
+    public class Communication_5_1 : PowerManagementCommunication<Communication_5_1>
     {
-        public Communication_5_1 GetBatteryType()
-        {
-            Read(new FapiParameterID(Service.Id, "BatteryType", FapiParameterType.ClientOutput));
-            return this;
-        }
     }
 
     [ImplementsService(Name = "PowerManagement", ID = Service.Id, Version = "5.1", IsReleased = true)]

@@ -13,20 +13,23 @@ namespace FapiAccessLayer.ProductFapiService.RcuConfiguration
         public const string Name = "RcuConfiguration";
     }
 
-    [ImplementsService(Name = "RcuConfiguration", ID = Service.Id, Version = "2.1", IsReleased = true)]
-    public class Communication_2_1 : FapiCommunication
+    public abstract class RcuConfigurationCommunication<TSelf> : FapiCommunication where TSelf : RcuConfigurationCommunication<TSelf>
     {
-        public Communication_2_1 SendSetArcPairingAddressCommand(double address)
+        public TSelf SendSetArcPairingAddressCommand(double address)
         {
             Command(new FapiParameterID(Service.Id, "SetArcPairingAddress", FapiParameterType.Command), address);
-            return this;
+            return (TSelf)this;
         }
     }
 
     [ImplementsService(Name = "RcuConfiguration", ID = Service.Id, Version = "2.1", IsReleased = true)]
-    public class SettingViewer_2_1 : FapiSettingViewer
+    public class Communication_2_1 : RcuConfigurationCommunication<Communication_2_1>
     {
-        public SettingViewer_2_1(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
+    }
+
+    public abstract class RcuConfigurationSettingViewer : FapiSettingViewer
+    {
+        protected RcuConfigurationSettingViewer(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
         {
             SetArcPairingAddress = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetArcPairingAddress", FapiParameterType.Command)));
         }
@@ -34,45 +37,37 @@ namespace FapiAccessLayer.ProductFapiService.RcuConfiguration
         public virtual ReadOnlyNumberCommandParameterAccessor SetArcPairingAddress { get; }
     }
 
-    [ImplementsService(Name = "RcuConfiguration", ID = Service.Id, Version = "2.2", IsReleased = true)]
-    public class Communication_2_2 : FapiCommunication
+    [ImplementsService(Name = "RcuConfiguration", ID = Service.Id, Version = "2.1", IsReleased = true)]
+    public class SettingViewer_2_1 : RcuConfigurationSettingViewer
     {
-        public Communication_2_2 SendSetArcPairingAddressCommand(double address)
+        public SettingViewer_2_1(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(unknownStepCallback, fapiRequest)
         {
-            Command(new FapiParameterID(Service.Id, "SetArcPairingAddress", FapiParameterType.Command), address);
-            return this;
         }
     }
 
     [ImplementsService(Name = "RcuConfiguration", ID = Service.Id, Version = "2.2", IsReleased = true)]
-    public class SettingViewer_2_2 : FapiSettingViewer
+    public class Communication_2_2 : RcuConfigurationCommunication<Communication_2_2>
     {
-        public SettingViewer_2_2(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
-        {
-            SetArcPairingAddress = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetArcPairingAddress", FapiParameterType.Command)));
-        }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetArcPairingAddress { get; }
     }
 
-    [ImplementsService(Name = "RcuConfiguration", ID = Service.Id, Version = "2.3", IsReleased = true)]
-    public class Communication_2_3 : FapiCommunication
+    [ImplementsService(Name = "RcuConfiguration", ID = Service.Id, Version = "2.2", IsReleased = true)]
+    public class SettingViewer_2_2 : RcuConfigurationSettingViewer
     {
-        public Communication_2_3 SendSetArcPairingAddressCommand(double address)
+        public SettingViewer_2_2(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(unknownStepCallback, fapiRequest)
         {
-            Command(new FapiParameterID(Service.Id, "SetArcPairingAddress", FapiParameterType.Command), address);
-            return this;
         }
     }
 
     [ImplementsService(Name = "RcuConfiguration", ID = Service.Id, Version = "2.3", IsReleased = true)]
-    public class SettingViewer_2_3 : FapiSettingViewer
+    public class Communication_2_3 : RcuConfigurationCommunication<Communication_2_3>
     {
-        public SettingViewer_2_3(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
-        {
-            SetArcPairingAddress = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetArcPairingAddress", FapiParameterType.Command)));
-        }
+    }
 
-        public virtual ReadOnlyNumberCommandParameterAccessor SetArcPairingAddress { get; }
+    [ImplementsService(Name = "RcuConfiguration", ID = Service.Id, Version = "2.3", IsReleased = true)]
+    public class SettingViewer_2_3 : RcuConfigurationSettingViewer
+    {
+        public SettingViewer_2_3(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(unknownStepCallback, fapiRequest)
+        {
+        }
     }
 }

@@ -13,38 +13,41 @@ namespace FapiAccessLayer.ProductFapiService.SignalRouting
         public const string Name = "SignalRouting";
     }
 
-    [ImplementsService(Name = "SignalRouting", ID = Service.Id, Version = "4.1", IsReleased = true)]
-    public class Communication_4_1 : FapiCommunication
+    public abstract class SignalRoutingCommunication<TSelf> : FapiCommunication where TSelf : SignalRoutingCommunication<TSelf>
     {
-        public Communication_4_1 SendMuteMicrophoneCommand()
+        public TSelf SendMuteMicrophoneCommand()
         {
             Command(new FapiParameterID(Service.Id, "MuteMicrophone", FapiParameterType.Command));
-            return this;
+            return (TSelf)this;
         }
 
-        public Communication_4_1 SendUnmuteMicrophoneCommand()
+        public TSelf SendUnmuteMicrophoneCommand()
         {
             Command(new FapiParameterID(Service.Id, "UnmuteMicrophone", FapiParameterType.Command));
-            return this;
+            return (TSelf)this;
         }
 
-        public Communication_4_1 SendMuteReceiverCommand()
+        public TSelf SendMuteReceiverCommand()
         {
             Command(new FapiParameterID(Service.Id, "MuteReceiver", FapiParameterType.Command));
-            return this;
+            return (TSelf)this;
         }
 
-        public Communication_4_1 SendUnmuteReceiverCommand()
+        public TSelf SendUnmuteReceiverCommand()
         {
             Command(new FapiParameterID(Service.Id, "UnmuteReceiver", FapiParameterType.Command));
-            return this;
+            return (TSelf)this;
         }
     }
 
     [ImplementsService(Name = "SignalRouting", ID = Service.Id, Version = "4.1", IsReleased = true)]
-    public class SettingViewer_4_1 : FapiSettingViewer
+    public class Communication_4_1 : SignalRoutingCommunication<Communication_4_1>
     {
-        public SettingViewer_4_1(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
+    }
+
+    public abstract class SignalRoutingSettingViewer : FapiSettingViewer
+    {
+        protected SignalRoutingSettingViewer(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
         {
             MuteMicrophone = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "MuteMicrophone", FapiParameterType.Command)));
             UnmuteMicrophone = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "UnmuteMicrophone", FapiParameterType.Command)));
@@ -61,51 +64,24 @@ namespace FapiAccessLayer.ProductFapiService.SignalRouting
         public virtual ReadOnlyNumberCommandParameterAccessor UnmuteReceiver { get; }
     }
 
-    [ImplementsService(Name = "SignalRouting", ID = Service.Id, Version = "8.0", IsReleased = true)]
-    public class Communication_8_0 : FapiCommunication
+    [ImplementsService(Name = "SignalRouting", ID = Service.Id, Version = "4.1", IsReleased = true)]
+    public class SettingViewer_4_1 : SignalRoutingSettingViewer
     {
-        public Communication_8_0 SendMuteMicrophoneCommand()
+        public SettingViewer_4_1(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(unknownStepCallback, fapiRequest)
         {
-            Command(new FapiParameterID(Service.Id, "MuteMicrophone", FapiParameterType.Command));
-            return this;
-        }
-
-        public Communication_8_0 SendUnmuteMicrophoneCommand()
-        {
-            Command(new FapiParameterID(Service.Id, "UnmuteMicrophone", FapiParameterType.Command));
-            return this;
-        }
-
-        public Communication_8_0 SendMuteReceiverCommand()
-        {
-            Command(new FapiParameterID(Service.Id, "MuteReceiver", FapiParameterType.Command));
-            return this;
-        }
-
-        public Communication_8_0 SendUnmuteReceiverCommand()
-        {
-            Command(new FapiParameterID(Service.Id, "UnmuteReceiver", FapiParameterType.Command));
-            return this;
         }
     }
 
     [ImplementsService(Name = "SignalRouting", ID = Service.Id, Version = "8.0", IsReleased = true)]
-    public class SettingViewer_8_0 : FapiSettingViewer
+    public class Communication_8_0 : SignalRoutingCommunication<Communication_8_0>
     {
-        public SettingViewer_8_0(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
+    }
+
+    [ImplementsService(Name = "SignalRouting", ID = Service.Id, Version = "8.0", IsReleased = true)]
+    public class SettingViewer_8_0 : SignalRoutingSettingViewer
+    {
+        public SettingViewer_8_0(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(unknownStepCallback, fapiRequest)
         {
-            MuteMicrophone = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "MuteMicrophone", FapiParameterType.Command)));
-            UnmuteMicrophone = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "UnmuteMicrophone", FapiParameterType.Command)));
-            MuteReceiver = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "MuteReceiver", FapiParameterType.Command)));
-            UnmuteReceiver = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "UnmuteReceiver", FapiParameterType.Command)));
         }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor MuteMicrophone { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor UnmuteMicrophone { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor MuteReceiver { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor UnmuteReceiver { get; }
     }
 }

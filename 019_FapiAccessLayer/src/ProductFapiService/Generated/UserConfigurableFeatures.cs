@@ -90,10 +90,9 @@ namespace FapiAccessLayer.ProductFapiService.UserConfigurableFeatures
         }
     }
 
-    [ImplementsService(Name = "UserConfigurableFeatures", ID = Service.Id, Version = "2.5", IsReleased = true)]
-    public class SettingViewer_2_5 : FapiSettingViewer
+    public abstract class UserConfigurableFeaturesSettingViewer : FapiSettingViewer
     {
-        public SettingViewer_2_5(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
+        protected UserConfigurableFeaturesSettingViewer(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
         {
             CurrentVcPosition = new ReadOnlyNumberParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "CurrentVcPosition", FapiParameterType.ClientOutput)));
             SetVolumePosition = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetVolumePosition", FapiParameterType.Command)));
@@ -132,6 +131,14 @@ namespace FapiAccessLayer.ProductFapiService.UserConfigurableFeatures
         public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusLeft { get; }
 
         public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusRight { get; }
+    }
+
+    [ImplementsService(Name = "UserConfigurableFeatures", ID = Service.Id, Version = "2.5", IsReleased = true)]
+    public class SettingViewer_2_5 : UserConfigurableFeaturesSettingViewer
+    {
+        public SettingViewer_2_5(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(unknownStepCallback, fapiRequest)
+        {
+        }
     }
 
     [ImplementsService(Name = "UserConfigurableFeatures", ID = Service.Id, Version = "3.0", IsReleased = true)]
@@ -211,47 +218,11 @@ namespace FapiAccessLayer.ProductFapiService.UserConfigurableFeatures
     }
 
     [ImplementsService(Name = "UserConfigurableFeatures", ID = Service.Id, Version = "3.0", IsReleased = true)]
-    public class SettingViewer_3_0 : FapiSettingViewer
+    public class SettingViewer_3_0 : UserConfigurableFeaturesSettingViewer
     {
-        public SettingViewer_3_0(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
+        public SettingViewer_3_0(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(unknownStepCallback, fapiRequest)
         {
-            CurrentVcPosition = new ReadOnlyNumberParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "CurrentVcPosition", FapiParameterType.ClientOutput)));
-            SetVolumePosition = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetVolumePosition", FapiParameterType.Command)));
-            SetTinnitusNoiserVolumePosition = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetTinnitusNoiserVolumePosition", FapiParameterType.Command)));
-            SetSoundBalancePosition = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetSoundBalancePosition", FapiParameterType.Command)));
-            SetActiveHearingProgram = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetActiveHearingProgram", FapiParameterType.Command)));
-            SetCrosVcVolumeForAllHp = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetCrosVcVolumeForAllHp", FapiParameterType.Command)));
-            SetIntelliZoom1D = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetIntelliZoom1D", FapiParameterType.Command)));
-            SideLookNarrowFocusOff = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SideLookNarrowFocusOff", FapiParameterType.Command)));
-            SideLookNarrowFocusFront = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SideLookNarrowFocusFront", FapiParameterType.Command)));
-            SideLookNarrowFocusBack = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SideLookNarrowFocusBack", FapiParameterType.Command)));
-            SideLookNarrowFocusLeft = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SideLookNarrowFocusLeft", FapiParameterType.Command)));
-            SideLookNarrowFocusRight = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SideLookNarrowFocusRight", FapiParameterType.Command)));
         }
-
-        public virtual ReadOnlyNumberParameterAccessor CurrentVcPosition { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetVolumePosition { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetTinnitusNoiserVolumePosition { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetSoundBalancePosition { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetActiveHearingProgram { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetCrosVcVolumeForAllHp { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetIntelliZoom1D { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusOff { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusFront { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusBack { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusLeft { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusRight { get; }
     }
 
     [ImplementsService(Name = "UserConfigurableFeatures", ID = Service.Id, Version = "3.1", IsReleased = true)]
@@ -331,47 +302,11 @@ namespace FapiAccessLayer.ProductFapiService.UserConfigurableFeatures
     }
 
     [ImplementsService(Name = "UserConfigurableFeatures", ID = Service.Id, Version = "3.1", IsReleased = true)]
-    public class SettingViewer_3_1 : FapiSettingViewer
+    public class SettingViewer_3_1 : UserConfigurableFeaturesSettingViewer
     {
-        public SettingViewer_3_1(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
+        public SettingViewer_3_1(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(unknownStepCallback, fapiRequest)
         {
-            CurrentVcPosition = new ReadOnlyNumberParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "CurrentVcPosition", FapiParameterType.ClientOutput)));
-            SetVolumePosition = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetVolumePosition", FapiParameterType.Command)));
-            SetTinnitusNoiserVolumePosition = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetTinnitusNoiserVolumePosition", FapiParameterType.Command)));
-            SetSoundBalancePosition = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetSoundBalancePosition", FapiParameterType.Command)));
-            SetActiveHearingProgram = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetActiveHearingProgram", FapiParameterType.Command)));
-            SetCrosVcVolumeForAllHp = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetCrosVcVolumeForAllHp", FapiParameterType.Command)));
-            SetIntelliZoom1D = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetIntelliZoom1D", FapiParameterType.Command)));
-            SideLookNarrowFocusOff = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SideLookNarrowFocusOff", FapiParameterType.Command)));
-            SideLookNarrowFocusFront = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SideLookNarrowFocusFront", FapiParameterType.Command)));
-            SideLookNarrowFocusBack = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SideLookNarrowFocusBack", FapiParameterType.Command)));
-            SideLookNarrowFocusLeft = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SideLookNarrowFocusLeft", FapiParameterType.Command)));
-            SideLookNarrowFocusRight = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SideLookNarrowFocusRight", FapiParameterType.Command)));
         }
-
-        public virtual ReadOnlyNumberParameterAccessor CurrentVcPosition { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetVolumePosition { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetTinnitusNoiserVolumePosition { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetSoundBalancePosition { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetActiveHearingProgram { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetCrosVcVolumeForAllHp { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetIntelliZoom1D { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusOff { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusFront { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusBack { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusLeft { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusRight { get; }
     }
 
     [ImplementsService(Name = "UserConfigurableFeatures", ID = Service.Id, Version = "3.2", IsReleased = true)]
@@ -451,46 +386,10 @@ namespace FapiAccessLayer.ProductFapiService.UserConfigurableFeatures
     }
 
     [ImplementsService(Name = "UserConfigurableFeatures", ID = Service.Id, Version = "3.2", IsReleased = true)]
-    public class SettingViewer_3_2 : FapiSettingViewer
+    public class SettingViewer_3_2 : UserConfigurableFeaturesSettingViewer
     {
-        public SettingViewer_3_2(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
+        public SettingViewer_3_2(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(unknownStepCallback, fapiRequest)
         {
-            CurrentVcPosition = new ReadOnlyNumberParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "CurrentVcPosition", FapiParameterType.ClientOutput)));
-            SetVolumePosition = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetVolumePosition", FapiParameterType.Command)));
-            SetTinnitusNoiserVolumePosition = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetTinnitusNoiserVolumePosition", FapiParameterType.Command)));
-            SetSoundBalancePosition = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetSoundBalancePosition", FapiParameterType.Command)));
-            SetActiveHearingProgram = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetActiveHearingProgram", FapiParameterType.Command)));
-            SetCrosVcVolumeForAllHp = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetCrosVcVolumeForAllHp", FapiParameterType.Command)));
-            SetIntelliZoom1D = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetIntelliZoom1D", FapiParameterType.Command)));
-            SideLookNarrowFocusOff = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SideLookNarrowFocusOff", FapiParameterType.Command)));
-            SideLookNarrowFocusFront = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SideLookNarrowFocusFront", FapiParameterType.Command)));
-            SideLookNarrowFocusBack = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SideLookNarrowFocusBack", FapiParameterType.Command)));
-            SideLookNarrowFocusLeft = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SideLookNarrowFocusLeft", FapiParameterType.Command)));
-            SideLookNarrowFocusRight = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SideLookNarrowFocusRight", FapiParameterType.Command)));
         }
-
-        public virtual ReadOnlyNumberParameterAccessor CurrentVcPosition { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetVolumePosition { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetTinnitusNoiserVolumePosition { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetSoundBalancePosition { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetActiveHearingProgram { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetCrosVcVolumeForAllHp { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SetIntelliZoom1D { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusOff { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusFront { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusBack { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusLeft { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor SideLookNarrowFocusRight { get; }
     }
 }

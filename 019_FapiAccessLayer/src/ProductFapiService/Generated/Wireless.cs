@@ -42,10 +42,9 @@ namespace FapiAccessLayer.ProductFapiService.Wireless
         }
     }
 
-    [ImplementsService(Name = "Wireless", ID = Service.Id, Version = "2.6", IsReleased = true)]
-    public class SettingViewer_2_6 : FapiSettingViewer
+    public abstract class WirelessSettingViewer : FapiSettingViewer
     {
-        public SettingViewer_2_6(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
+        protected WirelessSettingViewer(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
         {
             TinnitusVcBinauralSynchronization = new ReadOnlyStepParameterAccessor<OnOffLowercaseStep>(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "TinnitusVcBinauralSynchronization", FapiParameterType.ClientInput), OnOffLowercaseStep.Steps), unknownStepCallback);
             WlsBinauralSyncEnable = new ReadOnlyStepParameterAccessor<OnOffStep>(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "WlsBinauralSyncEnable", FapiParameterType.ClientInput), OnOffStep.Steps), unknownStepCallback);
@@ -60,6 +59,14 @@ namespace FapiAccessLayer.ProductFapiService.Wireless
         public virtual ReadOnlyNumberCommandParameterAccessor RfOperationMode { get; }
 
         public virtual ReadOnlyNumberCommandParameterAccessor ConfigureRfKeepAlive { get; }
+    }
+
+    [ImplementsService(Name = "Wireless", ID = Service.Id, Version = "2.6", IsReleased = true)]
+    public class SettingViewer_2_6 : WirelessSettingViewer
+    {
+        public SettingViewer_2_6(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(unknownStepCallback, fapiRequest)
+        {
+        }
     }
 
     [ImplementsService(Name = "Wireless", ID = Service.Id, Version = "2.7", IsReleased = true)]
@@ -91,23 +98,11 @@ namespace FapiAccessLayer.ProductFapiService.Wireless
     }
 
     [ImplementsService(Name = "Wireless", ID = Service.Id, Version = "2.7", IsReleased = true)]
-    public class SettingViewer_2_7 : FapiSettingViewer
+    public class SettingViewer_2_7 : WirelessSettingViewer
     {
-        public SettingViewer_2_7(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(fapiRequest, unknownStepCallback)
+        public SettingViewer_2_7(IUnknownStepCallback unknownStepCallback, FapiRequest fapiRequest) : base(unknownStepCallback, fapiRequest)
         {
-            TinnitusVcBinauralSynchronization = new ReadOnlyStepParameterAccessor<OnOffLowercaseStep>(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "TinnitusVcBinauralSynchronization", FapiParameterType.ClientInput), OnOffLowercaseStep.Steps), unknownStepCallback);
-            WlsBinauralSyncEnable = new ReadOnlyStepParameterAccessor<OnOffStep>(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "WlsBinauralSyncEnable", FapiParameterType.ClientInput), OnOffStep.Steps), unknownStepCallback);
-            RfOperationMode = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "RfOperationMode", FapiParameterType.Command)));
-            ConfigureRfKeepAlive = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "ConfigureRfKeepAlive", FapiParameterType.Command)));
         }
-
-        public virtual ReadOnlyStepParameterAccessor<OnOffLowercaseStep> TinnitusVcBinauralSynchronization { get; }
-
-        public virtual ReadOnlyStepParameterAccessor<OnOffStep> WlsBinauralSyncEnable { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor RfOperationMode { get; }
-
-        public virtual ReadOnlyNumberCommandParameterAccessor ConfigureRfKeepAlive { get; }
     }
 
     [ImplementsService(Name = "Wireless", ID = Service.Id, Version = "2.8", IsReleased = true)]
