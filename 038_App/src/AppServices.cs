@@ -78,6 +78,11 @@ namespace HearingApp
                 Component.PairingIdSync.Config.StagingBaseUrl = AppSettings.BackendUrl;
             }
 
+            if (!string.IsNullOrEmpty(AppSettings.StagingBackendUrl))
+            {
+                Component.PairingIdSync.Config.StagingBaseUrl = AppSettings.StagingBackendUrl;
+            }
+
             serviceProvider.GetRequiredService<IViewRepository>().Register<DebugListPage>(DebugViewRoute);
             FirstRun.RegisterOnboarding(serviceProvider.GetRequiredService<IOnboardingService>()).Wait();
             serviceProvider.GetRequiredService<WellbeingPacketReader>();

@@ -1,11 +1,12 @@
 // Stand-in for the phone around the app: starts MainActivity as Android would, shows the current page
-// as text and plays the user's taps and typing.
+// as text and plays the user's taps and typing, and the phone's network and Bluetooth switches.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Rg.Plugins.Popup.Services;
+using SimulatedHearingAids;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -115,6 +116,16 @@ namespace Host
                     case "back":
                         Back();
                         break;
+                    case "network":
+                        error = Switch(parts, on => Connectivity.SetConnected(on), "network on|off");
+                        break;
+                    case "bluetooth":
+                        error = Switch(parts, Bluetooth, "bluetooth on|off");
+                        break;
+                    case "aid":
+                        var aid = SimulatedBleRadio.Devices.FirstOrDefault(d => (d.IsLeft ? "left" : "right") == parts.ElementAtOrDefault(1));
+                        error = aid == null ? "aid left|right on|off" : Switch(parts.Skip(1).ToArray(), on => InRange(aid, on), "aid left|right on|off");
+                        break;
                     default:
                         error = "unknown command: " + parts[0];
                         break;
@@ -131,6 +142,40 @@ namespace Host
         }
 
         public static void Pump() => _loop?.RunUntilIdle();
+
+        private static Android.Net.ConnectivityManager Connectivity =>
+            (Android.Net.ConnectivityManager)Android.App.Application.Context.GetSystemService(Android.Content.Context.ConnectivityService);
+
+        private static string Switch(string[] parts, Action<bool> set, string usage)
+        {
+            var value = parts.ElementAtOrDefault(1);
+            if (value != "on" && value != "off")
+            {
+                return usage;
+            }
+            set(value == "on");
+            return null;
+        }
+
+        /// <summary>The phone's Bluetooth switched by the user: off drops every link, as on a phone.</summary>
+        private static void Bluetooth(bool on)
+        {
+            SimulatedBleRadio.BluetoothOn = on;
+            if (!on)
+            {
+                SimulatedBleRadio.Devices.ToList().ForEach(aid => aid.Disconnect());
+            }
+        }
+
+        /// <summary>One aid goes out of reach (stops advertising, its link drops) or comes back.</summary>
+        private static void InRange(SimulatedBleDevice aid, bool on)
+        {
+            aid.IsPoweredOn = on;
+            if (!on)
+            {
+                aid.Disconnect();
+            }
+        }
 
         /// <summary>As Android's platform does: the page that comes on screen appears, the one it covers disappears.</summary>
         private static void SyncAppearing()
@@ -157,36 +202,18 @@ namespace Host
             {
                 return _dialogs.Tap(target) ? null : "no button " + target + " in the dialog";
             }
+            var numbered = Numbered(target);
+            if (numbered != null)
+            {
+                return Press(numbered) ? null : "nothing to tap: " + target;
+            }
             var drawer = Application.Current.MainPage as MasterDetailPage;
             var menu = drawer?.Master == null ? Enumerable.Empty<Element>() : PageText.Visible(drawer.Master);
             foreach (var element in PageText.Visible(CurrentPage()).Concat(menu))
             {
-                if (!PageText.Matches(element, target))
+                if (PageText.Matches(element, target) && Press(element))
                 {
-                    continue;
-                }
-                switch (element)
-                {
-                    case Button button:
-                        ((IButtonController)button).SendClicked();
-                        return null;
-                    case ImageButton imageButton:
-                        ((IButtonController)imageButton).SendClicked();
-                        return null;
-                    case Switch toggle:
-                        toggle.IsToggled = !toggle.IsToggled;
-                        return null;
-                    case CheckBox check:
-                        check.IsChecked = !check.IsChecked;
-                        return null;
-                }
-                // As on Android, a tap goes to the nearest element that takes taps.
-                for (var parent = element; parent != null && !(parent is Page); parent = parent.Parent)
-                {
-                    if (parent is View view && TapGestures(view))
-                    {
-                        return null;
-                    }
+                    return null;
                 }
             }
             foreach (var list in PageText.Visible(CurrentPage()).OfType<ListView>())
@@ -195,7 +222,7 @@ namespace Host
                 if (item != null)
                 {
                     list.NotifyRowTapped(0, PageText.Items(list).IndexOf(item), null);
-                    TapItemGestures(list, item);
+                    TapItemGestures(list, item, target);
                     return null;
                 }
             }
@@ -204,7 +231,7 @@ namespace Host
                 var item = PageText.Items(items).FirstOrDefault(i => PageText.ItemText(items, i).Contains(target));
                 if (item != null)
                 {
-                    if (!TapItemGestures(items, item))
+                    if (!TapItemGestures(items, item, target))
                     {
                         items.SelectedItem = item;
                     }
@@ -222,10 +249,48 @@ namespace Host
             return "nothing to tap: " + target;
         }
 
-        /// <summary>An item's row as the list would draw it: its taps reach the item's view model.</summary>
-        private static bool TapItemGestures(Element owner, object item)
+        /// <summary>The control `show` printed as "@n" (its place among the page's visible elements).</summary>
+        private static Element Numbered(string target) =>
+            target.StartsWith("@") && int.TryParse(target.Substring(1), out var place) ? PageText.Visible(CurrentPage()).ElementAtOrDefault(place) : null;
+
+        private static bool Press(Element element)
+        {
+            switch (element)
+            {
+                case Button button:
+                    ((IButtonController)button).SendClicked();
+                    return true;
+                case ImageButton imageButton:
+                    ((IButtonController)imageButton).SendClicked();
+                    return true;
+                case Switch toggle:
+                    toggle.IsToggled = !toggle.IsToggled;
+                    return true;
+                case CheckBox check:
+                    check.IsChecked = !check.IsChecked;
+                    return true;
+            }
+            // As on Android, a tap goes to the nearest element that takes taps.
+            for (var parent = element; parent != null && !(parent is Page); parent = parent.Parent)
+            {
+                if (parent is View view && TapGestures(view))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>An item's row as the list would draw it: its taps reach the item's view model, at the control the
+        /// target names or else at the row's first element that takes taps.</summary>
+        private static bool TapItemGestures(Element owner, object item, string target)
         {
             var row = PageText.ItemView(owner, item);
+            var named = row == null ? null : PageText.Visible(row).FirstOrDefault(e => PageText.Matches(e, target) && PageText.Operated(e) != null);
+            if (named != null)
+            {
+                return Press(named);
+            }
             var tappable = row == null ? null : PageText.Visible(row).OfType<View>().FirstOrDefault(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
             return tappable != null && TapGestures(tappable);
         }
@@ -242,7 +307,7 @@ namespace Host
 
         private static string Enter(string id, string text)
         {
-            var input = PageText.Visible(CurrentPage()).OfType<InputView>().FirstOrDefault(e => e.AutomationId == id);
+            var input = Numbered(id) as InputView ?? PageText.Visible(CurrentPage()).OfType<InputView>().FirstOrDefault(e => e.AutomationId == id);
             if (input == null)
             {
                 return "no entry: " + id;
@@ -254,7 +319,7 @@ namespace Host
 
         private static string Select(string id, string value)
         {
-            var element = PageText.Visible(CurrentPage()).FirstOrDefault(e => e.AutomationId == id);
+            var element = Numbered(id) ?? PageText.Visible(CurrentPage()).FirstOrDefault(e => e.AutomationId == id);
             switch (element)
             {
                 case Picker picker:

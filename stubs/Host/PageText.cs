@@ -17,8 +17,10 @@ namespace Host
                 return "(no page)";
             }
             var text = new StringBuilder();
+            Dictionary<Element, int> numbers = null;
             if (root is Page page)
             {
+                numbers = Unreached(root);
                 text.AppendLine("== " + (string.IsNullOrEmpty(page.Title) ? page.GetType().Name : page.Title) + " ==");
                 if (Application.Current?.MainPage is MasterDetailPage drawer && drawer.Master != null && drawer.Detail != null && root != drawer.Master)
                 {
@@ -28,11 +30,11 @@ namespace Host
                     }
                 }
             }
-            Write(root, text, 0);
+            Write(root, text, 0, numbers);
             return text.ToString().TrimEnd();
         }
 
-        private static void Write(Element element, StringBuilder text, int depth)
+        private static void Write(Element element, StringBuilder text, int depth, Dictionary<Element, int> numbers = null)
         {
             if (element is VisualElement visual && !visual.IsVisible)
             {
@@ -41,7 +43,7 @@ namespace Host
             var line = Describe(element);
             if (line != null)
             {
-                text.Append(' ', depth * 2).AppendLine(line);
+                text.Append(' ', depth * 2).Append(line).AppendLine(numbers != null && numbers.TryGetValue(element, out var number) ? " @" + number : string.Empty);
             }
             if (element is ItemsView || element is ListView)
             {
@@ -53,7 +55,7 @@ namespace Host
             }
             foreach (var child in Children(element))
             {
-                Write(child, text, depth + (line == null ? 0 : 1));
+                Write(child, text, depth + (line == null ? 0 : 1), numbers);
             }
         }
 
@@ -143,6 +145,55 @@ namespace Host
                 case Label label: return label.Text == target;
                 default: return false;
             }
+        }
+
+        /// <summary>The element a tap, an entry or a choice on <paramref name="element"/> works on: the control itself, or
+        /// (as on Android) the nearest element that takes taps; null when there is none.</summary>
+        public static Element Operated(Element element)
+        {
+            if (element is Button || element is ImageButton || element is InputView || element is Switch || element is CheckBox
+                || element is Picker || element is Slider)
+            {
+                return element;
+            }
+            for (var parent = element; parent != null && !(parent is Page); parent = parent.Parent)
+            {
+                if (parent is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
+                {
+                    return parent;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The printed controls that neither their AutomationId nor their text reaches (none, or an earlier control has it),
+        /// each with its place among <see cref="Visible"/>: `show` prints it as "@n", and tap, enter and select take "@n".
+        /// </summary>
+        public static Dictionary<Element, int> Unreached(Element root)
+        {
+            var all = Visible(root).ToList();
+            var first = new Dictionary<string, Element>();
+            foreach (var element in all.Where(e => Operated(e) != null))
+            {
+                foreach (var key in new[] { element.AutomationId, (element as Button)?.Text, (element as Label)?.Text })
+                {
+                    if (!string.IsNullOrEmpty(key) && !first.ContainsKey(key) && Matches(element, key))
+                    {
+                        first[key] = Operated(element);
+                    }
+                }
+            }
+            var numbers = new Dictionary<Element, int>();
+            for (var i = 0; i < all.Count; i++)
+            {
+                var operated = Operated(all[i]);
+                if (operated != null && Describe(all[i]) != null && !first.ContainsValue(operated))
+                {
+                    numbers[all[i]] = i;
+                }
+            }
+            return numbers;
         }
 
         public static List<object> Items(Element element)

@@ -1,5 +1,7 @@
 // The host program: plays Android around the app. One command a line on standard input:
 // show | tap <AutomationId or text> | enter <AutomationId> <text> | select <AutomationId> <item> | back | quit
+// (a control that `show` prints with "@n" beside it is reached by @n in place of the AutomationId or text);
+// the phone's own controls: network on|off | bluetooth on|off | aid left|right on|off
 using System;
 
 namespace Host
