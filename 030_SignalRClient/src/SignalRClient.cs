@@ -38,7 +38,14 @@ namespace SignalRClient
         /// start or unauthorized token. Calling it again tears down the previous connection's
         /// handlers first.
         /// </summary>
-        public async Task<bool> Start(SignalRClientSettings settings, Action subscribeToHubInvokations)
+        public Task<bool> Start(SignalRClientSettings settings, Action subscribeToHubInvokations)
+        {
+            _autoReconnectEnabled = settings.AutoReconnectEnbaled;
+            return StartConnection(settings, subscribeToHubInvokations);
+        }
+
+        // The client's own reconnects start here, so a refusal seen meanwhile keeps auto reconnect off.
+        private async Task<bool> StartConnection(SignalRClientSettings settings, Action subscribeToHubInvokations)
         {
             _logger.LogAndPopulate(nameof(SignalRClient), "START");
             try
@@ -53,7 +60,6 @@ namespace SignalRClient
                 _initialized = true;
                 _subscribeToHubInvokations = subscribeToHubInvokations;
                 _settings = settings;
-                _autoReconnectEnabled = settings.AutoReconnectEnbaled;
                 _registeredToHubTsc = new TaskCompletionSource<bool>();
                 _hubWrapper = _hubConnectionWrapperFactory.CreateHubConnectionWrapper(settings.Url);
                 _hubWrapper.AddHeader("Authorization", $"Bearer {settings.ConnectionToken}");
@@ -102,6 +108,7 @@ namespace SignalRClient
         public Task Stop()
         {
             _logger.LogAndPopulate(nameof(SignalRClient), "START", null, nameof(Stop));
+            _autoReconnectEnabled = false;
             try
             {
                 _hubWrapper.UnsubscribeFromStateChanged(OnHubStateChanged);
@@ -199,16 +206,16 @@ namespace SignalRClient
                 {
                     _logger.LogAndPopulate(new LogMessage($"delayed callback countdown could not be aborted!", LogMessageType.Error), null, nameof(OnHubStateChanged));
                 }
+                // Waits SignalRReconnectTimeout before building a brand new connection, which
+                // spaces repeated attempts while the server is unreachable.
+                await Task.Delay(_settings.SignalRReconnectTimeout);
                 if (!_autoReconnectEnabled)
                 {
                     _logger.LogAndPopulate(new LogMessage("Auto reconnect is disabled! Aborting reconnection...", LogMessageType.Error));
                     return;
                 }
-                // Waits SignalRReconnectTimeout before building a brand new connection, which
-                // spaces repeated attempts while the server is unreachable.
-                await Task.Delay(_settings.SignalRReconnectTimeout);
                 PrepareNewHubConnection();
-                await Start(_settings, _subscribeToHubInvokations);
+                await StartConnection(_settings, _subscribeToHubInvokations);
             }
         }
 

@@ -121,5 +121,27 @@ namespace Video.Tests
                 await Task.Delay(100);
             Assert.True(condition());
         }
+
+        [Fact]
+        public async Task NoFurtherConnectionAfterARefusedTokenOrAfterStop()
+        {
+            var server = new BackendServer(hubDisconnectTimeoutSeconds: 1.5);
+            await server.StartAsync(0);
+            var (refused, refusedLog) = NewClient();
+            var (stopped, stoppedLog) = NewClient();
+            var settings = Settings(server, "token-b", "app-b");
+            settings.SignalRReconnectTimeout = 2000;
+            Assert.False(await refused.Start(Settings(server, "", "app-a"), () => { }));
+            Assert.True(await stopped.Start(settings, () => { }));
+
+            await server.StopAsync();
+            await WaitFor(() => stoppedLog.Entries.Any(e => e.Contains("to Disconnected")));
+            await stopped.Stop();
+
+            // Once the pending reconnect has given up, nothing else can open a connection.
+            await WaitFor(() => new[] { refusedLog, stoppedLog }.All(l => l.Entries.Any(e => e.Contains("Aborting reconnection"))));
+            Assert.Equal(1, refusedLog.Entries.Count(e => e.Contains("to Connecting")));
+            Assert.Equal(1, stoppedLog.Entries.Count(e => e.Contains("to Connecting")));
+        }
     }
 }
