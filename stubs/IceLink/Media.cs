@@ -39,12 +39,6 @@ namespace FM.IceLink
     /// <summary>Echo cancellation: a processor plus the sink the far end's audio is played through.</summary>
     public abstract class AecContext
     {
-        private AecPipe _processor;
-
-        public AecPipe Processor => _processor ?? (_processor = CreateProcessor());
-
-        public AudioSink CreateOutputSink(AudioConfig config) => CreateOutputMixerSink(config);
-
         protected abstract AecPipe CreateProcessor();
 
         protected abstract AudioSink CreateOutputMixerSink(AudioConfig config);

@@ -46,9 +46,7 @@ namespace Android.App
     {
         public string Label { get; set; }
         public string Icon { get; set; }
-        public string Theme { get; set; }
         public bool MainLauncher { get; set; }
-        public ConfigChanges ConfigurationChanges { get; set; }
         public ScreenOrientation ScreenOrientation { get; set; }
     }
 
@@ -228,9 +226,7 @@ namespace Android.App
         public int LightColor { get; set; }
 
         public void EnableLights(bool lights) => _lights = lights;
-        public bool ShouldShowLights() => _lights;
         public void SetVibrationPattern(long[] pattern) => _vibrationPattern = pattern;
-        public long[] GetVibrationPattern() => _vibrationPattern;
     }
 
     public class NotificationManager : Java.Lang.Object

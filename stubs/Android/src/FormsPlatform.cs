@@ -1,7 +1,6 @@
 // Stand-in for Xamarin.Forms.Platform.Android (Forms' Android platform): Forms.Init, FormsAppCompatActivity with
-// LoadApplication, ExportRendererAttribute, the renderer bases (a renderer creates its native control when it is
-// given an element, raises OnElementChanged and forwards the element's property changes), ToAndroid() and
-// ResourceManager.GetDrawable. Nothing is drawn; the host shows pages itself.
+// LoadApplication, ExportRendererAttribute, the renderer bases (the members the app's renderers use; no
+// renderer is created), ToAndroid() and ResourceManager.GetDrawable. Nothing is drawn; the host shows pages itself.
 using System;
 using System.ComponentModel;
 using Android.Content;
@@ -37,9 +36,6 @@ namespace Xamarin.Forms.Platform.Android
 {
     public class FormsAppCompatActivity : global::Android.App.Activity
     {
-        public static int TabLayoutResource { get; set; }
-        public static int ToolbarResource { get; set; }
-
         /// <summary>The application given to LoadApplication; the host shows its pages.</summary>
         public Application LoadedApplication { get; private set; }
 
@@ -74,24 +70,6 @@ namespace Xamarin.Forms.Platform.Android
 
         public TNativeView Control { get; private set; }
 
-        protected abstract TNativeView CreateNativeControl();
-
-        public void SetElement(TView element)
-        {
-            var oldElement = Element;
-            if (oldElement != null)
-                oldElement.PropertyChanged -= OnElementPropertyChanged;
-            Element = element;
-            if (element != null)
-            {
-                if (Control == null)
-                    Control = CreateNativeControl();
-                element.PropertyChanged += OnElementPropertyChanged;
-            }
-
-            OnElementChanged(new ElementChangedEventArgs<TView>(oldElement, element));
-        }
-
         protected virtual void OnElementChanged(ElementChangedEventArgs<TView> e)
         {
         }
@@ -120,8 +98,6 @@ namespace Xamarin.Forms.Platform.Android
         public EntryRenderer(Context context) : base(context)
         {
         }
-
-        protected override FormsEditText CreateNativeControl() => new FormsEditText(Context);
     }
 
     public class ImageRenderer : ViewRenderer<Image, ImageView>
@@ -129,8 +105,6 @@ namespace Xamarin.Forms.Platform.Android
         public ImageRenderer(Context context) : base(context)
         {
         }
-
-        protected override ImageView CreateNativeControl() => new ImageView(Context);
     }
 
     public class SliderRenderer : ViewRenderer<Slider, SeekBar>
@@ -138,8 +112,6 @@ namespace Xamarin.Forms.Platform.Android
         public SliderRenderer(Context context) : base(context)
         {
         }
-
-        protected override SeekBar CreateNativeControl() => new SeekBar(Context);
     }
 
     public class PickerRenderer : ViewRenderer<Picker, EditText>
@@ -147,8 +119,6 @@ namespace Xamarin.Forms.Platform.Android
         public PickerRenderer(Context context) : base(context)
         {
         }
-
-        protected override EditText CreateNativeControl() => new EditText(Context);
     }
 
     public static class ColorExtensions

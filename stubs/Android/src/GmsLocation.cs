@@ -13,7 +13,6 @@ namespace Android.Gms.Location
         public const int OnFoot = 2;
         public const int Still = 3;
         public const int Unknown = 4;
-        public const int Tilting = 5;
         public const int Walking = 7;
         public const int Running = 8;
 

@@ -114,16 +114,6 @@ namespace Java.IO
         public string Path { get; }
         public string AbsolutePath => System.IO.Path.GetFullPath(Path);
 
-        public bool Exists() => System.IO.Directory.Exists(Path) || System.IO.File.Exists(Path);
-
-        public bool Mkdirs()
-        {
-            if (Exists())
-                return false;
-            System.IO.Directory.CreateDirectory(Path);
-            return true;
-        }
-
         public override string ToString() => Path;
     }
 }

@@ -277,7 +277,6 @@ namespace Android.Media
         public AudioTrackState State { get; private set; }
         public PlayState PlayState { get; private set; } = PlayState.Stopped;
         public AudioDeviceInfo PreferredDevice { get; private set; }
-        public int NotificationMarkerPosition => _markerPosition;
         public bool IsReleased { get; private set; }
 
         /// <summary>Stand-in record: the bytes written to the track.</summary>

@@ -67,19 +67,10 @@ namespace Android.Views
 
         public void SetPadding(int left, int top, int right, int bottom) => Padding = (left, top, right, bottom);
 
-        public void RequestFocus() => IsFocused = true;
-
         public void ClearFocus() => IsFocused = false;
 
         public void Invalidate()
         {
-        }
-
-        /// <summary>Stand-in control: a tap on the view.</summary>
-        public bool PerformClick()
-        {
-            Click?.Invoke(this, EventArgs.Empty);
-            return Click != null;
         }
     }
 

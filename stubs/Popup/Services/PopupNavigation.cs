@@ -16,11 +16,6 @@ namespace Rg.Plugins.Popup.Services
         private static IPopupNavigation _instance;
 
         public static IPopupNavigation Instance => _instance ?? (_instance = new PopupNavigationImplementation());
-
-        public static void SetInstance(IPopupNavigation instance)
-        {
-            _instance = instance;
-        }
     }
 
     internal class PopupNavigationImplementation : IPopupNavigation
