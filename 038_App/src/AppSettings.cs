@@ -5,8 +5,9 @@ namespace HearingApp
 {
     /// <summary>
     /// The program's settings, read from the environment at start: HEARINGAPP_BRAND (Vibe or
-    /// NorriVio) and HEARINGAPP_BACKEND_URL (the backend's base address; unset keeps the
-    /// addresses the components name).
+    /// NorriVio), HEARINGAPP_BACKEND_URL (the backend's base address; unset keeps the
+    /// addresses the components name) and HEARINGAPP_APPCENTER_SECRET (App Center's app secret;
+    /// unset leaves App Center unstarted).
     /// </summary>
     public static class AppSettings
     {
@@ -14,5 +15,7 @@ namespace HearingApp
             Enum.TryParse(Environment.GetEnvironmentVariable("HEARINGAPP_BRAND"), true, out BrandIdentifier brand) ? brand : BrandIdentifier.Vibe;
 
         public static string BackendUrl => Environment.GetEnvironmentVariable("HEARINGAPP_BACKEND_URL");
+
+        public static string AppCenterSecret => Environment.GetEnvironmentVariable("HEARINGAPP_APPCENTER_SECRET");
     }
 }

@@ -239,5 +239,27 @@ namespace App.Tests
             });
             BasicLocator.CurrentBasic.Resolve<IFitbitPackageRepository>().SaveAll(packages.ToList()).Wait();
         }
+
+        [Fact]
+        public void AChangedTargetIsTrackedWhenTheSettingGivesAnAppCenterSecret()
+        {
+            Environment.SetEnvironmentVariable("HEARINGAPP_APPCENTER_SECRET", "app-secret");
+            try
+            {
+                var app = Program.StartAtMainMenu();
+                app.Run("tap Moderate");
+                app.Run("tap Edit target");
+                app.Run("select TA-TargetSettingPicker 01:10");
+                app.Run("tap Save");
+
+                Assert.Contains(Microsoft.AppCenter.Analytics.Analytics.TrackedEvents, e => e.Name == "WellbeingNormeVan"
+                    && e.Properties.TryGetValue("PhysicalActivityTargetSettingsChanged", out var target) && target == "01:10:00");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("HEARINGAPP_APPCENTER_SECRET", null);
+                Microsoft.AppCenter.AppCenter.Reset();
+            }
+        }
     }
 }

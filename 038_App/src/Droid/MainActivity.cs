@@ -5,6 +5,7 @@ using Android.OS;
 using Foundation.Core.BusinessLayer.Bootstrapper;
 using Foundation.Core.BusinessLayer.Configuration;
 using Foundation.Core.BusinessLayer.Locator;
+using Foundation.Core.BusinessLayer.Logger.AppCenter;
 using Foundation.Core.BusinessLayer.Manager;
 using Foundation.Core.Ui;
 using Microsoft.Extensions.DependencyInjection;
@@ -41,6 +42,7 @@ namespace HearingApp.Droid
 
             var serviceProvider = locator.Build();
             BasicLocator.CurrentBasic = locator;
+            locator.Resolve<IAppCenterTracker>().StartAppCenter(AppSettings.AppCenterSecret);
             locator.RaiseLocatorIsInitialized();
             Configure(serviceProvider);
 

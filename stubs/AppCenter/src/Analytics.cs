@@ -1,6 +1,9 @@
 // Stand-in for the Microsoft.AppCenter.Analytics package: events are kept in memory (readable
-// through TrackedEvents) when App Center was started with Analytics and Analytics is enabled.
+// through TrackedEvents) and written to the console, Android's log, when App Center was started
+// with Analytics and Analytics is enabled.
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace Microsoft.AppCenter.Analytics
@@ -47,6 +50,7 @@ namespace Microsoft.AppCenter.Analytics
                 if (_enabled && AppCenter.IsStarted(typeof(Analytics)))
                 {
                     Events.Add(new TrackedItem(name, null, properties));
+                    Console.WriteLine($"[AppCenter] Analytics event: {name} {{{string.Join(", ", properties?.Select(p => $"{p.Key}={p.Value}") ?? Enumerable.Empty<string>())}}}");
                 }
             }
         }
