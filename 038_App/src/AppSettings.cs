@@ -6,8 +6,9 @@ namespace HearingApp
     /// <summary>
     /// The program's settings, read from the environment at start: HEARINGAPP_BRAND (Vibe or
     /// NorriVio), HEARINGAPP_BACKEND_URL (the backend's base address; unset keeps the
-    /// addresses the components name) and HEARINGAPP_STAGING_BACKEND_URL (the staging backend's
-    /// alone; unset, staging follows HEARINGAPP_BACKEND_URL).
+    /// addresses the components name), HEARINGAPP_STAGING_BACKEND_URL (the staging backend's
+    /// alone; unset, staging follows HEARINGAPP_BACKEND_URL) and HEARINGAPP_APPCENTER_SECRET
+    /// (App Center's app secret; unset leaves App Center unstarted).
     /// </summary>
     public static class AppSettings
     {
@@ -17,5 +18,7 @@ namespace HearingApp
         public static string BackendUrl => Environment.GetEnvironmentVariable("HEARINGAPP_BACKEND_URL");
 
         public static string StagingBackendUrl => Environment.GetEnvironmentVariable("HEARINGAPP_STAGING_BACKEND_URL");
+
+        public static string AppCenterSecret => Environment.GetEnvironmentVariable("HEARINGAPP_APPCENTER_SECRET");
     }
 }
