@@ -45,9 +45,7 @@ namespace Android.App
     public sealed class ActivityAttribute : Attribute
     {
         public string Label { get; set; }
-        public string Icon { get; set; }
         public bool MainLauncher { get; set; }
-        public ScreenOrientation ScreenOrientation { get; set; }
     }
 
     public class Activity : Context

@@ -295,24 +295,6 @@ namespace Android.Content.PM
         None = 0
     }
 
-    [Flags]
-    public enum ConfigChanges
-    {
-        Orientation = 0x80,
-        ScreenLayout = 0x100,
-        UiMode = 0x200,
-        ScreenSize = 0x400,
-        SmallestScreenSize = 0x800,
-        Density = 0x1000
-    }
-
-    public enum ScreenOrientation
-    {
-        Unspecified = -1,
-        Landscape = 0,
-        Portrait = 1
-    }
-
     public class PackageInfo : Java.Lang.Object
     {
         public string PackageName { get; set; }
