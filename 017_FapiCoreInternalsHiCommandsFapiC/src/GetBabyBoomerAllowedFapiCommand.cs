@@ -45,6 +45,39 @@ namespace Fapi.Core.Internals.HiCommands.FapiCommandImplementations
         }
     }
 
+    /// <summary>Reads the BabyBoomer mode the aid holds (the state SetBabyBoomerEnabledFapiCommand sets).</summary>
+    internal class GetBabyBoomerEnabledFapiCommand : FapiHiCommandBase
+    {
+        private readonly Version _babyBoomerContractVersion;
+
+        public GetBabyBoomerEnabledFapiCommand(IUnknownStepCallback unknownStepCallback) : base(unknownStepCallback)
+        {
+            _babyBoomerContractVersion = FapiRepository.GetContractVersion(Service.Id);
+        }
+
+        protected override FapiRequest InitFapiRequest()
+        {
+            if (_babyBoomerContractVersion.Equals(new Version(1, 0)))
+            {
+                return CreateFapiCommunication().AsReadOnlySetting().SelectService<Communication_1_0>()
+                    .GetBabyBoomerEnable().SerializeFapiCommunicationRequest();
+            }
+
+            return CreateFapiCommunication().AsReadOnlySetting().SelectService<Communication_3_0>()
+                .GetBabyBoomerEnable().SerializeFapiCommunicationRequest();
+        }
+
+        public override object Deserialize()
+        {
+            if (_babyBoomerContractVersion.Equals(new Version(1, 0)))
+            {
+                return (Foundation.Core.Models.BabyBoomerMode)GetFapiSettingsViewer().SelectService<SettingViewer_1_0>().BabyBoomerEnable.Value.ID;
+            }
+
+            return (Foundation.Core.Models.BabyBoomerMode)GetFapiSettingsViewer().SelectService<SettingViewer_3_0>().BabyBoomerEnable.Value.ID;
+        }
+    }
+
     /// <summary>Reads whether the digital assistant settings were changed.</summary>
     internal class GetDigitalAssistantSettingsChangedFapiCommand : FapiHiCommandBase
     {

@@ -57,7 +57,7 @@ namespace Fapi.Core.Internals.HiCommands.FapiCommandImplementations
         protected override FapiRequest InitFapiRequest()
         {
             return CreateFapiCommunication().AsReadOnlySetting().SelectService<Communication_9_3>()
-                .GetFitPacketNumber().GetFitPacketMobilityClass().GetFitPacketStepCounter().GetFitPacketOwnVoice()
+                .GetFitPacketNumber().GetLatestFitPacket().GetFitPacketMobilityClass().GetFitPacketStepCounter().GetFitPacketOwnVoice()
                 .SerializeFapiCommunicationRequest();
         }
 
@@ -69,11 +69,12 @@ namespace Fapi.Core.Internals.HiCommands.FapiCommandImplementations
             var ownVoice = viewer.FitPacketOwnVoice.GetElements().ToList();
 
             _fitPacket.PackageNumber = (uint)viewer.FitPacketNumber.Value;
+            _fitPacket.DataLoggingLatestFitMinute = (uint)viewer.LatestFitPacket.Value;
             var index = 0;
             foreach (var package in _fitPacket.FitPackages)
             {
                 package.MobilityClass = index < mobility.Count ? (uint)mobility[index] : 0;
-                package.StepCounter = index < steps.Count ? (uint)steps[index] : 0;
+                package.StepCounter = index < steps.Count ? (uint)steps[index] : (uint?)null;
                 package.OwnVoiceSeconds = index < ownVoice.Count ? (uint)ownVoice[index] : 0;
                 index++;
             }

@@ -1,7 +1,9 @@
 // Stand-in for the maker's parameter store (ParStore): the catalogue of FAPI service contracts.
-// It serves the contracts of the services the simulated hearing aids implement.
+// It serves the contracts of the services the simulated hearing aids implement, with the client
+// inputs the aids hold.
 using System.Collections.Generic;
 using System.Linq;
+using DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts;
 using SimulatedHearingAids;
 
 namespace ParStore.Contracts
@@ -86,12 +88,22 @@ namespace ParStore.Contracts
     {
         public IEnumerable<FapiClientServiceContract> GetServiceContracts(SecurityLevel securityLevel)
         {
+            var inputs = SimulatedBleRadio.Devices.SelectMany(aid => aid.Fapi.Held(FapiParameterType.ClientInput)).ToList();
             return SimulatedFapiCatalogue.Services
                 .Select(s => new FapiClientServiceContract
                 {
                     Id = s.Id,
                     Name = s.Name,
-                    Version = s.Version.ToString(2)
+                    Version = s.Version.ToString(2),
+                    ClientInputs = inputs.Where(i => i.Service == s.Id).GroupBy(i => i.Key)
+                        .Select((input, index) => new ClientInputDto
+                        {
+                            Name = input.Key,
+                            InputId = index,
+                            IsProgramDependent = input.Any(i => i.Program >= 0),
+                            VectorElements = new double[input.Max(i => i.Values.Length)]
+                        })
+                        .ToList()
                 })
                 .ToList();
         }

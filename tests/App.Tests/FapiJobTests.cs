@@ -66,10 +66,10 @@ namespace App.Tests
             FapiJobs.Hold(4, "SnapshotHp", FapiParameterType.ClientInput, 2, 3);
             FapiJobs.Open(_app, "Extended Data Collection", "Snapshot");
             FapiJobs.Do(_app, "tap TA-GetSnapshotButton");
-            FapiJobs.Until(_app, @"ActiveProgram\s+2\s+3\s");
+            FapiJobs.Until(_app, @"ActiveProgram\s+2\s+3\b");
             FapiJobs.Open(_app, "Extended Data Collection", "FitPacket");
             FapiJobs.Do(_app, "tap TA-GetFitPacketButton");
-            FapiJobs.Until(_app, @"StepCounter__9\s+0\s+0\s");
+            FapiJobs.Until(_app, @"MobilityClass__9\s+0\s+0\s");
             FapiJobs.Open(_app, "Extended Data Collection", "DataLogging");
             FapiJobs.Do(_app, "tap TA-GetDataLoggingDataButton");
             FapiJobs.Until(_app, @"ProgramUsageMinutes__5\s+0\s+0");

@@ -3,12 +3,14 @@ using BleWrapper.Core.Contracts;
 using BleWrapper.Core.Models;
 using Component.Contracts;
 using Component.Contracts.Models;
+using Xamarin.Forms;
 
 namespace HearingApp.Services
 {
     /// <summary>
     /// Tells the components whether the selected hearing system is connected: each observer hears
-    /// the state when it registers and on every change.
+    /// the state after it registers (as the phone's Bluetooth callbacks come, not inside the call) and
+    /// on every change.
     /// </summary>
     public class BleConnectionService : IBleConnectionService
     {
@@ -40,7 +42,7 @@ namespace HearingApp.Services
                 _observers.Add(observer);
             }
 
-            observer.ConnectionStateChanged(State);
+            Device.BeginInvokeOnMainThread(() => observer.ConnectionStateChanged(State));
         }
 
         private void Follow(IBleHearingSystem hearingSystem)

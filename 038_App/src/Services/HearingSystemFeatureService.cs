@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Component.Contracts;
 using Component.Contracts.Models;
@@ -7,11 +8,12 @@ namespace HearingApp.Services
 {
     /// <summary>
     /// A hearing-system feature is available while the selected hearing system is connected; its
-    /// status follows the connection.
+    /// status follows the connection. One feature a name.
     /// </summary>
     public class HearingSystemFeatureService : IHearingSystemFeatureService
     {
         private readonly IBleConnectionService _bleConnectionService;
+        private readonly Dictionary<string, HearingSystemFeature> _features = new Dictionary<string, HearingSystemFeature>();
 
         public HearingSystemFeatureService(IBleConnectionService bleConnectionService)
         {
@@ -20,8 +22,17 @@ namespace HearingApp.Services
 
         public Task<IHearingSystemFeature> GetHearingSystemFeature(string name)
         {
-            var feature = new HearingSystemFeature();
-            _bleConnectionService.RegisterConnectionObserver(feature);
+            HearingSystemFeature feature;
+            lock (_features)
+            {
+                if (!_features.TryGetValue(name, out feature))
+                {
+                    _features[name] = feature = new HearingSystemFeature();
+                    feature.ConnectionStateChanged(((BleConnectionService)_bleConnectionService).State);
+                    _bleConnectionService.RegisterConnectionObserver(feature);
+                }
+            }
+
             return Task.FromResult<IHearingSystemFeature>(feature);
         }
 

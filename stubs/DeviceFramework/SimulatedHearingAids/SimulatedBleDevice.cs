@@ -49,7 +49,7 @@ namespace SimulatedHearingAids
             Name = isLeft ? "HA Left" : "HA Right";
             Brand = "Sim";
             IsPoweredOn = true;
-            Fapi = new SimulatedFapiDevice();
+            Fapi = new SimulatedFapiDevice(isLeft);
             Fapi.ActiveProgramInfoChanged += OnActiveProgramInfoChanged;
 
             Seed(DeviceInformationService, FirmwareRevisionCharacteristic, Encoding.UTF8.GetBytes("2.1.0"));

@@ -94,6 +94,12 @@ namespace FapiAccessLayer.ProductFapiService.BabyBoomer
             Read(new FapiParameterID(Service.Id, "RelaxModeAllowed", FapiParameterType.ClientInput));
             return this;
         }
+
+        public Communication_3_0 GetBabyBoomerEnable()
+        {
+            Read(new FapiParameterID(Service.Id, "BabyBoomerEnable", FapiParameterType.ClientInput));
+            return this;
+        }
     }
 
     [ImplementsService(Name = "BabyBoomer", ID = Service.Id, Version = "3.0", IsReleased = true)]
@@ -105,6 +111,7 @@ namespace FapiAccessLayer.ProductFapiService.BabyBoomer
             RelaxModeAllowed = new ReadOnlyStepParameterAccessor<YesNoLowercaseStep>(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "RelaxModeAllowed", FapiParameterType.ClientInput), YesNoLowercaseStep.Steps), unknownStepCallback);
             SetBabyBoomer = new ReadOnlyNumberCommandParameterAccessor(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "SetBabyBoomer", FapiParameterType.Command)));
             MaskModeAvailable = new ReadOnlyProgramDependentStepParameterAccessor<YesNoStep>(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "MaskModeAvailable", FapiParameterType.ClientOutput), YesNoStep.Steps), unknownStepCallback);
+            BabyBoomerEnable = new ReadOnlyStepParameterAccessor<CommandInput_BabyBoomerModeStep_3_0>(new FapiRequestParameterAccessor(fapiRequest, new FapiParameterID(Service.Id, "BabyBoomerEnable", FapiParameterType.ClientInput), CommandInput_BabyBoomerModeStep_3_0.Steps), unknownStepCallback);
         }
 
         public virtual ReadOnlyStepParameterAccessor<YesNoLowercaseStep> BoostModeAllowed { get; }
@@ -114,5 +121,7 @@ namespace FapiAccessLayer.ProductFapiService.BabyBoomer
         public virtual ReadOnlyNumberCommandParameterAccessor SetBabyBoomer { get; }
 
         public virtual ReadOnlyProgramDependentStepParameterAccessor<YesNoStep> MaskModeAvailable { get; }
+
+        public virtual ReadOnlyStepParameterAccessor<CommandInput_BabyBoomerModeStep_3_0> BabyBoomerEnable { get; }
     }
 }

@@ -16,8 +16,6 @@ namespace Foundation.Core.BusinessLayer.DataStructures.ExtendedDataCollection
 
         public uint VolumeChanges { get; set; }
 
-        public uint ProgramChanges { get; set; }
-
         /// <summary>
         /// Minutes spent in each program slot.
         /// </summary>

@@ -7,7 +7,8 @@ namespace Foundation.Core.BusinessLayer.DataStructures.ExtendedDataCollection
     {
         public uint MobilityClass { get; set; }
 
-        public uint StepCounter { get; set; }
+        /// <summary>None when the aid counted no steps in that minute.</summary>
+        public uint? StepCounter { get; set; }
 
         public uint OwnVoiceSeconds { get; set; }
     }

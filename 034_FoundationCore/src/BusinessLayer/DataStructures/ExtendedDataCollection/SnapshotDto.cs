@@ -6,11 +6,5 @@ namespace Foundation.Core.BusinessLayer.DataStructures.ExtendedDataCollection
     public class SnapshotDto
     {
         public uint ActiveProgram { get; set; }
-
-        public uint VolumePosition { get; set; }
-
-        public uint BatteryLevel { get; set; }
-
-        public uint OperationTimeMinutes { get; set; }
     }
 }

@@ -60,6 +60,7 @@ namespace Fapi.Core.Internals.HiCommands
             Map<GetTinnitusMasterGainHiCommand>(c => new GetTinnitusSettingFapiCommand(TinnitusSetting.MasterGain, c.Program, cb));
             Map<GetTinnitusNoisePresetHiCommand>(c => new GetTinnitusSettingFapiCommand(TinnitusSetting.NoisePreset, c.Program, cb));
             Map<GetBabyBoomerAllowedHiCommand>(c => new GetBabyBoomerAllowedFapiCommand(cb));
+            Map<GetBabyBoomerEnabledHiCommand>(c => new GetBabyBoomerEnabledFapiCommand(cb));
             Map<GetDigitalAssistantSettingsChangedHiCommand>(c => new GetDigitalAssistantSettingsChangedFapiCommand(cb));
             Map<GetDataLoggingHiCommand>(c => new GetDataLoggingFapiCommand(cb));
             Map<GetFitPacketHiCommand>(c => new GetFitPacketFapiCommand(c.FitPacketDto, cb));
