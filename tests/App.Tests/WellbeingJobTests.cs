@@ -220,21 +220,28 @@ namespace App.Tests
             }
 
             var app = Program.StartAtMainMenu();
+            var before = DateTime.Now;
             ConnectHearingSystem(app);
             var menu = app.Run("show");
-            Assert.Contains("00:06 #TA-ActivityTileDuration | Moderate", menu);
-            Assert.Contains("00:04 #TA-ActivityTileDuration | Fast", menu);
-            Assert.Contains("Hearing #TA-ActivityTileHeader | 00:10", menu);
+
+            // The ten logged minutes end when the program reads them; minutes begun before midnight are yesterday's.
+            var stored = BasicLocator.CurrentBasic.Resolve<IFitbitPackageRepository>().GetAll(TimeZoneInfo.Local).Result.OrderBy(p => p.Order).ToList();
+            Assert.Equal(new uint[] { 4, 4, 4, 4, 4, 4, 5, 5, 5, 5 }, stored.Select(p => p.MobilityClass));
+            Assert.InRange(stored.Last().EstimatedTimestampMax, before, DateTime.Now);
+            Assert.Equal(stored.Last().EstimatedTimestampMax.AddMinutes(-10), stored.First().EstimatedTimestampMin);
+            var today = stored.Where(p => p.EstimatedTimestampMin > DateTime.Today).ToList();
+            Assert.Contains($"00:{today.Count(p => p.MobilityClass == 4):00} #TA-ActivityTileDuration | Moderate", menu);
+            Assert.Contains($"00:{today.Count(p => p.MobilityClass == 5):00} #TA-ActivityTileDuration | Fast", menu);
+            Assert.Contains($"Hearing #TA-ActivityTileHeader | 00:{today.Count:00}", menu);
         }
 
-        /// <summary>Packages the hearing aid logged in the last minutes (today), stored as the program stores them.</summary>
+        /// <summary>Packages the hearing aid logged today from 08:00 (inside the day's morning part, whatever the time now), stored as the program stores them.</summary>
         private static void SavePackages(int minutes, uint mobilityClass, uint steps, uint ownVoiceSeconds)
         {
-            var end = DateTime.Now.AddMinutes(-1);
-            var start = end.AddMinutes(-minutes).Date == DateTime.Today ? end.AddMinutes(-minutes) : DateTime.Today;
+            var start = DateTime.Today.AddHours(8);
             var packages = Enumerable.Range(0, minutes).Select(i => new FitbitPackage
             {
-                FetchTime = end, PackageNumber = 1, Order = i, MobilityClass = mobilityClass, StepCounter = steps, OwnVoiceSeconds = ownVoiceSeconds,
+                FetchTime = DateTime.Now, PackageNumber = 1, Order = i, MobilityClass = mobilityClass, StepCounter = steps, OwnVoiceSeconds = ownVoiceSeconds,
                 EstimatedTimestampMin = start.AddMinutes(i), EstimatedTimestampMax = start.AddMinutes(i + 1)
             });
             BasicLocator.CurrentBasic.Resolve<IFitbitPackageRepository>().SaveAll(packages.ToList()).Wait();

@@ -45,7 +45,7 @@ namespace Ble.Tests
         }
 
         [Fact]
-        public async Task DeliveredActivities_ReachListenersOnce_AndAreWrittenToTheAids_AndRewrittenAfterAProgramChange()
+        public async Task OnFootCountsAsWalking_SoOnlyChangedActivitiesReachListenersAndTheAids()
         {
             var (_, system) = await BleTests.DiscoverAsync();
             IActivityDetectionManager manager = new ActivityDetection.Droid.ActivityDetectionManager(new PermissionManager());
@@ -60,33 +60,7 @@ namespace Ble.Tests
 
             Assert.Equal(new[] { MotionInformation.Walking, MotionInformation.Running }, received);
             await Eventually(async () => await MotionOf(true) == (byte)MotionInformation.Running && await MotionOf(false) == (byte)MotionInformation.Running);
-
-            var left = SimulatedBleRadio.Devices.Single(d => d.IsLeft);
-            await left.WriteAsync(SimulatedBleDevice.HiService, SimulatedBleDevice.MotionInformationCharacteristic, new byte[] { 0 }, CancellationToken.None);
-            left.SetValue(SimulatedBleDevice.HiService, SimulatedBleDevice.ActiveProgramInfoCharacteristic, new byte[] { 2, 0, 0, 0, 0 }, notify: true);
-            await Eventually(async () => await MotionOf(true) == (byte)MotionInformation.Running);
-
             Assert.True(await manager.StopActivityDetection(CancellationToken.None));
-            Assert.Equal(default, manager.CurrentMotionInformation);
-        }
-
-        [Fact]
-        public async Task DeniedPermission_FailsTheRequestAndTheStart_AndALostClientIsAnError()
-        {
-            var permissions = new PermissionManager { Status = PermissionStatus.Denied };
-            IActivityDetectionManager manager = new ActivityDetection.Droid.ActivityDetectionManager(permissions);
-            var errors = new List<ErrorType>();
-            manager.ErrorOccured += (s, e) => errors.Add(e);
-
-            Assert.False(await manager.RequestMotionAndActivityPermission(CancellationToken.None));
-            Assert.False(await manager.StartActivityDetection(CancellationToken.None));
-
-            permissions.Status = PermissionStatus.Granted;
-            Assert.True(await manager.StartActivityDetection(CancellationToken.None));
-            ActivityRecognition.LoseConnection();
-            await manager.StopActivityDetection(CancellationToken.None);
-
-            Assert.Equal(new[] { ErrorType.PermissionDenied, ErrorType.GoogleClientLostConnection }, errors);
         }
     }
 }

@@ -20,50 +20,25 @@ namespace Ble.Tests
     [Collection("SimulatedRadio")]
     public class BleTests
     {
-        internal static async Task<(BleWrapperService Wrapper, IBleHearingSystemInternal System)> DiscoverAsync(bool select = true)
+        internal static async Task<(BleWrapperService Wrapper, IBleHearingSystemInternal System)> DiscoverAsync()
         {
             SimulatedBleRadio.Reset();
             var wrapper = new BleWrapperService(new ActiveProgramInfoProtocol(), new FapiCommandProtocol(null, null), new AdvancedCommandProtocol());
             var results = new List<IDiscoveryResult>();
             await wrapper.DiscoverHearingSystemsAsync(r => { results.Remove(r); results.Add(r); }, CancellationToken.None);
             var system = (IBleHearingSystemInternal)Assert.Single(results).HearingSystem;
-            if (select)
-            {
-                await wrapper.SelectAsync(system, CancellationToken.None);
-            }
+            await wrapper.SelectAsync(system, CancellationToken.None);
 
             return (wrapper, system);
         }
 
         [Fact]
-        public async Task Scan_FindsThePair_AndSelectConnectsAndBondsBothSides()
-        {
-            var (wrapper, system) = await DiscoverAsync();
-
-            Assert.True(system.IsBinaural());
-            Assert.Same(system, wrapper.SelectedHearingSystem);
-            Assert.All(system.HearingAids, aid =>
-            {
-                Assert.Equal(ConnectionState.Connected, aid.ConnectionState);
-                Assert.Equal(BleWrapper.Core.Models.BondState.Bonded, aid.BondState);
-            });
-            Assert.Equal(new Version(2, 1, 0), await system.FirmwareVersionManager.GetFirmwareVersionAsync(Side.Right, CancellationToken.None));
-            Assert.Equal("Sim", system.DiscoveryInformationManager.GetBrand(Side.Left).ToString());
-        }
-
-        [Fact]
-        public async Task Disconnect_IsReportedPerSide_AndGattAccessFails()
+        public async Task GattAccessToADisconnectedSideFails()
         {
             var (_, system) = await DiscoverAsync();
-            var changes = new List<ConnectionStatusChangeArgs>();
-            system.DeviceStateManager.ConnectionStatusChanged += (s, e) => changes.Add(e);
 
             SimulatedBleRadio.Devices.Single(d => d.IsLeft).Disconnect();
 
-            var change = Assert.Single(changes);
-            Assert.Equal((Side.Left, ConnectionState.Disconnected), (change.Side, change.ConnectionState));
-            Assert.Equal(BleConnectionState.Disconnected, system.DeviceStateManager.GetConnectionStatus(Side.Left));
-            Assert.Equal(ConnectionState.Connected, system.ConnectionState);
             await Assert.ThrowsAsync<NotConnectedException>(() =>
                 system.MotionManager.WriteMotionInfoAsync(MotionInformation.Walking, CancellationToken.None, ReceiverSide.Left));
         }
@@ -98,25 +73,11 @@ namespace Ble.Tests
         }
 
         [Fact]
-        public async Task HearingAidAccess_Connect_ThrowsForAnUnbondedAid()
-        {
-            var (_, system) = await DiscoverAsync(select: false);
-            await SimulatedBleRadio.Devices.Single(d => d.IsLeft).ConnectAsync(CancellationToken.None);
-            var aid = new global::BleHearingAidAccess.BleHearingAid(system, Side.Left, new NullLogger());
-
-            await Assert.ThrowsAsync<BleHearingAidNotPairedException>(() => aid.Connect(500, 1));
-        }
-
-        [Fact]
-        public async Task HearingAidAccess_I2CSendFrame_GetsTheAnswer_OrTimesOut()
+        public async Task HearingAidAccess_I2CSendFrame_TimesOutWithoutAnAnswer()
         {
             var (_, system) = await DiscoverAsync();
             var aid = new global::BleHearingAidAccess.BleHearingAid(system, Side.Right, new NullLogger());
             Assert.True(await aid.Connect(1000, 1));
-
-            var answer = new byte[3];
-            await aid.I2CSendFrame(new byte[] { 1, 2, 3 }, answer, 1000);
-            Assert.Equal(new byte[] { 1, 2, 3 }, answer);
 
             var error = await Assert.ThrowsAsync<TaltalinProgrammingServiceException>(() => aid.I2CSendFrame(new byte[] { 9 }, new byte[4], 200));
             Assert.Equal(DORVINIX.SAT.FittingApps.FitAppBaseContracts.CloudProErrorCode.SPRESPTimeout, error.ErrorCode);

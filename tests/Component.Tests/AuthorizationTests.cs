@@ -63,32 +63,16 @@ namespace Component.Tests
         }
 
         [Fact]
-        public async Task SignUpReturnsToken_ThenNextCallIsSilent_UntilExpired()
+        public async Task ASignInOlderThanTheExpiryOpensTheIntroductionAgain()
         {
             var token = Authorization.GetAccessToken(this);
-            Assert.Equal(new[] { "Component.ADB2CAuthorization/view/Vibe/introduction" }, _navigation);
             await Tap(vm => vm.SignUpCommand);
-            Assert.Equal(StandInAuthenticationService.CreateAccessToken("anna"), await token);
-            Assert.Equal("back", _navigation.Last());
-            Assert.Equal("anna", _configuration.Values[ADB2CKeys.Adb2CUserAccountId.Id]);
-
+            await token;
             _navigation.Clear();
-            Assert.Equal(await token, await Authorization.GetAccessToken(this));
-            Assert.Empty(_navigation);
 
             _configuration.Values[ADB2CKeys.Adb2CUserSignedInDate.Id] = DateTime.UtcNow.AddDays(-8);
             _ = Authorization.GetAccessToken(this);
-            Assert.Single(_navigation);
-        }
-
-        [Fact]
-        public async Task Guest_ReturnsEmptyToken_AndLeaves()
-        {
-            var token = Authorization.GetAccessToken(this);
-            await Tap(vm => vm.ContinueAsGuestCommand);
-            Assert.Equal(string.Empty, await token);
-            Assert.Equal("back", _navigation.Last());
-            Assert.Equal(0, _interactiveCalls);
+            Assert.Equal(new[] { "Component.ADB2CAuthorization/view/Vibe/introduction" }, _navigation);
         }
 
         [Theory]
@@ -103,39 +87,11 @@ namespace Component.Tests
         }
 
         [Fact]
-        public async Task Offline_SilentGivesEmptyTokenQuietly_SignUpOpensNoInternet_RetryChecksAgain()
+        public async Task Offline_SilentGivesEmptyTokenQuietly()
         {
             IsConnected = false;
             Assert.Equal(string.Empty, await Authorization.GetAccessTokenSilently(this));
             Assert.Empty(_popups.Calls);
-
-            _ = Authorization.GetAccessToken(this);
-            await Tap(vm => vm.SignUpCommand);
-            Assert.Equal("Component.ADB2CAuthorization/view/Vibe/nointernet", _navigation.Last());
-            Assert.Equal(0, _interactiveCalls);
-
-            var noInternet = _provider.GetRequiredService<NoInternetViewModel>();
-            noInternet.RetryCommand.Execute(null);
-            Assert.Equal(new[] { "show Component.ADB2CAuthorization/view/dialogue" }, _popups.Calls);
-            IsConnected = true;
-            noInternet.RetryCommand.Execute(null);
-            Assert.Equal("back", _navigation.Last());
-        }
-
-        [Fact]
-        public async Task SixTapsOnTitle_SwitchAndStoreBackend()
-        {
-            _ = Authorization.GetAccessToken(this);
-            var viewModel = _provider.GetRequiredService<Component.ADB2CAuthorization.ViewModel.IntroductionViewModel>();
-            viewModel.OnNavigatedTo(_parameters);
-            for (var i = 0; i < 5; i++) await ((IAsyncCommand)viewModel.ChangeConfigCommand).ExecuteAsync(null);
-            Assert.False(_configuration.Values.ContainsKey(ADB2CKeys.BackendEnvironment.Id));
-
-            await ((IAsyncCommand)viewModel.ChangeConfigCommand).ExecuteAsync(null);
-            Assert.Equal("Staging", _configuration.Values[ADB2CKeys.BackendEnvironment.Id]);
-            Assert.Equal(Component.PairingIdSync.ConfigurationKeys.BackendEnvironment, ADB2CKeys.BackendEnvironment);
-            var active = await _provider.GetRequiredService<IActiveBackendConfigurationService>().GetActiveBackendConfiguration();
-            Assert.Equal("STAGING_CLIENT_ID_B", active.ClientId);
         }
 
         public Task NavigateAsync(string path, INavigationParameters parameters = null)

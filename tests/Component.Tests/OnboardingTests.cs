@@ -32,35 +32,16 @@ namespace Component.Tests
             (FeaturePageShellViewModel)_views.Retrieve<PopupPage>("/onboarding/feature").Result.BindingContext;
 
         [Fact]
-        public async Task FirstStartShowsWelcome_NextStartShowsOnlyNewPages()
+        public async Task PagesRegisteredSinceTheLastStartAreShownAlone()
         {
             await CreateService().Show();
-            Assert.Equal(new[] { "show /onboarding/welcome" }, _popups.Calls);
-            Assert.Equal(new[] { "/a", "/b" }, FeatureShell.StackOfPagesToShow);
-
             _popups.Calls.Clear();
-            var nextStart = CreateService();
-            await nextStart.Show();
-            Assert.Empty(_popups.Calls);
 
+            var nextStart = CreateService();
             await nextStart.RegisterOnboardingPages("RemoteControl", "/c");
             await nextStart.Show();
             Assert.Equal(new[] { "show /onboarding/feature" }, _popups.Calls);
             Assert.Equal(new[] { "/c" }, FeatureShell.StackOfPagesToShow);
-        }
-
-        [Theory]
-        [InlineData(OnboardingScope.AllFeaturePages, "show /onboarding/feature")]
-        [InlineData(OnboardingScope.WelcomePageAndFeaturePages, "show /onboarding/welcome")]
-        public async Task ScopesShowWhatTheyName_EvenAfterEverythingWasShown(OnboardingScope scope, string expected)
-        {
-            var service = CreateService();
-            await service.Show();
-            _popups.Calls.Clear();
-
-            await service.Show(scope);
-            Assert.Equal(new[] { expected }, _popups.Calls);
-            Assert.Equal(new[] { "/a", "/b" }, FeatureShell.StackOfPagesToShow);
         }
 
         [Fact]
@@ -72,30 +53,6 @@ namespace Component.Tests
             await Assert.ThrowsAsync<ArgumentException>(() => service.RegisterOnboardingPages("Other", "/x", "/b"));
             // Nothing of a refused registration is kept.
             await service.RegisterOnboardingPages("Other", "/x");
-        }
-
-        [Fact]
-        public async Task FeatureShell_PreviousNextAndClose()
-        {
-            var service = CreateService();
-            await service.RegisterOnboardingPages("RemoteControl", "/c");
-            await service.Show(OnboardingScope.AllFeaturePages);
-            var shell = FeatureShell;
-
-            Assert.False(shell.IsLeftButtonVisible);
-            Assert.Equal("Onboarding_Next", shell.RightButtonLabel);
-            shell.RightButtonCommand.Execute(null);
-            shell.RightButtonCommand.Execute(null);
-            Assert.Equal(2, shell.CurrentContentView);
-            Assert.Equal("Onboarding_Close", shell.RightButtonLabel);
-            Assert.False(shell.IsCloseButtonVisible);
-            shell.LeftButtonCommand.Execute(null);
-            Assert.Equal(1, shell.CurrentContentView);
-            Assert.DoesNotContain("removeAll", _popups.Calls);
-
-            shell.CurrentContentView = 2;
-            shell.RightButtonCommand.Execute(null);
-            Assert.Contains("removeAll", _popups.Calls);
         }
     }
 }

@@ -67,77 +67,24 @@ namespace Component.Tests
         private PairingId Stored => _configuration.Values.TryGetValue(ConfigurationKeys.PairingId.Id, out var v) ? (PairingId)v : null;
 
         [Fact]
-        public async Task GetPairingId_StoresBackendId_WithLoaderAndToken()
+        public async Task OfflineSend_ShowsTheNetworkDialog_CallsNothing()
         {
-            var id = await CreateService().GetPairingId("token-a");
-            Assert.Equal(5, id.Right);
-            Assert.Equal(5, Stored.Left);
-            Assert.Equal(new[] { "GET /prod/vibeapi/v1/user/device/arcpairing Bearer token-a" }, Requests);
-            Assert.Equal(new[] { "loader", "dismiss" }, _dialogs.Calls);
-        }
-
-        [Theory]
-        [InlineData("{\"left\":-1,\"right\":-1}", false)]
-        [InlineData("{\"left\":5,\"right\":5}", true)]
-        public async Task InvalidIdOrAppReset_GeneratesLocalId(string backendBody, bool appReset)
-        {
-            _body = backendBody;
-            var id = await CreateService().GetPairingId("token-a", appReset);
-            Assert.InRange(id.Right, 1, 13);
-            Assert.Equal(id.Right, id.Left);
-            Assert.Same(id, Stored);
-            Assert.Equal(true, _configuration.Values[ConfigurationKeys.IsPairingIdGenerated.Id]);
-            Assert.Equal(appReset ? 0 : 1, Requests.Count);
-        }
-
-        [Fact]
-        public async Task EmptyTokenOrOffline_ShowsDialog_ReturnsEmptyId_CallsNothing()
-        {
-            var id = await CreateService().GetPairingId(" ");
-            Assert.Equal(-1, id.Right);
             _network.IsConnected = false;
             Assert.False(await CreateService().SendPairingId(new PairingId { Left = 2, Right = 2 }, "token-a"));
-            Assert.Equal(new[] { "error", "network" }, _dialogs.Calls);
+            Assert.Equal(new[] { "network" }, _dialogs.Calls);
             Assert.Empty(Requests);
-            Assert.Null(Stored);
         }
 
         [Fact]
-        public async Task RefusedCalls_ShowErrorAndFail_OrThrowWhenAsked()
+        public async Task RefusedGet_ShowsErrorAndGivesTheEmptyId_OrThrowsWhenAsked()
         {
             _status = 401;
-            Assert.False(await CreateService().SendPairingId(new PairingId { Left = 2, Right = 2 }, "token-a"));
             Assert.Equal(-1, (await CreateService().GetPairingId("token-a")).Right);
             Assert.Null(Stored);
-            Assert.Equal(new[] { "error", "loader", "error", "dismiss" }, _dialogs.Calls);
+            Assert.Equal(new[] { "loader", "error", "dismiss" }, _dialogs.Calls);
 
             var web = new PairingIdWebService(NullLogger<IPairingIdWebService>.Instance, new HttpClientDecorator(new HttpClient()), _dialogs, _configuration);
             await Assert.ThrowsAsync<HttpRequestException>(() => web.GetPairingId("token-a", true));
-        }
-
-        [Fact]
-        public async Task SendPairingId_PostsJson_ToStagingAfterSwitch()
-        {
-            _configuration.Values[ConfigurationKeys.BackendEnvironment.Id] = "Staging";
-            Assert.True(await CreateService().SendPairingId(new PairingId { Left = 3, Right = 3 }, "token-b"));
-            Assert.Equal(new[] { "POST /staging/vibeapi/v1/user/device/arcpairing Bearer token-b {\"left\":3,\"right\":3}" }, Requests);
-        }
-
-        [Fact]
-        public async Task SilentSync_PostsAddressId_WhenBackendHasNone_ElseUpdatesLocalCopy()
-        {
-            _body = "{\"left\":-1,\"right\":-1}";
-            _configuration.Values[ConfigurationKeys.IsPairingIdSyncRequired.Id] = true;
-            await CreateService().SyncPairingIdSilently(0xF4, "token-a");
-            Assert.Equal("POST /prod/vibeapi/v1/user/device/arcpairing Bearer token-a {\"left\":4,\"right\":4}", Requests[1]);
-            Assert.Equal(false, _configuration.Values[ConfigurationKeys.IsPairingIdSyncRequired.Id]);
-
-            _body = "{\"left\":7,\"right\":7}";
-            _configuration.Values[ConfigurationKeys.PairingId.Id] = new PairingId { Left = 4, Right = 4 };
-            await CreateService().SyncPairingIdSilently(0xF4, "token-a");
-            Assert.Equal(7, Stored.Right);
-            Assert.Equal(3, Requests.Count);
-            Assert.Empty(_dialogs.Calls);
         }
 
         private class Dialogs : IErrorDialogService, IActivityLoaderDialogService

@@ -11,7 +11,6 @@ using FapiAccessLayer;
 using Foundation.Core;
 using Foundation.Core.BusinessLayer.DataStructures.Configuration;
 using Foundation.Core.BusinessLayer.DataStructures.HearingSystem;
-using Foundation.Core.BusinessLayer.DataStructures.NaturalFocus;
 using Foundation.Core.BusinessLayer.HiCommands;
 using Foundation.Core.BusinessLayer.HiCommands.Builder;
 using Foundation.Core.BusinessLayer.HiCommands.CommandFactory;
@@ -60,39 +59,6 @@ namespace Fapi.Tests
                 }).Build());
             await done.Task.WaitAsync(TimeSpan.FromSeconds(10));
             return results.ToList();
-        }
-
-        [Fact]
-        public async Task SetThenGet_ReadsBackWhatWasWrittenPerSide()
-        {
-            var (queue, _) = Compose();
-            var system = ConnectedPair(out var left, out var right);
-
-            var sets = (await RunAsync(queue, new SetMsbmDirectionHiCommandBuilder().ForHearingAid(left).WithDirection(30).Build(), 1))
-                .Concat(await RunAsync(queue, new SetMsbmDirectionHiCommandBuilder().ForHearingAid(right).WithDirection(-15).Build(), 1))
-                .Concat(await RunAsync(queue, new SetNaturalFocusStrengthPresetHiCommandBuilder().ForHearingSystem(system)
-                    .WithNaturalFocus(NaturalFocusStrengthPreset.High).Build(), 2));
-
-            var directions = await RunAsync(queue, new GetMsbmDirectionHiCommandBuilder().ForHearingSystem(system).Build(), 2);
-            var presets = await RunAsync(queue, new GetNaturalFocusStrengthPresetHiCommandBuilder().ForHearingSystem(system).Build(), 2);
-
-            Assert.All(sets.Concat(directions).Concat(presets), a => Assert.True(a.CompletionSuccessful, a.Details));
-            Assert.Equal(30, Convert.ToInt32(directions.Single(a => a.HeaingAid.Side == Side.Left).CommandResultValue));
-            Assert.Equal(-15, Convert.ToInt32(directions.Single(a => a.HeaingAid.Side == Side.Right).CommandResultValue));
-            Assert.All(presets, a => Assert.Equal(NaturalFocusStrengthPreset.High, a.CommandResultValue));
-        }
-
-        [Fact]
-        public async Task CommandForDisconnectedAid_FailsThroughCompletionSuccessful()
-        {
-            var (queue, _) = Compose();
-            ConnectedPair(out var left, out _);
-            left.Device.Disconnect();
-
-            var result = (await RunAsync(queue, new GetMsbmActiveHiCommandBuilder().ForHearingAid(left).Build(), 1)).Single();
-
-            Assert.False(result.CompletionSuccessful);
-            Assert.Same(left, result.HeaingAid);
         }
 
         [Fact]

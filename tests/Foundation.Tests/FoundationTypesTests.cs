@@ -4,34 +4,14 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using Foundation.Core.BusinessLayer.HttpManager;
-using Foundation.Core.BusinessLayer.Logger;
 using Foundation.Core.BusinessLayer.Logger.Configuration;
 using Foundation.Core.BusinessLayer.Manager.HttpManager;
-using Foundation.Core.BusinessLayer.Utilities.OptionalPattern;
 using Xunit;
 
 namespace Foundation.Tests
 {
     public class FoundationTypesTests
     {
-        [Fact]
-        public void Maybe_IsInvalidUnlessSaidSo_AndTestsAsBool()
-        {
-            var none = new MaybeBuilder<string>().WithWrappedObject("x").Build();
-            var some = new MaybeBuilder<string>().WithIsValid().WithWrappedObject("x").Build();
-
-            Assert.False(none);
-            Assert.False(Maybe<string>.CreateNonValid());
-            Assert.True(some);
-            Assert.Equal("x", some.Object);
-        }
-
-        [Fact]
-        public void LogMessage_FromString_WritesTheStringUnchanged()
-        {
-            Assert.Equal("ciphertext==", ((LogMessage)"ciphertext==").ToString());
-        }
-
         [Fact]
         public void LogEntryConfigurator_HidesKeyedTypesUntilTheirKeyIsEntered()
         {

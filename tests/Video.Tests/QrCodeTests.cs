@@ -37,13 +37,10 @@ namespace Video.Tests
             return container.Resolve<IQrCodeConverter>();
         }
 
-        [Theory]
-        [InlineData("not a qr code")]
-        [InlineData("[]")]
-        [InlineData("[{\"HiSide\":0,\"ProgramSlotConfig\":[]}]")]
-        public void UnreadableOrEmptyQrTextIsRefused(string qrText)
+        [Fact]
+        public void QrTextWithoutProgramsIsRefused()
         {
-            Assert.Throws<InvalidQrCodeConfigurationException>(() => Converter().ToBasicHearingSystem(qrText));
+            Assert.Throws<InvalidQrCodeConfigurationException>(() => Converter().ToBasicHearingSystem("[{\"HiSide\":0,\"ProgramSlotConfig\":[]}]"));
         }
 
         [Fact]

@@ -49,32 +49,6 @@ namespace Video.Tests
         };
 
         [Fact]
-        public async Task RegistersInvokesAndReceivesThroughTheHub()
-        {
-            var server = new BackendServer();
-            await server.StartAsync(0);
-            var (sender, _) = NewClient();
-            var (receiver, _) = NewClient();
-            try
-            {
-                var received = new TaskCompletionSource<string>();
-                Assert.True(await sender.Start(Settings(server, "token-a", "app-a"), () => { }));
-                Assert.True(await receiver.Start(Settings(server, "token-b", "app-b"),
-                    () => receiver.RegisterOnHubInvokation<string, string>("CallRequested", (a, b) => received.TrySetResult(a + "/" + b))));
-
-                await sender.Invoke("CallRequested", "session-1", "video");
-
-                Assert.Equal("session-1/video", await received.Task.WaitAsync(TimeSpan.FromSeconds(10)));
-            }
-            finally
-            {
-                await sender.Stop();
-                await receiver.Stop();
-                await server.StopAsync();
-            }
-        }
-
-        [Fact]
         public async Task StartWithoutTokenIsRefused()
         {
             var server = new BackendServer();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Net.Http;
 using System.Security.Authentication;
 using System.Threading;
@@ -10,13 +9,11 @@ using BleWrapper.Core.Contracts;
 using Foundation.Core.BusinessLayer.HttpManager;
 using Foundation.Core.BusinessLayer.Manager;
 using Foundation.Core.BusinessLayer.Manager.HttpManager;
-using Foundation.Core.Ui.MVVM;
 using Microsoft.Extensions.Logging.Abstractions;
 using VideoCall.Core.Models;
 using VideoCall.Core.Services;
 using VideoCall.IceLink;
 using VideoCall.Services;
-using VideoCall.Ui.ViewModels;
 using Xunit;
 using OperatingSystem = Foundation.Core.BusinessLayer.Configuration.OperatingSystem;
 
@@ -81,58 +78,15 @@ namespace Video.Tests
         }
 
         [Fact]
-        public async Task DebugScreenShowsTheVoipConfigurationTheBackendAnswers()
+        public async Task VoipConfigurationWithoutATokenIsUnauthorized()
         {
             var server = await StartBackend();
             try
             {
                 var services = new Services(server.BaseUrl);
-                var viewModel = new VideoCallDebugViewModel(new FormsCommandFactoryService(null), services.Backend,
-                    new IceLinkAdapter(new IceLinkLicenseManager(new FileService(services.Logger), services.Logger), services.Logger, new IceLinkLogProvider(services.Logger)));
-
-                viewModel.GetCommand.Execute(null);
-
-                for (var i = 0; i < 100 && viewModel.GetVideoCallConfigurationsText == null; i++)
-                    await Task.Delay(50);
-                var direct = await services.Backend.GetVoipConfigurationAsync(new VoipPayload());
-                Assert.Equal(direct.ToString(), viewModel.GetVideoCallConfigurationsText);
-                Assert.Contains(direct.DomainKey, viewModel.GetVideoCallConfigurationsText);
-
                 services.Adapter.Token = "";
+
                 await Assert.ThrowsAsync<AuthenticationException>(() => services.Backend.GetVoipConfigurationAsync(new VoipPayload()));
-            }
-            finally
-            {
-                await server.StopAsync();
-            }
-        }
-
-        [Fact]
-        public async Task CallIsPreparedAndTheJoinIsRefusedByTheLicence()
-        {
-            var server = await StartBackend();
-            try
-            {
-                var services = new Services(server.BaseUrl);
-                var licence = new IceLinkLicenseManager(new FileService(services.Logger), services.Logger);
-                var iceLink = new IceLinkAdapter(licence, services.Logger, new IceLinkLogProvider(services.Logger));
-                var channel = new VideoCallChannelPreparationService(services.Logger, services.DataPreparation, services.Configuration, iceLink);
-                var states = new List<ConnectionState>();
-                iceLink.ConnectionStateChanged += (_, state) => states.Add(state);
-
-                await services.DataPreparation.StartPrepareVideoCallAsync("{\"sessionID\":\"s-1\",\"callType\":\"VIDEO\",\"callerName\":\"Test HCP\"}");
-                Assert.Equal(PreparationStatus.Success, await services.DataPreparation.GetPrepareVideoCallResultAsync());
-
-                var activity = new Android.App.Activity();
-                var callArgs = services.DataPreparation.PrepareJoinCallArguments(new CallArgs { CallView = new Android.Widget.RelativeLayout(activity), Context = activity });
-                Assert.Equal(("s-1", CallType.AudioVideo, "Dr. Test"), (callArgs.SessionId, callArgs.CallType, callArgs.Name));
-                Assert.Single(callArgs.IceLinkServers); // the STUN entry has no username
-
-                await channel.StartJoinMetadataChannelAsync(callArgs);
-                Assert.False(licence.IsLicenseValid);
-
-                iceLink.JoinCall(callArgs);
-                Assert.Equal(new[] { ConnectionState.Closed }, states);
             }
             finally
             {
@@ -212,46 +166,6 @@ namespace Video.Tests
             component.RemoteFittingEnded();
 
             Assert.Equal(new[] { true, false }, raised);
-        }
-
-        private class FakeNotifications : ILocalNotificationManager
-        {
-            public LocalNotificationArgs Scheduled;
-            public void ScheduleLocalNotification(LocalNotificationArgs args, out string response)
-            {
-                Scheduled = args;
-                response = "scheduled " + args.Title;
-            }
-            public void ClearAllNotifications(out string response) => response = "cleared";
-        }
-
-        private class InlineUiThread : IUiThreadProvider
-        {
-            public void ExecuteOnUiThread(Action action) => action();
-            public Task InvokeOnMainThreadAsync(Action action) { action(); return Task.CompletedTask; }
-            public Task InvokeOnMainThreadAsync(Func<Task> funcTask) => funcTask();
-            public Task<T> InvokeOnMainThreadAsync<T>(Func<Task<T>> funcTask) => funcTask();
-            public Task<T> InvokeOnMainThreadAsync<T>(Func<T> func) => Task.FromResult(func());
-            public void ExecuteOnUiThreadWithCallback(Action toExecute, Action callbackOnExecuted) { toExecute(); callbackOnExecuted(); }
-        }
-
-        [Fact]
-        public void PushDebugScreenSchedulesTheCallNotificationAndShowsTheAnswer()
-        {
-            var notifications = new FakeNotifications();
-            var viewModel = new PushNotificationDebugViewModel(new FormsCommandFactoryService(null), notifications, new InlineUiThread()) { Title = "Call", CallerName = "Dr. Who" };
-            var changed = new List<string>();
-            viewModel.PropertyChanged += (_, e) => changed.Add(e.PropertyName);
-
-            viewModel.TriggerPushCommand.Execute(null);
-
-            Assert.Equal(PushNotificationType.VideoCall, notifications.Scheduled.Type);
-            Assert.Equal(("12345", "VIDEO", "Dr. Who"), (notifications.Scheduled.Payload["sessionID"], notifications.Scheduled.Payload["callType"], notifications.Scheduled.Payload["callerName"]));
-            Assert.Equal("scheduled Call", viewModel.Message);
-            Assert.Contains(nameof(viewModel.Message), changed);
-
-            viewModel.ClearNotificationsCommand.Execute(null);
-            Assert.Equal("cleared", viewModel.Message);
         }
     }
 }

@@ -76,15 +76,17 @@ namespace Wellbeing.Tests
         [InlineData(HistoricPeriod.Week, 7, 42)]
         [InlineData(HistoricPeriod.Month, 4, 42)]
         [InlineData(HistoricPeriod.Year, 12, 42)]
-        public async Task Each_history_period_is_a_series_ending_now(HistoricPeriod period, int count, int moderateMinutes)
+        public async Task Each_history_period_is_a_series_holding_now_up_to_the_end_of_today(HistoricPeriod period, int count, int moderateMinutes)
         {
             var data = await SampleData();
+            var now = DateTime.Now;
 
             foreach (var activity in Enum.GetValues(typeof(Activity)).Cast<Activity>())
             {
                 var records = data.ForHistoricPeriod(period, activity).ToList();
                 Assert.Equal(count, records.Count);
-                Assert.True(records.Last().PeriodStart <= DateTime.Now && DateTime.Now < records.Last().PeriodEnd);
+                Assert.Single(records, r => r.PeriodStart <= now && now < r.PeriodEnd);
+                Assert.True(records.Last().PeriodStart < now.Date.AddDays(1) && now.Date.AddDays(1) <= records.Last().PeriodEnd);
                 Assert.All(records.Skip(1).Zip(records), pair => Assert.Equal(pair.Second.PeriodEnd, pair.First.PeriodStart));
             }
 
@@ -175,26 +177,19 @@ namespace Wellbeing.Tests
         }
 
         [Fact]
-        public async Task Data_service_takes_mock_data_while_the_debug_switch_is_on()
+        public async Task Data_service_refreshes_its_listeners_when_new_packages_are_stored()
         {
-            var config = new Config();
             var repository = NewRepository();
             await repository.SaveAll(SamplePackages());
-            var service = new WellbeingDataService(new ActivityCalculator(repository), repository, config);
+            var service = new WellbeingDataService(new ActivityCalculator(repository), repository, new Config());
             var received = new List<WellbeingData>();
-            service.NewDataReceived += (s, e) => received.Add(e.WellbeingData);
-            await Task.Delay(100);
+            service.NewDataReceived += (s, e) => { lock (received) received.Add(e.WellbeingData); };
+            await Wait.Until(() => received.Count == 1);
 
-            Assert.Equal(Component.Wellbeing.NormeVan.ConfigurationKeys.UseMockWellbeingData.Id, WellbeingDataService.UseMockWellbeingData.Id);
-            Assert.Equal(3500u, received.Last().ForActualPeriod(ActualPeriod.Today, Activity.Steps).StepCount);
+            await repository.SaveAll(new[] { Package(DateTime.Today.AddHours(10), 4, 9, 0) });
+            await Wait.Until(() => received.Count == 2);
 
-            await config.SetConfiguration(Component.Wellbeing.NormeVan.ConfigurationKeys.UseMockWellbeingData, true);
-            await service.RefreshData();
-            var mock = received.Last();
-            Assert.Equal(new[] { 3, 7, 4, 12 }, new[] { HistoricPeriod.Day, HistoricPeriod.Week, HistoricPeriod.Month, HistoricPeriod.Year }.Select(p => mock.ForHistoricPeriod(p, Activity.Steps).Count));
-
-            await repository.SaveAll(new[] { Package(DateTime.Now.AddMinutes(-5), 4, 9, 0) });
-            Assert.Equal(3, received.Count);
+            Assert.Equal(new[] { 30d, 31d }, received.Select(d => d.ForActualPeriod(ActualPeriod.Today, Activity.Resting).Duration.TotalMinutes));
         }
     }
 }

@@ -100,4 +100,16 @@ namespace Wellbeing.Tests
 
         public static T Get<T>() => Provider.GetRequiredService<T>();
     }
+
+    internal static class Wait
+    {
+        /// <summary>Waits until the condition holds, five seconds at most; the assertions after it tell if it never did.</summary>
+        public static async Task Until(Func<bool> condition)
+        {
+            for (var waited = 0; waited < 5000 && !condition(); waited += 10)
+            {
+                await Task.Delay(10);
+            }
+        }
+    }
 }

@@ -20,6 +20,7 @@ namespace Wellbeing.Tests
     /// <summary>
     /// The wellbeing routes give pages whose templates show the view models' figures.
     /// </summary>
+    [Collection(nameof(Env))]
     public class ViewTests
     {
         private class Views : IViewRepository
@@ -86,20 +87,20 @@ namespace Wellbeing.Tests
             {
                 var page = await views.Retrieve<Page>(route);
                 page.SendAppearing();
-                await Task.Delay(20);
             }
 
             var physical = await views.Retrieve<Page>("/wellbeing.normevan/physicalactivity");
             physical.SendAppearing();
-            await Task.Delay(50);
+            await Wait.Until(() => Descendants(physical).OfType<Label>().Any(l => l.AutomationId == "TA-ActivityTileDuration" && l.Text == "00:30"));
             var labels = Descendants(physical).OfType<Label>().ToList();
             Assert.Contains(labels, l => l.Text == "WellbeingNormeVan_Movement_Moderate_Title");
             Assert.Contains(labels, l => l.AutomationId == "TA-ActivityTileDuration" && l.Text == "00:30");
             Assert.NotNull(Descendants(physical).OfType<Microcharts.Forms.ChartView>().First().Chart);
 
+            // The menu shows the step counter tile while its setting is on (ScreenTests switch it with the firmware).
+            await Env.Config.SetConfiguration(Component.Wellbeing.NormeVan.ConfigurationKeys.StepCounterFeatureEnabled, true);
             var menu = await views.Retrieve<MainMenuPage>(FormsStartup.MainMenuRoute);
             menu.SendAppearing();
-            await Task.Delay(50);
             Assert.Equal(4, ((IEnumerable<object>)Descendants(menu).OfType<CollectionView>().Single().ItemsSource).Count());
         }
     }

@@ -4,7 +4,8 @@ using Component.Wellbeing.Contracts.Models;
 namespace Component.Wellbeing.Data.Utils
 {
     /// <summary>
-    /// Walks through the periods of a history series in local time, oldest first; the last one holds now.
+    /// Walks through the periods of a history series in local time, oldest first; the last one holds the end of today.
+    /// Now lies in the last one, except for Day, where it lies in whichever part of today it is.
     /// Day: today's morning (0-12 h), afternoon (12-18 h) and evening (18-24 h); Week: the last 7 days;
     /// Month: the last 4 weeks (the last one ends tonight); Year: the last 12 calendar months.
     /// </summary>
