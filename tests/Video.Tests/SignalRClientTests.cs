@@ -49,23 +49,6 @@ namespace Video.Tests
         };
 
         [Fact]
-        public async Task StartWithoutTokenIsRefused()
-        {
-            var server = new BackendServer();
-            await server.StartAsync(0);
-            try
-            {
-                var (client, logger) = NewClient();
-                Assert.False(await client.Start(Settings(server, "", "app-a"), () => { }));
-                Assert.Contains(logger.Entries, e => e.Contains("Could not authorize against hub"));
-            }
-            finally
-            {
-                await server.StopAsync();
-            }
-        }
-
-        [Fact]
         public async Task ReconnectsAndRegistersAgainAfterTheHubDrops()
         {
             var server = new BackendServer(hubDisconnectTimeoutSeconds: 1.5);
@@ -106,6 +89,7 @@ namespace Video.Tests
             var settings = Settings(server, "token-b", "app-b");
             settings.SignalRReconnectTimeout = 2000;
             Assert.False(await refused.Start(Settings(server, "", "app-a"), () => { }));
+            Assert.Contains(refusedLog.Entries, e => e.Contains("Could not authorize against hub"));
             Assert.True(await stopped.Start(settings, () => { }));
 
             await server.StopAsync();
