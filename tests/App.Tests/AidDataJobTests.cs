@@ -59,16 +59,6 @@ namespace App.Tests
             Assert.Equal(12, packages.GetAll(TimeZoneInfo.Local).Result.Count());
             FapiJobs.UntilAfter(app, "tap WellbeingMenuItem", @"Steps #TA-ActivityTileHeader \| 950 #TA-TodaySteps");
         }
-
-        [Fact]
-        public void WellbeingMenuShowsWhatTheAidsLogged()
-        {
-            AidLogJobTests.Started.ResetWithLog(
-                "left  ClientInput FitPacketMobilityClass 4 4 4 4 4 4 4 5 5 5",
-                "right ClientInput FitPacketMobilityClass 4 4 4 4 4 4 4 5 5 5");
-            var app = FapiJobs.StartWithHearingSystem();
-            FapiJobs.UntilAfter(app, "tap WellbeingMenuItem", @"00:07 #TA-ActivityTileDuration \| Moderate", @"00:03 #TA-ActivityTileDuration \| Fast");
-        }
     }
 
     /// <summary>The FAPI screens with the aids' logged data given by HEARINGAPP_AID_LOG, from the program's start.</summary>

@@ -136,8 +136,10 @@ namespace Wellbeing.Tests
             foreach (var record in packet.FitPackages) record.MobilityClass = 4;
             var repository = NewRepository();
 
-            await repository.SaveAll(FitPacketConverter.ToFitbitPackages(packet, DateTime.Now));
-            await repository.SaveAll(FitPacketConverter.ToFitbitPackages(packet, DateTime.Now.AddMinutes(3)));
+            // Read yesterday at noon: no minute of it straddles midnight, whatever the time now.
+            var fetched = DateTime.Today.AddHours(-12);
+            await repository.SaveAll(FitPacketConverter.ToFitbitPackages(packet, fetched));
+            await repository.SaveAll(FitPacketConverter.ToFitbitPackages(packet, fetched.AddMinutes(3)));
             var data = await new ActivityCalculator(repository).CalculateWellbeingData();
 
             Assert.Equal(10, data.ForHistoricPeriod(HistoricPeriod.Week, Activity.Resting).Sum(r => r.Duration.TotalMinutes));
