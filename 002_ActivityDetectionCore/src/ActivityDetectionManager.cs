@@ -100,8 +100,9 @@ namespace ActivityDetection.Core
 					_hearingSystem = hearingSystem;
 					if (await DoesHearingSystemSupportWritingMotionInformationAsync(hearingSystem, cancellationToken))
 					{
-						// Each successful start adds another handler, so starting twice with the
-						// same hearing system rewrites the activity twice per program change.
+						// The handler is removed first so starting twice with the same hearing
+						// system keeps a single handler.
+						hearingSystem.ProgramManager.ProgramChanged -= OnProgramChanged;
 						hearingSystem.ProgramManager.ProgramChanged += OnProgramChanged;
 					}
 					else
@@ -167,6 +168,10 @@ namespace ActivityDetection.Core
 				// A failed write is logged inside and does not block stopping the native
 				// detection.
 				await WriteMotionInfoAsync(_hearingSystem, CurrentMotionInformation, cancellationToken);
+				if (_hearingSystem != null)
+				{
+					_hearingSystem.ProgramManager.ProgramChanged -= OnProgramChanged;
+				}
 				return await StopActivityDetectionNative(cancellationToken);
 			}
 			catch (Exception ex)
