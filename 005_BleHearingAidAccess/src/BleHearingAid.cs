@@ -254,18 +254,18 @@ namespace BleHearingAidAccess
 				return true;
 			}
 
+			// The source is created before the registration, so a token that is already cancelled
+			// completes this wait at once.
+			var connectionTaskCompletionSource = new TaskCompletionSource<bool>();
+			_connectionTaskCompletionSource = connectionTaskCompletionSource;
 			// On cancel, the wait ends with the current state instead of throwing. A connection
 			// that is up at that moment still counts as success.
 			cancellationToken.Register(() =>
 			{
 				Log.Message("Waiting for hearing aid to reconnect timed out.", hearingAid.ToString());
-				_connectionTaskCompletionSource?.TrySetResult(hearingAid.ConnectionState == ConnectionState.Connected);
+				connectionTaskCompletionSource.TrySetResult(hearingAid.ConnectionState == ConnectionState.Connected);
 			});
-			// The source is created after the registration. A token that is already cancelled runs
-			// the callback before this exists, so the caller waits until a Connected event
-			// arrives.
-			_connectionTaskCompletionSource = new TaskCompletionSource<bool>();
-			return await _connectionTaskCompletionSource.Task;
+			return await connectionTaskCompletionSource.Task;
 		}
 
 		/// <summary>
