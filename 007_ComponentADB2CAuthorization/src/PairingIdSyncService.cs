@@ -60,9 +60,9 @@ namespace Component.ADB2CAuthorization
                 // The body is the raw pairing id string, sent with a JSON content type.
                 stringContent.Headers.ContentType = new MediaTypeHeaderValue("application/Json");
 
-                // The response status is not checked. A rejected post still logs success and
-                // completes without error.
-                await client.PostAsync(Constants.PairingIdUrl, stringContent);
+                // A rejected post throws, so success is only logged for an accepted response.
+                var response = await client.PostAsync(Constants.PairingIdUrl, stringContent);
+                response.EnsureSuccessStatusCode();
                 _logger.LogInformation($"Pairing Id {pairingId} is set in the web");
             }
             catch (Exception ex)
