@@ -96,9 +96,14 @@ namespace Component.ADB2CAuthorization.ViewModel
 
                     // The caller's command does the sign-in itself. This wrapper only adds the
                     // offline check and the busy state.
-                    await command.ExecuteAsync(d);
-
-                    IsBusy = false;
+                    try
+                    {
+                        await command.ExecuteAsync(d);
+                    }
+                    finally
+                    {
+                        IsBusy = false;
+                    }
 
                     _logger.LogInformation("Component.ADB2C.IntroductionViewModel, SignUpCommand command executed");
 
