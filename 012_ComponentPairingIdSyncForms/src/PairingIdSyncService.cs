@@ -172,8 +172,11 @@ namespace Component.PairingIdSync.Forms
                 if (!pairingIdFromEasyFit.IsValid())
                 {
                     _logger.LogInformation("Pairing Id in the portal is invalid. Hence, sending local pairing address to the EasyFit");
-                    await _pairingIdWebService
-                          .PostPairingId(pairingAddress.GetIdFromPairingAddress(), accessToken, true);
+                    if (!await _pairingIdWebService
+                          .PostPairingId(pairingAddress.GetIdFromPairingAddress(), accessToken, true))
+                    {
+                        return;
+                    }
                 }
                 else
                 {
@@ -190,8 +193,7 @@ namespace Component.PairingIdSync.Forms
                 }
 
                 _logger.LogInformation("Pairing id synced with EasyFit. Hence resetting back the IsPairingIdSyncRequired to false");
-                // The flag is cleared even if PostPairingId returned false, because its result is
-                // not checked.
+                // The flag is cleared only when PostPairingId, if called, returned true.
                 await _configurationService.SetConfiguration(ConfigurationKeys.IsPairingIdSyncRequired, false);
             }
             catch (Exception)
