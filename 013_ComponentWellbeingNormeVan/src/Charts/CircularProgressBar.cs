@@ -40,9 +40,8 @@ namespace Component.Wellbeing.NormeVan.Charts
                 arcPaint.StrokeCap = SKStrokeCap.Round;
                 using (var arcPath = new SKPath())
                 {
-                    // With a negative StartAngle the sweep equals that angle. The default -90
-                    // therefore draws a 90-degree counter-clockwise background arc from the top.
-                    var start = StartAngle < 0f ? StartAngle : 330f;
+                    // The background track always sweeps 330 degrees from the start point.
+                    var start = 330f;
                     var startPoint = StartAngle < 0f ? StartAngle : 15f + StartAngle;
                     arcPath.AddArc(SKRect.Create(cx - radius, cy - radius, 2 * radius, 2 * radius), startPoint, start);
                     canvas.DrawPath(arcPath, arcPaint);
