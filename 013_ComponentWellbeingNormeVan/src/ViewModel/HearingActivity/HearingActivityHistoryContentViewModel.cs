@@ -92,7 +92,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel.HearingActivity
             return new Entry((float)activityRecord.Duration.TotalHours)
             {
                 TextColor = isHighlightedEntry ? SKColors.Black : SecondaryTextColor.ToSKColor().WithAlpha(180),
-                ValueLabel = string.Join(" ", new List<string> { activityRecord.Duration.ToString(@"h\:mm"), "h" }),
+                ValueLabel = string.Join(" ", new List<string> { $"{(int)activityRecord.Duration.TotalHours}:{activityRecord.Duration.Minutes:00}", "h" }),
                 Label = GenerateXAxisLabelForHistoryEntry(activityRecord, CurrentHistorySelection),
                 Color = _hearingActivityColor.ToSKColor()
             };
