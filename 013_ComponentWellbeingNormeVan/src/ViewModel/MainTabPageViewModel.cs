@@ -109,7 +109,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel
             PhysicalActivityViewModel.UpdateErrorVisibility(connectionState);
             HearingActivityViewModel.UpdateErrorVisibility(connectionState);
             SocialActivityViewModel.UpdateErrorVisibility(connectionState, _ovdFeature);
-            if(_bleConnectionStatus != HearingSystemCommunicationState.Normal)
+            if(_bleConnectionStatus != HearingSystemCommunicationState.Connected)
             {
                     _dataTrackingService.TrackEvent(new DataTrackingEvent("WellbeingNormeVan")
                     .Add("NormeVanBluetoothWarningShown", "Main Activity"));
