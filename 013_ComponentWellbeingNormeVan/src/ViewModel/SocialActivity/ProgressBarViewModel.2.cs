@@ -7,7 +7,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel.SocialActivity
     /// Drives a two-part bar whose filled share is ProgressBarStatus and whose empty share is the
     /// inverse against the maximum.
     /// </summary>
-    public class ProgressBarViewModel : ViewModelBase
+    public partial class ProgressBarViewModel : ViewModelBase
     {
         private Color _primaryTextColor;
         private int _progressBarStatus;
