@@ -139,10 +139,10 @@ namespace Component.Wellbeing.NormeVan.ViewModel
 
             // The shared popup view model is re-initialized with this card's category on every
             // tap, because the physical and hearing cards can use the same instance.
-            EditTargetSettingsCommand = new Command(() =>
+            EditTargetSettingsCommand = new Command(async () =>
             {
-                _targetSettingsPopupViewModel.Initialize(NormeVanCategory);
-                _popupNavigationService.ShowPopupAsync("/wellbeing.normevan/targetsettings", _targetSettingsPopupViewModel, true);
+                await _targetSettingsPopupViewModel.Initialize(NormeVanCategory);
+                await _popupNavigationService.ShowPopupAsync("/wellbeing.normevan/targetsettings", _targetSettingsPopupViewModel, true);
             });
 
             // Starts with empty data so the labels, the message and the chart show zero progress
