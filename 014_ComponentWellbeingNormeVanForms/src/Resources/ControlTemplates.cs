@@ -12,7 +12,7 @@ namespace Component.Wellbeing.NormeVan.Forms.Resources
     /// so templates are defined in markup.
     /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile), ExcludeFromCodeCoverage, XamlFilePath("Resources/ControlTemplates.xaml")]
-    public class ControlTemplates : ResourceDictionary
+    public partial class ControlTemplates : ResourceDictionary
     {
     }
 }
