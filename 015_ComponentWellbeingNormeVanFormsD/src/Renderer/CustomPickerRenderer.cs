@@ -117,7 +117,7 @@ namespace Component.Wellbeing.NormeVan.Forms.Droid.Renderer
             if ((int)Build.VERSION.SdkInt >= 29)
             {
                 picker.SetTextColor(_pickerTextColor);
-                picker.TextSize = _pickerTextSize;
+                picker.TextSize = TypedValue.ApplyDimension(ComplexUnitType.Sp, _pickerTextSize, picker.Resources.DisplayMetrics);
                 picker.SelectionDividerHeight = 2;
             }
             else
