@@ -36,7 +36,8 @@ namespace Wellbeing.Tests
 
         /// <summary>
         /// Today from 08:00: 30 min moderate (class 4, own voice all along), 10 + 5 min fast (5, 6),
-        /// 15 min other with the step counter going 1,200 .. 4,700; yesterday at 20:00: 12 min moderate.
+        /// 15 min other with the step counter going 1,200 .. 4,700; yesterday at 20:00: 12 min moderate,
+        /// one step counter (1,200) alone.
         /// </summary>
         internal static List<FitbitPackage> SamplePackages()
         {
@@ -46,7 +47,7 @@ namespace Wellbeing.Tests
             for (var i = 0; i < 10; i++) packages.Add(Package(morning.AddMinutes(30 + i), 5, 2, i));
             for (var i = 0; i < 5; i++) packages.Add(Package(morning.AddMinutes(40 + i), 6, 2, 10 + i));
             for (var i = 0; i < 15; i++) packages.Add(Package(morning.AddMinutes(45 + i), 1, 3, i, i == 0 ? 1200u : i == 14 ? 4700u : (uint?)null));
-            for (var i = 0; i < 12; i++) packages.Add(Package(DateTime.Today.AddDays(-1).AddHours(20).AddMinutes(i), 4, 4, i));
+            for (var i = 0; i < 12; i++) packages.Add(Package(DateTime.Today.AddDays(-1).AddHours(20).AddMinutes(i), 4, 4, i, i == 0 ? 1200u : (uint?)null));
             return packages;
         }
 

@@ -97,13 +97,10 @@ namespace Component.Wellbeing.Data.Services
                 .ThenBy(p => p.EstimatedTimestampMax)
                 .ToList();
             // The step counter is cumulative, so the figure is last minus first: with counters
-            // 1,200 and 4,700 it is 3,500. A single package gives its raw counter, and none gives
-            // zero.
+            // 1,200 and 4,700 it is 3,500. A single package or none gives zero.
             return filteredFitbitPackages.Count > 1
                 ? Convert.ToUInt32(filteredFitbitPackages.Last().StepCounter - filteredFitbitPackages.First().StepCounter)
-                : filteredFitbitPackages.Count == 1
-                    ? Convert.ToUInt32(filteredFitbitPackages.First().StepCounter)
-                    : 0;
+                : 0;
         }
 
         /// <summary>
