@@ -127,12 +127,11 @@ namespace Fapi.Ui.DigitalAssistant
             switch (earSide)
             {
                 case Side.Left:
-                    // ToString on a null result throws here, before the log line runs, so a
-                    // missing result is never logged.
-                    EarMoldValueLeft = obj.CommandResultValue.ToString();
+                    // A null result clears the value, and the answer is still logged below.
+                    EarMoldValueLeft = obj.CommandResultValue?.ToString();
                     break;
                 case Side.Right:
-                    EarMoldValueRight = obj.CommandResultValue.ToString();
+                    EarMoldValueRight = obj.CommandResultValue?.ToString();
                     break;
             }
 
@@ -157,14 +156,14 @@ namespace Fapi.Ui.DigitalAssistant
             var earSide = obj.HeaingAid.Side;
 
             // Same rule as EarMoldReceived: unknown sides are only logged, and a null result
-            // throws before logging.
+            // clears the value and is still logged.
             switch (earSide)
             {
                 case Side.Left:
-                    EarhookValueLeft = obj.CommandResultValue.ToString();
+                    EarhookValueLeft = obj.CommandResultValue?.ToString();
                     break;
                 case Side.Right:
-                    EarhookValueRight = obj.CommandResultValue.ToString();
+                    EarhookValueRight = obj.CommandResultValue?.ToString();
                     break;
             }
 
@@ -187,14 +186,14 @@ namespace Fapi.Ui.DigitalAssistant
             var earSide = obj.HeaingAid.Side;
 
             // Same rule as EarMoldReceived: unknown sides are only logged, and a null result
-            // throws before logging.
+            // clears the value and is still logged.
             switch (earSide)
             {
                 case Side.Left:
-                    VentValueLeft = obj.CommandResultValue.ToString();
+                    VentValueLeft = obj.CommandResultValue?.ToString();
                     break;
                 case Side.Right:
-                    VentValueRight = obj.CommandResultValue.ToString();
+                    VentValueRight = obj.CommandResultValue?.ToString();
                     break;
             }
 
