@@ -38,7 +38,7 @@ namespace App.Tests
         [InlineData("Audiogram", "5 AudiogramDataAvailable ClientOutput 1 1", "tap TA-GetAudiogramDataAvailableButton", "True #TA-AudiogramDataAvailableLabel")]
         [InlineData("Automatic Receiver Detection", "5 ReceiverTypePreset ClientOutput 2 2", "tap TA-GetReceiverTypePresetButton", "2 #TA-ReceiverTypePresetLabel")]
         [InlineData("Channel Gain", "2 BroadbandGainLimit ClientOutput 6 6", "tap TA-GetBroadbandGainLimitButton", "6 #TA-BroadbandGainLimitValueLabel")]
-        [InlineData("Class Bases Frequency Shaping", "", "tap TA-EnableCbfsButton|tap TA-GetCbfsEnableButton", "True #TA-IsCbfsEnabledLabel")]
+        [InlineData("Class Bases Frequency Shaping", "", "enter @20 abc|tap TA-SetCbfsCr1OffsetButton|tap TA-EnableCbfsButton|tap TA-GetCbfsEnableButton", "True #TA-IsCbfsEnabledLabel")]
         [InlineData("Data Logging", "", "", "- FitPacket|- DataLogging|- Snapshot")]
         [InlineData("Digital Assistant", "", "tap TA-SetDigitalAssistantSettingsChangedButton|tap TA-GetDigitalAssistantSettingsChangedButton", "True #TA-DigitalAssistantSettingsAreChangedLabel")]
         [InlineData("Fitting Parameters", "5 ExperienceLevel ClientOutput 2 2", "tap TA-GetExperienceLevelButton", "2 #TA-ExperienceLevelLabel")]

@@ -173,9 +173,12 @@ namespace Fapi.Ui.DigitalAssistant
                 string[] strSplit = cbfs.FrequencyBandName.Split(new[]{_propertySeperator}, StringSplitOptions.None);
                 string className = strSplit[0];
                 string cbfsBandName = strSplit[1];
-                // Any non-empty text that is not an integer throws here, and the whole set command
-                // is abandoned before anything is enqueued.
-                int cbfsBandValue = int.Parse(cbfs.FrequencyValue);
+                // Any non-empty text that is not an integer is logged and skipped like a blank cell.
+                if (!int.TryParse(cbfs.FrequencyValue, out int cbfsBandValue))
+                {
+                    Log.Message($"Skipping non-integer value for {cbfs.FrequencyBandName}");
+                    continue;
+                }
 
                 ClassBasedFrequencyBands cbfsBand =
                     (ClassBasedFrequencyBands)Enum.Parse(typeof (ClassBasedFrequencyBands), cbfsBandName);
