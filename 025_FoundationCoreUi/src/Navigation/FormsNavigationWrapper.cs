@@ -205,13 +205,13 @@ namespace Foundation.Core.Ui.Navigation
         /// <returns></returns>
         public Maybe<Xamarin.Forms.Page> CurrentPageOnNavigationStack()
         {
-            // First() is the bottom of the stack, which is the root page, not the top page.
+            // Last() is the top of the stack, which is the current page.
             var navigationStack = _navigation.NavigationStack;
             if (!navigationStack.Any())
                 return Maybe<Xamarin.Forms.Page>.CreateNonValid();
 
             return new MaybeBuilder<Xamarin.Forms.Page>()
-                .WithWrappedObject(navigationStack.First())
+                .WithWrappedObject(navigationStack.Last())
                 .WithIsValid()
                 .Build();
         }
