@@ -311,9 +311,12 @@ namespace Foundation.Core.Ui.Navigation
                 return;
             }
 
-            // Removes the second-to-last item, the page before the one just added. With only one
-            // item, ElementAt(-1) throws.
-            NavigationStack.Remove(NavigationStack.ElementAt(NavigationStack.Count - 2));
+            // Removes the second-to-last item, the page before the one just added, only when the
+            // new item is on the main stack and has an item below it.
+            if (NavigationStack.Count > 1 && ReferenceEquals(NavigationStack.Last().NavigationArg, navigateArg))
+            {
+                NavigationStack.Remove(NavigationStack.ElementAt(NavigationStack.Count - 2));
+            }
             // Resolved from the global locator, not through GetCurrentLocator.
             var currentNavPage = BasicLocator.CurrentBasic.Resolve<IPlatformNavigationProvider>().GetCurrentNavigationPage();
             var navigation = currentNavPage.Navigation;
