@@ -169,14 +169,14 @@ namespace Foundation.Droid.ApplicationLayer.Utilities
 			Log.Message("Shared Preferences Inside GetValueAsList method.", "");
 			GetSharedPreferences(AppData.ApplicationContext);
 			Log.Message("Shared Preferences Checking if preference contains key.", "");
-			// Clearing writes an empty string rather than removing the key, so the key stays
-			// present and GetString, GetStringList and GetByteArray read it as empty.
+			// Clearing removes the key, so GetString, GetStringList and GetByteArray read it as
+			// empty.
 			if (_preferences.Contains(key))
 			{
 				Log.Message("Shared Preferences Preference contains key.", "");
 				ISharedPreferencesEditor editor = _preferences.Edit();
 				Log.Message("Shared Preferences Clearing key.", "");
-				editor.PutString(key, string.Empty);
+				editor.Remove(key);
 				Log.Message("Shared Preferences Saving Preference.", "");
 				editor.Apply();
 			}
