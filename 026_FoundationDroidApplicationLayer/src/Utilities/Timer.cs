@@ -27,8 +27,9 @@ namespace Foundation.Droid.ApplicationLayer.Utilities
         {
             _timerInstance.Interval = timeOut;
             _timerInstance.Enabled = true;
-            // The handler is added on every start. StopTimer removes it so repeated starts do not
+            // The handler is removed and added again on every start, so repeated starts do not
             // make it fire more than once.
+            _timerInstance.Elapsed -= OnTimerElapsed;
             _timerInstance.Elapsed += OnTimerElapsed;
             _timerInstance.Start();
             _isRunning = true;
