@@ -145,7 +145,7 @@ namespace FoundationUI.Core.ViewModel
 
             // The match is an ordinal, case-sensitive substring match against each message's
             // Content.
-            var logMessagesThatMatchTheFilterContent = logMessages.Where(message => message.Content.Contains(FilterContent))
+            var logMessagesThatMatchTheFilterContent = logMessages?.Where(message => message.Content.Contains(FilterContent))
                                                                   .ToList();
 
             FillLogEntriesFromLogMessages(logMessagesThatMatchTheFilterContent);
@@ -166,7 +166,7 @@ namespace FoundationUI.Core.ViewModel
         {
             // Type is compared as a string with the enum's name, for example the text
             // "TestAutomation".
-            var filteredLogMessages = _logHelper.GetLogMessagesFromLog().Where(x => x.Type.Equals(type.ToString()));
+            var filteredLogMessages = _logHelper.GetLogMessagesFromLog()?.Where(x => x.Type.Equals(type.ToString()));
 
             FillLogEntriesFromLogMessages(filteredLogMessages);
         }
