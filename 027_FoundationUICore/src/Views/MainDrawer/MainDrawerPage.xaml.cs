@@ -103,8 +103,8 @@ namespace FoundationUI.Core.Views.MainDrawer {
 
         /// <summary>
         /// Runs after a push or pop. When overlays are enabled on sub-pages, only the overlay is
-        /// restored and the toolbar buttons are not re-added. Otherwise the shared buttons appear
-        /// only on the root page (StackDepth 1).
+        /// restored and the toolbar buttons are not re-added. Otherwise the shared buttons and the
+        /// overlay appear only on the root page (StackDepth 1).
         /// </summary>
         private void PageOnNavigated(object sender, NavigationEventArgs e)
         {
@@ -122,6 +122,7 @@ namespace FoundationUI.Core.Views.MainDrawer {
             else
             {
                 AddToolbarItems(navigationPage);
+                AddControlCenterView(navigationPage);
             }
         }
 
