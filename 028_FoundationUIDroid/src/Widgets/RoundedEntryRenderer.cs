@@ -20,7 +20,7 @@ namespace FoundationUI.Droid.Widgets
         {
             base.OnElementChanged(e);
 
-            if (Control != null)
+            if (Control != null && e.NewElement != null)
             {
                 var entry = e.NewElement;
 
