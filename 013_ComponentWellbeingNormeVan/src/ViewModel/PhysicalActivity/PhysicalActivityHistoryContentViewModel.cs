@@ -98,7 +98,7 @@ namespace Component.Wellbeing.NormeVan.ViewModel.PhysicalActivity
                     ? SKColors.Black
                     : SecondaryTextColor.ToSKColor().WithAlpha(180),
                 ValueLabel = string.Join(" ",
-                    new List<string> {activityRecord.Duration.ToString(@"h\:mm"), "h"}),
+                    new List<string> {$"{(int)activityRecord.Duration.TotalHours}:{activityRecord.Duration.Minutes:00}", "h"}),
                 Label = GenerateXAxisLabelForHistoryEntry(activityRecord, CurrentHistorySelection),
                 Color = activity == Activity.Resting ? _physicalActivityColor.ToSKColor() : _alternatePhysicalActivityColor.ToSKColor()
             };
