@@ -120,8 +120,8 @@ namespace Fapi.Ui.DigitalAssistant
         private void AudiogramDataAvailableReceived(HiCommandProcessedArgs<object> obj)
         {
             // Shows the raw result as text with no type check, so whatever the queue returns is
-            // displayed; a null result throws here.
-            AudiogramDataAvailable = obj.CommandResultValue.ToString();
+            // displayed; a null result clears it.
+            AudiogramDataAvailable = obj.CommandResultValue?.ToString();
         }
     }
 }

@@ -59,9 +59,8 @@ namespace Fapi.Ui.DigitalAssistant
         private void ReceiverTypePresetReceived(HiCommandProcessedArgs<object> obj)
         {
             // Runs when the queue reports the command processed. The result is shown as text via
-            // ToString, so a null CommandResultValue would throw here rather than clear the
-            // display.
-            ReceiverTypePreset = obj.CommandResultValue.ToString();
+            // ToString; a null CommandResultValue clears the display.
+            ReceiverTypePreset = obj.CommandResultValue?.ToString();
         }
     }
 }

@@ -346,7 +346,7 @@ namespace Fapi.Ui.DigitalAssistant
         {
             // The result is shown as text, so whatever type the command returns is displayed
             // through its ToString.
-            IsCbfsEnabled = obj.CommandResultValue.ToString();
+            IsCbfsEnabled = obj.CommandResultValue?.ToString();
         }
 
         private void ToggleCbfsEnabledState(object param)

@@ -190,8 +190,8 @@ namespace Fapi.Ui.DigitalAssistant
         private void BroadbandGainLimitReceived(HiCommandProcessedArgs<object> obj)
         {
             // The result is shown as text whatever its type, with no type check like the channel
-            // callbacks have; a null result value throws here.
-            BroadbandGainLimit = obj.CommandResultValue.ToString();           
+            // callbacks have; a null result value clears it.
+            BroadbandGainLimit = obj.CommandResultValue?.ToString();           
         }
         #endregion
     }

@@ -153,7 +153,7 @@ namespace Fapi.Ui.DigitalAssistant
         {
             // The result is shown through ToString with no type check, so whatever object arrives
             // is displayed as is.
-            DigitalAssistantGuid = obj.CommandResultValue.ToString();
+            DigitalAssistantGuid = obj.CommandResultValue?.ToString();
         }
 
         private void GetDigitalAssistantSettingsChanged()
@@ -169,7 +169,7 @@ namespace Fapi.Ui.DigitalAssistant
 
         private void DigitalAssistantSettingsChangedReceived(HiCommandProcessedArgs<object> obj)
         {
-            DigitalAssistantSettingsAreChanged = obj.CommandResultValue.ToString();
+            DigitalAssistantSettingsAreChanged = obj.CommandResultValue?.ToString();
         }
 
         /// <summary>
@@ -217,7 +217,7 @@ namespace Fapi.Ui.DigitalAssistant
 
         private void DigitalAssistantAvailableReceived(HiCommandProcessedArgs<object> obj)
         {
-            DigitalAssistantIsAvailable = obj.CommandResultValue.ToString();
+            DigitalAssistantIsAvailable = obj.CommandResultValue?.ToString();
         }
 
 

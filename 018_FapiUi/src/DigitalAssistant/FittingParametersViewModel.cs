@@ -65,7 +65,7 @@ namespace Fapi.Ui.DigitalAssistant
         private void ExperienceLevelReceived(HiCommandProcessedArgs<object> obj)
         {
             // The result is shown through ToString without a type check.
-            ExperienceLevel = obj.CommandResultValue.ToString();
+            ExperienceLevel = obj.CommandResultValue?.ToString();
         }
     }
 }

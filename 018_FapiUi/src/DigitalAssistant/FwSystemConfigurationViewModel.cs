@@ -77,9 +77,9 @@ namespace Fapi.Ui.DigitalAssistant
 
         private void OperationTimeReceived(HiCommandProcessedArgs<object> obj)
         {
-            // A null result value would throw here, since ToString is called on it directly. The
+            // A null result value clears the shown value. The
             // property setter raises change notification through SetValue.
-            OperationTime = obj.CommandResultValue.ToString();
+            OperationTime = obj.CommandResultValue?.ToString();
         }
 
         private void GetBrandIdentifier()
@@ -102,7 +102,7 @@ namespace Fapi.Ui.DigitalAssistant
         /// </summary>
         private void BrandIdentifierReceived(HiCommandProcessedArgs<object> obj)
         {
-            BrandIdentifier = obj.CommandResultValue.ToString();
+            BrandIdentifier = obj.CommandResultValue?.ToString();
         }
     }
 }

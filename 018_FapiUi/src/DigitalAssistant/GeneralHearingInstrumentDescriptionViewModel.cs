@@ -75,12 +75,12 @@ namespace Fapi.Ui.DigitalAssistant
 
         /// <summary>
         /// Runs as the queue's processed callback, which may not be on the UI thread. A null
-        /// CommandResultValue throws here, so the property is never set.
+        /// CommandResultValue clears the property.
         /// </summary>
         private void SuperPowerHiReceived(HiCommandProcessedArgs<object> obj)
         {
             //convert to string
-            SuperPowerHi = obj.CommandResultValue.ToString();
+            SuperPowerHi = obj.CommandResultValue?.ToString();
         }
 
         private void GetHiShellType()
@@ -104,7 +104,7 @@ namespace Fapi.Ui.DigitalAssistant
         private void HiShellTypeReceived(HiCommandProcessedArgs<object> obj)
         {
             //convert to string
-            HiShellType = obj.CommandResultValue.ToString();
+            HiShellType = obj.CommandResultValue?.ToString();
         }
     }
 }

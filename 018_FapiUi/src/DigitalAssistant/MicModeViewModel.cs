@@ -62,13 +62,13 @@ namespace Fapi.Ui.DigitalAssistant
         }
 
         /// <summary>
-        /// The raw result is shown as its ToString() text. A null result throws before MicMode
-        /// changes. This is invoked by the queue, possibly off the UI thread.
+        /// The raw result is shown as its ToString() text. A null result clears MicMode.
+        /// This is invoked by the queue, possibly off the UI thread.
         /// </summary>
         private void MicModeReceived(HiCommandProcessedArgs<Object> obj)
         {
             //convert to string
-            MicMode = obj.CommandResultValue.ToString();
+            MicMode = obj.CommandResultValue?.ToString();
         }
     }
 }

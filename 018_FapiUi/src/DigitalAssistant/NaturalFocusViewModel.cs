@@ -131,9 +131,8 @@ namespace Fapi.Ui.DigitalAssistant
 
         private void NaturalFocusStrengthPresetReceived(HiCommandProcessedArgs<object> obj)
         {
-            // Shows the reply as text; a null CommandResultValue would throw here, so the queue is
-            // expected to deliver a value with every processed callback.
-            NaturalFocusStrengthPreset = obj.CommandResultValue.ToString();
+            // Shows the reply as text; a null CommandResultValue clears it.
+            NaturalFocusStrengthPreset = obj.CommandResultValue?.ToString();
         }
 
         private void GetNaturalFocusAvailable()
@@ -154,7 +153,7 @@ namespace Fapi.Ui.DigitalAssistant
         {
             // Stored as text rather than a bool, so the view shows whatever the device reply
             // prints as without parsing it.
-            NaturalFocusAvailable = obj.CommandResultValue.ToString();
+            NaturalFocusAvailable = obj.CommandResultValue?.ToString();
         }
     }
 }

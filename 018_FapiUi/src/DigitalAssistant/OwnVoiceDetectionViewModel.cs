@@ -134,8 +134,8 @@ namespace Fapi.Ui.DigitalAssistant
         private void TrainingSuccessfulReceived(HiCommandProcessedArgs<object> obj)
         {
             // The result arrives as object and is shown through ToString, so the text depends on
-            // the runtime type returned by the command; a null result would throw here.
-            TrainingSuccessful = obj.CommandResultValue.ToString();
+            // the runtime type returned by the command; a null result clears it.
+            TrainingSuccessful = obj.CommandResultValue?.ToString();
         }
 
         /// <summary>
@@ -173,7 +173,7 @@ namespace Fapi.Ui.DigitalAssistant
             // The strength read back is stored as text in OvdStrength and is kept apart from
             // SelectedOvdStrengthValue, so a read never changes the pending choice for the next
             // write.
-            OvdStrength = obj.CommandResultValue.ToString();
+            OvdStrength = obj.CommandResultValue?.ToString();
         }
 
         private void GetApplicationEnable()
@@ -190,7 +190,7 @@ namespace Fapi.Ui.DigitalAssistant
 
         private void ApplicationEnableReceived(HiCommandProcessedArgs<object> obj)
         {
-            ApplicationEnable = obj.CommandResultValue.ToString();
+            ApplicationEnable = obj.CommandResultValue?.ToString();
         }
     }
 }
