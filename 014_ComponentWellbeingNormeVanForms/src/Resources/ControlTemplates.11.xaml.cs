@@ -5,7 +5,7 @@ using Xamarin.Forms.Xaml;
 namespace Component.Wellbeing.NormeVan.Forms.Resources {
     public partial class ControlTemplates : global::Xamarin.Forms.ResourceDictionary {
 
-        private sealed partial class n {
+        private sealed partial class StepCounterHistoryChartLegendTemplate {
             internal object LoadDataTemplate() {
                 // All three columns are Auto, so each label takes only its own width.
                 var grid = new Grid { RowSpacing = 2d };

@@ -5,7 +5,7 @@ namespace Component.Wellbeing.NormeVan.Forms.Resources
 {
     public partial class ControlTemplates : ResourceDictionary
     {
-        private sealed partial class r
+        private sealed partial class MovementMenuTileTemplate
         {
             /// <summary>
             /// Builds a new, independent visual tree on every call, so each tile instance gets its

@@ -7,7 +7,7 @@ namespace Component.Wellbeing.NormeVan.Forms.Resources
 {
 	public partial class ControlTemplates : ResourceDictionary
 	{
-		private sealed partial class XamlC
+		private sealed partial class SocialHistoryChartLegendTemplate
 		{
 			internal object LoadDataTemplate()
 			{

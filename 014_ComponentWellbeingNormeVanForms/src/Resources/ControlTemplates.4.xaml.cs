@@ -5,7 +5,7 @@ using Xamarin.Forms.Internals;
 namespace Component.Wellbeing.NormeVan.Forms.Resources {
     public partial class ControlTemplates : ResourceDictionary {
 
-        private sealed partial class g {
+        private sealed partial class FastActivityTileTemplate {
 
             /// <summary>
             /// Builds a new tile tree on every call, so each templated control gets its own views.

@@ -8,7 +8,7 @@ namespace Component.Wellbeing.NormeVan.Forms.Resources
 {
     public partial class ControlTemplates : ResourceDictionary
     {
-        private sealed partial class h
+        private sealed partial class SocialActivityTileTemplate
         {
             /// <summary>
             /// Builds the social activity tile in code: a Frame holding a 4-column grid with

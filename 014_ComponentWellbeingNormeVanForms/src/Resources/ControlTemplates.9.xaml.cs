@@ -9,7 +9,7 @@ namespace Component.Wellbeing.NormeVan.Forms.Resources
 {
 	public partial class ControlTemplates : ResourceDictionary
 	{
-		private sealed partial class k
+		private sealed partial class PhysicalHistoryChartLegendTemplate
 		{
 			internal object LoadDataTemplate ()
 			{

@@ -11,21 +11,21 @@ namespace Component.Wellbeing.NormeVan.Forms.Resources
         private void AddTemplates()
         {
             this["ModerateMovementTemplate"] = new ControlTemplate(() => new ActivityTileTemplate().LoadDataTemplate());
-            this["FastMovementTemplate"] = new ControlTemplate(() => new g().LoadDataTemplate());
-            this["SocialActivityTemplate"] = new ControlTemplate(() => new h().LoadDataTemplate());
+            this["FastMovementTemplate"] = new ControlTemplate(() => new FastActivityTileTemplate().LoadDataTemplate());
+            this["SocialActivityTemplate"] = new ControlTemplate(() => new SocialActivityTileTemplate().LoadDataTemplate());
             this["HearingActivityTemplate"] = new ControlTemplate(() => new HearingActivityTileTemplate().LoadDataTemplate());
             this["StepCounterTemplate"] = new ControlTemplate(() => new StepCounterTileTemplate().LoadDataTemplate());
-            this["PhysicalHistoryChartLegend"] = new ControlTemplate(() => new k { parentValues = new object[] { this } }.LoadDataTemplate());
-            this["SocialHistoryChartLegend"] = new ControlTemplate(() => new XamlC().LoadDataTemplate());
+            this["PhysicalHistoryChartLegend"] = new ControlTemplate(() => new PhysicalHistoryChartLegendTemplate { parentValues = new object[] { this } }.LoadDataTemplate());
+            this["SocialHistoryChartLegend"] = new ControlTemplate(() => new SocialHistoryChartLegendTemplate().LoadDataTemplate());
             this["HearingHistoryChartLegend"] = new ControlTemplate(CreateHearingActivityContent);
-            this["StepCounterHistoryChartLegend"] = new ControlTemplate(() => new n().LoadDataTemplate());
+            this["StepCounterHistoryChartLegend"] = new ControlTemplate(() => new StepCounterHistoryChartLegendTemplate().LoadDataTemplate());
             this["SocialActivityMenuTileTemplate"] = new DataTemplate(() => new SocialMenuTileTemplate { parentValues = new object[] { this } }.LoadDataTemplate());
             this["HearingActivityMenuTileTemplate"] = CreateHearingActivityMenuTileTemplate();
             this["StepCounterMenuTileTemplate"] = new DataTemplate(() => new StepCounterMenuTileTemplate().LoadDataTemplate());
-            this["MovementMenuTileTemplate"] = new DataTemplate(() => new r().LoadDataTemplate());
+            this["MovementMenuTileTemplate"] = new DataTemplate(() => new MovementMenuTileTemplate().LoadDataTemplate());
         }
 
-        private sealed partial class k
+        private sealed partial class PhysicalHistoryChartLegendTemplate
         {
             /// <summary>
             /// The objects around the template, innermost first (the dictionary itself).
