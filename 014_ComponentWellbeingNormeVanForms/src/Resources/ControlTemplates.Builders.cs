@@ -6,7 +6,7 @@ namespace Component.Wellbeing.NormeVan.Forms.Resources
     {
         /// <summary>
         /// ControlTemplates.xaml declares the 13 template keys; each is set here to the template its
-        /// builder (ControlTemplates.N files) makes.
+        /// builder (the ControlTemplates.*.cs files) makes.
         /// </summary>
         private void AddTemplates()
         {
