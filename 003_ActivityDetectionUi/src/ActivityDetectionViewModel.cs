@@ -118,10 +118,10 @@ namespace ActivityDetection.Ui
 
         public async Task FindHearingAidsAsync()
         {
-            var location = BasicLocator.CurrentBasic.Resolve<IEnvironmentInfoProvider>().EnvironmentInformation.OperationSystem;
+            var operatingSystem = BasicLocator.CurrentBasic.Resolve<IEnvironmentInfoProvider>().EnvironmentInformation.OperationSystem;
             // Only Android needs the location permission check before a BLE scan; other platforms
             // go straight to discovery.
-            if (location == OperatingSystem.Android)
+            if (operatingSystem == OperatingSystem.Android)
             {
                 var permission = _permissionManager.GetPermissionStatus(PermissionType.PERMISSIONS_CATEGORY_LOCATION);
                 Log.Message($"Location permission granted? {permission}");

@@ -360,8 +360,8 @@ namespace BleHearingAidAccess
 
 		private void ThrowIfNotBonded()
 		{
-			var bondState = _hearingSystem.GetHearingAid(_side);
-			if (bondState.BondState == BleWrapper.Core.Models.BondState.None)
+			var hearingAid = _hearingSystem.GetHearingAid(_side);
+			if (hearingAid.BondState == BleWrapper.Core.Models.BondState.None)
 			{
 				Log.Error("Not bonded.", _hearingSystem.ToString(_side));
 				throw new BleHearingAidNotPairedException(_id);

@@ -79,14 +79,14 @@ namespace BleWrapper.Core.Internals.Manager.MaskModeManager
                 return false;
             }
             
-            // Despite its name, this is true only when no contract carries
+            // True only when no contract carries
             // TinnitusTherapyServiceId; an empty contract list also gives true.
-            var isTinnitusTherapyServicePresent = (await HearingSystem.FapiServiceManager
+            var isTinnitusTherapyServiceMissing = (await HearingSystem.FapiServiceManager
                     .GetFapiContractsAsync(side, cancellationToken))
                     .ToArray()
                     .All(c => c.Id != TinnitusTherapyServiceId);
 
-            if (isTinnitusTherapyServicePresent)
+            if (isTinnitusTherapyServiceMissing)
             {
                 Log.Message("Does not have Tinnitus Therapy Service. So does not support channel gain modification.",
                     HearingSystem.ToString(side), LogChannels.Ble);
@@ -124,8 +124,8 @@ namespace BleWrapper.Core.Internals.Manager.MaskModeManager
                 .GetFapiContractsAsync(side, cancellationToken)).ToArray();
 
             // True when the service is absent, including when the contract list is empty.
-            var isBabyBoomerServicePresent = fapiContracts.All(c => c.Id != BabyBoomerServiceId);
-            if (isBabyBoomerServicePresent)
+            var isBabyBoomerServiceMissing = fapiContracts.All(c => c.Id != BabyBoomerServiceId);
+            if (isBabyBoomerServiceMissing)
             {
                 Log.Message("Does not have Baby Boomer Service. So does not support Mask Mode.",
                     HearingSystem.ToString(side), LogChannels.Ble);

@@ -365,23 +365,23 @@ namespace BleWrapper.Core.Internals.Manager.ProtocolsManager
 
         private int GetSlnfResponse25(SlnfInfo slnfInfo, FapiRequest request, int errorCode)
         {
-            var viewer32 = FapiSettingViewer.Create(request, _unknownStepCallback).SelectService<SettingViewer_2_5>();
+            var viewer25 = FapiSettingViewer.Create(request, _unknownStepCallback).SelectService<SettingViewer_2_5>();
             switch (slnfInfo)
             {
                 case SlnfInfo.Off:
-                    errorCode = viewer32.SideLookNarrowFocusOff.ErrorCode.GetValueOrDefault();
+                    errorCode = viewer25.SideLookNarrowFocusOff.ErrorCode.GetValueOrDefault();
                     break;
                 case SlnfInfo.Front:
-                    errorCode = viewer32.SideLookNarrowFocusFront.ErrorCode.GetValueOrDefault();
+                    errorCode = viewer25.SideLookNarrowFocusFront.ErrorCode.GetValueOrDefault();
                     break;
                 case SlnfInfo.Left:
-                    errorCode = viewer32.SideLookNarrowFocusLeft.ErrorCode.GetValueOrDefault();
+                    errorCode = viewer25.SideLookNarrowFocusLeft.ErrorCode.GetValueOrDefault();
                     break;
                 case SlnfInfo.Back:
-                    errorCode = viewer32.SideLookNarrowFocusBack.ErrorCode.GetValueOrDefault();
+                    errorCode = viewer25.SideLookNarrowFocusBack.ErrorCode.GetValueOrDefault();
                     break;
                 case SlnfInfo.Right:
-                    errorCode = viewer32.SideLookNarrowFocusRight.ErrorCode.GetValueOrDefault();
+                    errorCode = viewer25.SideLookNarrowFocusRight.ErrorCode.GetValueOrDefault();
                     break;
             }
 
