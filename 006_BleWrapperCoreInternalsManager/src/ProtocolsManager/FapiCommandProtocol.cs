@@ -1377,7 +1377,7 @@ namespace BleWrapper.Core.Internals.Manager.ProtocolsManager
             var completionSource = new TaskCompletionSource<T>();
             var arguments = new HiCommandArgsBuilder()
                 .AddHiCommand(hiCommand)
-                .WithCommandIssueCallback(__ => Task.FromResult(new HiCommandIssueResolveArgs() {DiscardCommand = true}))
+                .WithCommandIssueCallback(_ => Task.FromResult(new HiCommandIssueResolveArgs() {DiscardCommand = true}))
                 .WithCommandProcessedCallback(args =>
                 {
                     // No return follows the cancel, so execution falls through to the checks
