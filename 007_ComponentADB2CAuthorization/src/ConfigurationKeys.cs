@@ -23,8 +23,7 @@ namespace Component.ADB2CAuthorization
         private static ConfigurationKey<T> CreateConfigurationKey<T>(string configName)
         {
             // Keys made here live under this component's service name and default to default(T).
-            const string serviceName = ServiceName;
-            return new ConfigurationKey<T>(serviceName, configName, default(T));
+            return new ConfigurationKey<T>(ServiceName, configName, default(T));
         }
 
         /// <summary>
