@@ -122,11 +122,9 @@ namespace Fapi.Ui.DigitalAssistant
             {
                 return;
             }
-            var tempResult = (GainValueCollection)obj.CommandResultValue;
-            var tempCollection = ResolveGainsCollectionFromResult(tempResult);
             // The whole collection is replaced rather than filled in place, so the property setter
             // raises the change notification that rebinds the list.
-            PhysicalGains = tempCollection;
+            PhysicalGains = ResolveGainsCollectionFromResult((GainValueCollection)obj.CommandResultValue);
         }
        /// <summary>
        /// Adds hicommand to get gainlimit offsets
@@ -154,9 +152,7 @@ namespace Fapi.Ui.DigitalAssistant
             {
                 return;
             }
-            var tempResult = (GainValueCollection)obj.CommandResultValue;
-            var tempCollection = ResolveGainsCollectionFromResult(tempResult);
-            GainLimitOffsets = tempCollection;
+            GainLimitOffsets = ResolveGainsCollectionFromResult((GainValueCollection)obj.CommandResultValue);
         }
        /// <summary>
        /// Resolves the gains collection from result.

@@ -120,8 +120,7 @@ namespace VideoCall.Core.Services
         {
             // Caches the fetched details, so later calls and the preparation run reuse them until
             // cleanup.
-            HcpDetails hcpDetails = _hcpDetails ?? (_hcpDetails = await GetHcpDetailsAsyncInternal().ConfigureAwait(false));
-            return hcpDetails;
+            return _hcpDetails ?? (_hcpDetails = await GetHcpDetailsAsyncInternal().ConfigureAwait(false));
         }
 
         /// <summary>
@@ -187,8 +186,7 @@ namespace VideoCall.Core.Services
             // The backend call takes no token, so cancellation is checked only after it returns;
             // the result is stored even when the run is then cancelled, which lets
             // PrepareJoinCallArguments still succeed.
-            var voipConfiguration = await _videoCallBackendService.GetVoipConfigurationAsync(_voipPayload).ConfigureAwait(false);
-            _voipConfiguration = voipConfiguration;
+            _voipConfiguration = await _videoCallBackendService.GetVoipConfigurationAsync(_voipPayload).ConfigureAwait(false);
             callCancellationToken.ThrowIfCancellationRequested();
 
             _videoCallLogger.Message("GetVoipConfigurationAsync END", GetVoipConfigurationLogProperty());
@@ -214,8 +212,7 @@ namespace VideoCall.Core.Services
             if (_hcpDetails == null)
             {
                 _videoCallLogger.Message("GetHcpDetailsAsync START");
-                var hcpDetails = await GetHcpDetailsAsyncInternal().ConfigureAwait(false);
-                _hcpDetails = hcpDetails;
+                _hcpDetails = await GetHcpDetailsAsyncInternal().ConfigureAwait(false);
                 // Details are cached before the cancellation check, so a cancelled run still
                 // leaves them for the next attempt.
                 callCancellationToken.ThrowIfCancellationRequested();

@@ -62,8 +62,7 @@ namespace FoundationUI.Core.Views.MainDrawer
 
         private void HandleSelectedChanged()
         {
-            var newIconSource = IsSelected ? SelectedIconSource : UnselectedIconSource;
-            IconSource = newIconSource;
+            IconSource = IsSelected ? SelectedIconSource : UnselectedIconSource;
         }
 
         public string UnselectedIconSource { get; set; }

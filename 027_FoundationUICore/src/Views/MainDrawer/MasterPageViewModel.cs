@@ -71,9 +71,7 @@ namespace FoundationUI.Core.Views.MainDrawer
                 var selectedMasterPageItem = MasterPageItems;
                 if (selectedMasterPageItem == null) { return;}
 
-                var selectedItem = selectedMasterPageItem.FirstOrDefault(item => Equals(item.Title, itemTitle));
-
-                SelectedItem = selectedItem;
+                SelectedItem = selectedMasterPageItem.FirstOrDefault(item => Equals(item.Title, itemTitle));
             });
         }
     }
