@@ -91,9 +91,9 @@ namespace Fapi.Ui.Migration
         .AddHiCommand(setAllFapiInputsHiCommand)
         .WithCommandProcessedCallback(args =>
         {
-          var side1 = args.HeaingAid.Side;
+          var writtenSide = args.HeaingAid.Side;
           MigrationWriteText = string.Format("Written {0} FAPI Inputs for {1} side; Was successful: {2}",
-            inputsToMigrate.Count, side1, args.CompletionSuccessful);
+            inputsToMigrate.Count, writtenSide, args.CompletionSuccessful);
         })
         .Build();
 
@@ -107,13 +107,13 @@ namespace Fapi.Ui.Migration
         return;
       }
 
-      var side1 = (Side) param;
-      var service1 = _bleWrapper.SelectedHearingSystem;
-      var bleHearingAid = side1 == Side.Left ? service1.Left : service1.Right;
+      var requestedSide = (Side) param;
+      var hearingSystem = _bleWrapper.SelectedHearingSystem;
+      var bleHearingAid = requestedSide == Side.Left ? hearingSystem.Left : hearingSystem.Right;
 
       if (bleHearingAid == null)
       {
-        MigrationReadText = string.Format("No HearingAid for {0} available", side1);
+        MigrationReadText = string.Format("No HearingAid for {0} available", requestedSide);
         return;
       }
 
