@@ -43,8 +43,7 @@ namespace Foundation.Droid.ApplicationLayer.Utilities
 			Log.Message("Shared Preferences Inside GetInteger method.", "");
 			GetSharedPreferences(AppData.ApplicationContext);
 			// A missing key reads as 0, so an unset key is indistinguishable from a stored zero.
-			var value = _preferences.GetInt(key, 0);
-			return value;
+			return _preferences.GetInt(key, 0);
 		}
 
 		/// <inheritdoc />
@@ -63,8 +62,7 @@ namespace Foundation.Droid.ApplicationLayer.Utilities
 			Log.Message("Shared Preferences Inside GetString method.", "");
 			GetSharedPreferences(AppData.ApplicationContext);
 			// A missing key reads as an empty string, never null.
-			var value = _preferences.GetString(key, string.Empty);
-			return value;
+			return _preferences.GetString(key, string.Empty);
 		}
 
 		/// <inheritdoc />
@@ -82,8 +80,7 @@ namespace Foundation.Droid.ApplicationLayer.Utilities
 		{
 			Log.Message("Shared Preferences Inside GetBool method.", "");
 			GetSharedPreferences(AppData.ApplicationContext);
-			var value = _preferences.GetBoolean(key, false);
-			return value;
+			return _preferences.GetBoolean(key, false);
 		}
 
 		/// <inheritdoc />
