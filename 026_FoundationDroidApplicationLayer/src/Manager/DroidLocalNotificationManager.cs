@@ -122,7 +122,7 @@ namespace Foundation.Droid.ApplicationLayer.Manager
             _notificationManager = (NotificationManager)AppData.ActivityContext.GetSystemService(Context.NotificationService);
             // Channels exist only from API 26; on older versions the builder's priority and sound
             // govern alerting.
-            if ((int)Build.VERSION.SdkInt >= 26)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
                 var channel = new NotificationChannel(ChannelId, ChannelName, NotificationImportance.High);
                 channel.EnableLights(true);

@@ -57,7 +57,7 @@ namespace Foundation.Droid.ApplicationLayer.Utilities
             string filePath;
             // SDK numbers above 29 use the app-specific Documents directory. Level 29 and below
             // use the public Downloads folder.
-            if ((int) Android.OS.Build.VERSION.SdkInt > 29) //Q is Android 10
+            if (Android.OS.Build.VERSION.SdkInt > Android.OS.BuildVersionCodes.Q) //Q is Android 10
             {
                 filePath = Android.App.Application.Context
                                .GetExternalFilesDir(Android.OS.Environment.DirectoryDocuments)?.AbsolutePath
