@@ -64,8 +64,7 @@ namespace FoundationUI.Core.ViewModel.Builder
         public SliderViewModelBuilder WithValue(double value)
         {
             // The cast truncates toward zero, for example 7.9 becomes 7 and -2.5 becomes -2.
-            var intValue = (int)value;
-            WithValue(intValue);
+            WithValue((int)value);
             return this;
         }
 
