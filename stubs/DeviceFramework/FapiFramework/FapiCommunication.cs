@@ -24,7 +24,7 @@ namespace DORVINIX.SAT.Fitting.DeviceAccess.FapiFramework.Contracts
         public T SelectService<T>() where T : FapiCommunication, new()
         {
             var service = new T();
-            ((FapiCommunication)service)._builder = _builder;
+            service._builder = _builder;
             return service;
         }
 
