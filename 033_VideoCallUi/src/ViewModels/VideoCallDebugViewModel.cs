@@ -182,11 +182,11 @@ namespace VideoCall.Ui.ViewModels
 
         private async Task GetVoipConfigurationFromBackend()
         {
-            var liveKitConfiguration = await _videoCallBackendService.GetVoipConfigurationAsync(new VoipPayload());
+            var voipConfiguration = await _videoCallBackendService.GetVoipConfigurationAsync(new VoipPayload());
 
             // A null result leaves the previous text shown.
-            if(liveKitConfiguration != null)
-                GetVideoCallConfigurationsText = liveKitConfiguration.ToString();
+            if(voipConfiguration != null)
+                GetVideoCallConfigurationsText = voipConfiguration.ToString();
         }
 
         private IceLinkLogLevel GetIceLinkLogLevel()
