@@ -55,8 +55,9 @@ namespace FoundationUi.Tests
 
             var cache = _locator.Resolve<IFormsPageCache>();
             var page = (Page)cache.GetPageForViewModel(metaViewModel);
-            Assert.Same(page, cache.GetPageForViewModel(_locator.CreateInstance<MetaInformationViewModel>()));
-            Assert.Same(metaViewModel, page.BindingContext);
+            var secondViewModel = _locator.CreateInstance<MetaInformationViewModel>();
+            Assert.Same(page, cache.GetPageForViewModel(secondViewModel));
+            Assert.Same(secondViewModel, page.BindingContext);
             Assert.Same(page, ((NavigationPage)cache.GetNavigationPageForViewModel(metaViewModel)).CurrentPage);
         }
 

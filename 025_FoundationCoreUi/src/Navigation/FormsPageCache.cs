@@ -6,8 +6,8 @@ using Xamarin.Forms;
 namespace Foundation.Core.Ui.Navigation
 {
     /// <summary>
-    /// Caches one page per view-model type, so the second view model of a type gets the page built
-    /// for the first, still bound to the first view model.
+    /// Caches one page per view-model type; the page is bound to the view model it is asked for,
+    /// so a second view model of a type reuses the page with its own data.
     /// </summary>
     public class FormsPageCache : IFormsPageCache
     {
@@ -29,9 +29,10 @@ namespace Foundation.Core.Ui.Navigation
                 // The page comes from the registered mapping for the view model's runtime type.
                 page = (Page) _resolveViewForViewModelService
                    .CreateForViewModel<Page, PropertyChangedHandlerBase>(viewModel);
-                page.BindingContext = viewModel;
                 _reusablePages.Add(viewModel.GetType(), page);
             }
+
+            page.BindingContext = viewModel;
 
             return page;
         }
