@@ -35,8 +35,8 @@ namespace SignalRClient
 
         /// <summary>
         /// Returns true only once the hub answers AckRegister; returns false on timeout, failed
-        /// start or unauthorized token. Calling it again tears down the previous connection's
-        /// handlers first.
+        /// start or unauthorized token. Calling it again detaches and stops the previous connection
+        /// first.
         /// </summary>
         public Task<bool> Start(SignalRClientSettings settings, Action subscribeToHubInvokations)
         {
@@ -50,8 +50,9 @@ namespace SignalRClient
             _logger.LogAndPopulate(nameof(SignalRClient), "START");
             try
             {
-                // After a first Start, the old wrapper still holds our handlers; detaching them
-                // keeps a stale connection from firing state changes into this client.
+                // After a first Start, the old wrapper still holds our handlers and its connection;
+                // detaching and stopping it keeps a stale connection from staying open or firing
+                // state changes into this client.
                 if (_initialized)
                 {
                     PrepareNewHubConnection();
@@ -220,13 +221,14 @@ namespace SignalRClient
         }
 
         /// <summary>
-        /// Detaches handlers and drops references, so callers must set up a new wrapper before
-        /// using the client again.
+        /// Detaches handlers, stops the connection and drops references, so callers must set up a
+        /// new wrapper before using the client again.
         /// </summary>
         private void PrepareNewHubConnection()
         {
             _hubWrapper.UnsubscribeFromStateChanged(OnHubStateChanged);
             _hubWrapper.UnsubscribeFromError(OnHubError);
+            _hubWrapper.Stop();
             _hubProxy = null;
             _hubWrapper = null;
             _initialized = false;

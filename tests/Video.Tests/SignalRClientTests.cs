@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Backend;
 using Logger.Contracts;
@@ -68,6 +69,34 @@ namespace Video.Tests
             finally
             {
                 await client.Stop();
+                await server.StopAsync();
+            }
+        }
+
+        [Fact]
+        public async Task StartingAgainClosesTheEarlierConnection()
+        {
+            var server = new BackendServer();
+            await server.StartAsync(0);
+            var (client, _) = NewClient();
+            var (sender, _) = NewClient();
+            var relayed = 0;
+            var settings = Settings(server, "token-a", "app-a");
+            Action subscribe = () => client.RegisterOnHubInvokation<string, string>("Relay", (a, b) => Interlocked.Increment(ref relayed));
+            Assert.True(await client.Start(settings, subscribe));
+            Assert.True(await client.Start(settings, subscribe));
+            Assert.True(await sender.Start(Settings(server, "token-b", "app-b"), () => { }));
+            try
+            {
+                await sender.Invoke("Relay", "a", "b");
+                await WaitFor(() => relayed > 0);
+                await Task.Delay(500);
+                Assert.Equal(1, relayed);
+            }
+            finally
+            {
+                await client.Stop();
+                await sender.Stop();
                 await server.StopAsync();
             }
         }
