@@ -8,6 +8,7 @@ using Acoustic.Droid.Internal.Contracts;
 using Android.App;
 using Android.Content;
 using Android.Media;
+using Android.OS;
 using Foundation.Core.BusinessLayer.Logger;
 
 namespace Acoustic.Droid.Internal;
@@ -112,6 +113,13 @@ internal class CommandPlayer : IAcousticAdapter
 
     private void SetSpeakerAsPreferredDevice(AudioTrack audioTrack)
     {
+        // The device query and preferred device exist from API 23; below it the default routing
+        // is kept.
+        if ((int)Build.VERSION.SdkInt < 23)
+        {
+            return;
+        }
+
         var devices = _audioManager.GetDevices(GetDevicesTargets.Outputs);
         if (devices == null)
         {
