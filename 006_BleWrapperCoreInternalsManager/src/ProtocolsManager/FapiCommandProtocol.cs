@@ -1101,10 +1101,8 @@ namespace BleWrapper.Core.Internals.Manager.ProtocolsManager
             IBleHearingSystemInternal hearingSystem,
             CancellationToken cancellationToken)
         {
-            // The check counts UTF-16 characters, but the buffer below holds 30 UTF-8 bytes; a
-            // name of at most 30 characters with multi-byte characters, for example 20 characters
-            // of 2 bytes each giving 40 bytes, would overflow Array.Copy and throw
-            // ArgumentException.
+            // The check counts the UTF-8 bytes the 30-byte buffer below holds, so a name with
+            // multi-byte characters, for example 20 characters of 2 bytes each, is refused there.
             VerifyProgramNameLength(programName);
             var bytes = Encoding.UTF8.GetBytes(programName);
             // The name field is always sent as exactly 30 values; unused positions stay zero,
@@ -1184,9 +1182,9 @@ namespace BleWrapper.Core.Internals.Manager.ProtocolsManager
         private static void VerifyProgramNameLength(string programName)
         {
             // A null name throws NullReferenceException here instead of ArgumentNullException.
-            if (programName.Length > 30)
+            if (Encoding.UTF8.GetByteCount(programName) > 30)
             {
-                throw new ArgumentOutOfRangeException(nameof(programName), $"Program name cannot exceed 30 characters");
+                throw new ArgumentOutOfRangeException(nameof(programName), $"Program name cannot exceed 30 bytes");
             }
         }
 
